@@ -1,0 +1,4 @@
+namespace ElbeTix
+{
+    public delegate void Unzip();    
+}
