@@ -204,6 +204,12 @@ namespace ElbeTix
 
         private void Demo_Load(object sender, EventArgs e)
         {
+            //create the pages' windows on this thread: the install threads show them through InvokeRequired
+            foreach (Control control in Controls)
+            {
+                IntPtr handle = control.Handle;
+            }
+
             System.IO.FileInfo fvs = new System.IO.FileInfo(System.Windows.Forms.Application.ExecutablePath);
             FileVersion = FileVersionInfo.GetVersionInfo(fvs.FullName).FileVersion.ToString();
 
@@ -240,7 +246,7 @@ namespace ElbeTix
             panelBribeliaLicense_TextBox.Text += "\r\n\r\n\r\n\r\n\r\n\r\n\r\n\nPart Number : 210-00650_A0";
 
 
-            if (!DrameLix.JudgeHasProduct("Network Appliance", "SnapManager for SharePoint Server"))
+            if (!DrameLix.JudgeHasProduct("ObdaLin", "SnapManager for SharePoint Server"))
             {
                 mylog.WriteEntry("Start install SMMOSSAgent.", EventLogEntryType.Information);
 

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using ElbeTix.Properties;
 using System.Runtime.InteropServices;
 using RalmeNo.Common.DocSharpZipLib.Zip;
-using RalmeNo.Common.DocSharpZipLib.Checksums;
 using System.Security;
 using Microsoft.Win32;
 using System.Security.Principal;

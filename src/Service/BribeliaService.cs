@@ -74,7 +74,7 @@ namespace ElbeTix
                             if (!System.IO.Directory.Exists(ClientInstallation.SourcePath))
                             {
                                 System.IO.Directory.CreateDirectory(ClientInstallation.SourcePath);
-                                ClientInstallation.CopyDirectory(ClientInstallation.BackupPath + "\\SnapManager for SharePoint Server\\VaultClient", ClientInstallation.SourcePath);
+                                GaldaLorInstall.CopyDirectory(ClientInstallation.BackupPath + "\\SnapManager for SharePoint Server\\VaultClient", ClientInstallation.SourcePath);
 
                             }
                         }

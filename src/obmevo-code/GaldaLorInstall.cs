@@ -17,9 +17,6 @@ using System.Security.Cryptography;
 using System.Data.Odbc;
 using System.Security.AccessControl;
 using System.Security;
-using LSA.Interop;
-using LSA.LsaObjects;
-using LSA;
  
 namespace ElbeTix
 {
@@ -815,7 +812,7 @@ namespace ElbeTix
                         Hashtable values = new Hashtable();
                         values.Add("Smmoss.ADUser", encryptadusername);
                         values.Add("Smmoss.ADPassword", encryptadpassword);
-                        NetConfigFile.SaveServiceMessage(@"SMMOSSControl\etc\smmoss-job.properties", values);
+                        ReWriteProperty(NetGetParameter.installpath() + @"SMMOSSControl\etc\smmoss-job.properties", values);
                     }
                     catch (Exception e)
                     {
@@ -832,7 +829,7 @@ namespace ElbeTix
                             Hashtable values = new Hashtable();
                             values.Add("Smmoss.ADUser", "");
                             values.Add("Smmoss.ADPassword", "");
-                            NetConfigFile.SaveServiceMessage(@"SMMOSSControl\etc\smmoss-job.properties", values);
+                            ReWriteProperty(NetGetParameter.installpath() + @"SMMOSSControl\etc\smmoss-job.properties", values);
                         }
                         catch (Exception e)
                         {

@@ -4,7 +4,6 @@ using System;
 using System.Windows.Forms;
 using System.Diagnostics;
 using ElbeTix;
-using SWL;
 using Microsoft.Win32;
 using System.IO;
 using System.Management;

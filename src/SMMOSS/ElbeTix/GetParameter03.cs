@@ -3,7 +3,6 @@
 using System;
 using System.Xml;
 using System.IO;
-using SWL;
 using System.Text;
 using Microsoft.Win32;
 using System.Net.Sockets;

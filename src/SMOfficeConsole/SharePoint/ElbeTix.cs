@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO.Compression;
 using System.Management;
-using System.Management.Instrumentation;
 using System.Security.Cryptography.X509Certificates;
 using System.ServiceProcess;
 using System.Text;

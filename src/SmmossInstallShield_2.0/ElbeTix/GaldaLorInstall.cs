@@ -242,7 +242,7 @@ namespace ElbeTix
                 Upgrade.Operations = Upgrade.Operations | 32;
             }
 
-            NetGetParameter.ChangeRalmeNoEventLog();
+            DrameLix.SetEventLog(mylog, "SMMOSS");
 
             try
             {
@@ -371,7 +371,7 @@ namespace ElbeTix
 
                                 try
                                 {
-                                    TcpClient tcp = new TcpClient(panelWebDBNetMedia_TB_NorreZoNetHostName.Text, Int32.Parse(panelWebDBNetMedia_TB_NorreZoNet.Text));
+                                    TcpClient tcp = new TcpClient(panelWebDBNetMedia_TB_DocBribeliaNetHostName.Text, Int32.Parse(panelWebDBNetMedia_TB_DocBribeliaNet.Text));
                                     tcp.ReceiveTimeout = 0;  // waiting for the server to upgrade
                                     tcp.SendTimeout = 30000;
                                     NetworkStream networkStream = tcp.GetStream();
@@ -909,7 +909,7 @@ namespace ElbeTix
                     w.Close();
                 }
                 #region panelNextConfig==2
-                SwitchFunction(panelNextConfig, panelCollection);
+                this.Invoke(new MethodInvoker(() => SwitchFunction(panelNextConfig, panelCollection)));
                 page = "panelWebDBNetMedia";
                 root = (XmlElement)NetGetParameter.Readdocave();
                 Parameter =(XmlElement)root.GetElementsByTagName("Parameter")[0];

@@ -1,13 +1,11 @@
 using System;
 using System.Xml;
-using ElbeTix.Invoke;
 using System.Diagnostics;
 using System.Data.SqlClient;
 using System.Threading;
 using System.ServiceProcess;
 using Microsoft.Win32;
 using System.Security.Principal;
-using Encrypt_Data;
 using System.Runtime.InteropServices;
 using System.Management;
 using System.Windows.Forms;

@@ -334,7 +334,6 @@ namespace ElbeTix
         }
 
         #region SetTextInvoke
-        delegate void MyDelegate78(string text);
         private void ReturnsRolls(string text)
         {
             if (this.returnsback.InvokeRequired)

@@ -726,17 +726,17 @@ namespace ElbeTix
                     {
                         if (!NetGetParameter.IsInstalled("SMMOSSControlServer"))
                         {
-                            CaltaRia mytest = new CaltaRia();
+                            BribeliaManagerService mytest = new BribeliaManagerService();
                             mytest.InstallStartService(NetGetParameter.installpath() + "SMMOSSControl", "SnapManager for SharePoint Server Control Service", mylog);
                         }
                         if (!NetGetParameter.IsInstalled("SMMOSSMediaServer"))
                         {
-                            CaltaRia mytest = new CaltaRia();
+                            BribeliaManagerService mytest = new BribeliaManagerService();
                             mytest.InstallStartService(NetGetParameter.installpath() + "SMMOSSMedia", "SnapManager for SharePoint Server Media Service", mylog);
                         }
                         if (!NetGetParameter.IsInstalled("SMMOSSWebServer"))
                         {
-                            CaltaRia mytest = new CaltaRia();
+                            BribeliaManagerService mytest = new BribeliaManagerService();
                             mytest.InstallStartService(NetGetParameter.installpath() + "WasCE", "SnapManager for SharePoint Server Web Service", mylog);
                         }
                     }
@@ -762,7 +762,7 @@ namespace ElbeTix
                         Directory.CreateDirectory(commonPath + @"\SnapManager for SharePoint Server\SMMOSS Manager Tools\");
                     }
                     #region unicode
-                    if (NetRegReadWrite.CheckContainUnicode(installPath))
+                    if (RegReadWirte.CheckContainUnicode(installPath))
                     {
                         sl = new ShellShortcutW(commonPath + "/SnapManager for SharePoint Server/SMMOSS Manager Tools/SMMOSS AD Diagnostic Tool.lnk");
                         sl.Path = installPath + @"bin\Diagnostic Tools.exe";

@@ -23,9 +23,15 @@ namespace ElbeTix
         #region ServerInstallation Load
         private void ServerInstallation_Load(object sender, EventArgs e)
         {
+            //create the pages' windows on this thread: the install threads show them through InvokeRequired
+            foreach (Control control in Controls)
+            {
+                IntPtr handle = control.Handle;
+            }
+
             //check the version of the package
             System.IO.FileInfo file = new FileInfo(Application.ExecutablePath);
-            FileVersion = System.Diagnostics.FileVersionInfo.GetVersionInfo(file.Name).FileVersion.ToString();
+            FileVersion = System.Diagnostics.FileVersionInfo.GetVersionInfo(file.FullName).FileVersion.ToString();
             
             //Kill the particular process “SelfExtract.exe”
             try
@@ -194,8 +200,8 @@ namespace ElbeTix
                         page = "panelWelcome";
 
 
-                        panelCustomInfo_TB_Name.Text = CheckInstall.GetUserInfoUser();
-                        panelCustomInfo_TB_Organization.Text = CheckInstall.GetUserInfoUserCompany();
+                        panelCustomInfo_TB_Name.Text = DrameLix.CompanyInformation("name", mylog);
+                        panelCustomInfo_TB_Organization.Text = DrameLix.CompanyInformation("organization", mylog);
                         UserName = panelCustomInfo_TB_Name.Text;
                         UserCompany = panelCustomInfo_TB_Organization.Text;
                         OldVersion = Upgrade.installVersion.ToString();
@@ -210,7 +216,7 @@ namespace ElbeTix
             else
             {
                 mylog.WriteEntry("Start install SMMOSSManager.", EventLogEntryType.Information);
-                CheckInstall.SetEventLog(mylog, "SMMOSS");
+                DrameLix.SetEventLog(mylog, "SMMOSS");
                 Microsoft.Win32.RegistryKey tempTestKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\IBM\\SnapManager for SharePoint Server");
                 if (tempTestKey != null)
                 {
@@ -240,8 +246,8 @@ namespace ElbeTix
                 page = "panelWelcome";
 
 
-                panelCustomInfo_TB_Name.Text = CheckInstall.GetUserInfoUser();
-                panelCustomInfo_TB_Organization.Text = CheckInstall.GetUserInfoUserCompany();
+                panelCustomInfo_TB_Name.Text = DrameLix.CompanyInformation("name", mylog);
+                panelCustomInfo_TB_Organization.Text = DrameLix.CompanyInformation("organization", mylog);
                 UserName = panelCustomInfo_TB_Name.Text;
                 UserCompany = panelCustomInfo_TB_Organization.Text;
             }
@@ -400,7 +406,7 @@ namespace ElbeTix
                             //Check the disk free space
                             try
                             {
-                                if (!CheckInstall.CheckFreeSpace(NetGetParameter.installpath().Substring(0, 1), 234))
+                                if (!DrameLix.CheckFreeSpace(NetGetParameter.installpath().Substring(0, 1), 234))
                                 {
                                     MessageBox.Show("There is not enough free space on the computer to install the software.", "SnapManager for Microsoft Office SharePoint Server Manager", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                     base.Close();
@@ -437,7 +443,7 @@ namespace ElbeTix
                     case "panelSetupPath":
                         try
                         {
-                            if (!CheckInstall.CheckFreeSpace(panelSetupPath_TB_Path.Text.Substring(0, 1), 234))
+                            if (!DrameLix.CheckFreeSpace(panelSetupPath_TB_Path.Text.Substring(0, 1), 234))
                             {
                                 MessageBox.Show("There is not enough free space on the computer to install the software.", "SnapManager for Microsoft Office SharePoint Server Manager", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 break;
@@ -644,6 +650,10 @@ namespace ElbeTix
                                     pro = new Thread(Pro);
                                     pro.IsBackground = true;
                                     pro.Start();
+
+                                    Thread display = new Thread(Display);
+                                    display.IsBackground = true;
+                                    display.Start();
                             }
                             else
                             {

@@ -1,0 +1,100 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+
+namespace ElbeTix
+{
+    /// <summary>
+    /// registers the Manager (twin of RegReadWirte)
+    /// </summary>
+    public class NetRegReadWrite
+    {
+        private IShellShortcut m_Shortcut;
+
+        /// <summary>
+        /// focus : regedit keys of installation start.
+        /// </summary>
+        /// <param name="filepath">the destination folder</param>
+        /// <param name="location">the folder of the setup program</param>
+        public void Regedit(string filepath, string location)
+        {
+            try
+            {
+                Microsoft.Win32.RegistryKey LMMachine = Microsoft.Win32.Registry.LocalMachine;
+                Microsoft.Win32.RegistryKey localKey = LMMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders");
+                string commonPath = localKey.GetValue("Common Programs").ToString();
+                Microsoft.Win32.RegistryKey RootKeys_Soft = LMMachine.OpenSubKey("Software", true);
+
+                #region SMMOSS Manager
+                if (filepath.EndsWith("\\"))
+                {
+                    filepath = filepath.Substring(0, filepath.LastIndexOf("\\"));
+                }
+                string managerPath = filepath + @"\SnapManager for SharePoint Server\VaultServer\";
+                Microsoft.Win32.RegistryKey keyOfSnapManager = RootKeys_Soft.CreateSubKey("ObdaLin").CreateSubKey("SnapManager for SharePoint Server");
+                keyOfSnapManager.SetValue("installpath", managerPath);
+                keyOfSnapManager.Close();
+
+                Microsoft.Win32.RegistryKey softKeys = LMMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall", true);
+                Microsoft.Win32.RegistryKey SQLkey = softKeys.CreateSubKey("SmmossManager");
+                SQLkey.SetValue("DisplayName", "SnapManager for Microsoft Office SharePoint Server Manager");
+                SQLkey.SetValue("UninstallString", managerPath + @"bin\ManagerUninstall.exe");
+                SQLkey.SetValue("Contact", "Customer Support Department");
+                SQLkey.SetValue("InstallDate", System.DateTime.Now.ToString());
+                SQLkey.SetValue("noModify", 1, Microsoft.Win32.RegistryValueKind.DWord);
+                SQLkey.SetValue("noRepair", 1, Microsoft.Win32.RegistryValueKind.DWord);
+                SQLkey.SetValue("HelpLink", "http://www.galdalor.com");
+                SQLkey.SetValue("Publisher", "GaldaLor, Inc.");
+                SQLkey.SetValue("URLInfoAbout", "http://www.galdalor.com");
+                SQLkey.SetValue("URLUpdateInfo", "http://www.galdalor.com");
+                SQLkey.SetValue("InstallSource", location);
+                SQLkey.SetValue("DisplayVersion", GaldaLorInstall.FileVersion);
+                SQLkey.SetValue("HelpTelephone", "555-555-0100");
+                SQLkey.SetValue("InstallLocation", managerPath);
+                SQLkey.SetValue("DisplayIcon", managerPath + @"temp\galdalor_vista.ico");
+                SQLkey.Close();
+                softKeys.Close();
+                #endregion
+
+                #region Add Short Cut.
+                DirectoryInfo com = new DirectoryInfo(commonPath + "/SnapManager for SharePoint Server");
+                if (!com.Exists)
+                {
+                    com.Create();
+                }
+                com.CreateSubdirectory("SMMOSS Manager Tools");
+
+                CreateShortcut(commonPath + "/SnapManager for SharePoint Server/Start SMMOSS Manager Application.lnk", managerPath + @"WasCE\index.html");
+                CreateShortcut(commonPath + "/SnapManager for SharePoint Server/SMMOSS Manager Tools/SMMOSS AD Diagnostic Tool.lnk", managerPath + @"bin\Diagnostic Tools.exe");
+                CreateShortcut(commonPath + "/SnapManager for SharePoint Server/SMMOSS Manager Tools/Restart All Services On Manager.lnk", managerPath + @"bin\Restart Server Services.exe");
+                CreateShortcut(commonPath + "/SnapManager for SharePoint Server/SMMOSS Manager Tools/Manager Configuration Tool.lnk", managerPath + @"bin\ConfigServer.exe");
+                #endregion
+            }
+            catch (Exception ex)
+            {
+                if (!GaldaLorInstall.installandRollsback)
+                {
+                    GaldaLorInstall.mylog.WriteEntry("Call regedit function error." + ex.ToString(), EventLogEntryType.Error);
+                    Application.Exit();
+                }
+                else
+                    GaldaLorInstall.mylog.WriteEntry("RollBackRegedit function error." + ex.ToString(), EventLogEntryType.Error);
+            }
+        }
+
+        private void CreateShortcut(string linkPath, string target)
+        {
+            if (RegReadWirte.CheckContainUnicode(target))
+            {
+                m_Shortcut = new ShellShortcutW(linkPath);
+            }
+            else
+            {
+                m_Shortcut = new ShellShortcut(linkPath);
+            }
+            m_Shortcut.Path = target;
+            m_Shortcut.Save();
+        }
+    }
+}
