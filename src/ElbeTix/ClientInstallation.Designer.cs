@@ -362,7 +362,10 @@ namespace ElbeTix
             // panelSetupPath_TB_Path
             // 
             this.panelSetupPath_TB_Path.Location = new System.Drawing.Point(67, 74);
+            this.panelSetupPath_TB_Path.BackColor = System.Drawing.Color.FromArgb(((byte)(214)), ((byte)(211)), ((byte)(206)));
+            this.panelSetupPath_TB_Path.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.panelSetupPath_TB_Path.Name = "panelSetupPath_TB_Path";
+            this.panelSetupPath_TB_Path.ReadOnly = true;
             this.panelSetupPath_TB_Path.Size = new System.Drawing.Size(301, 20);
             this.panelSetupPath_TB_Path.TabIndex = 17;
             // 
@@ -613,7 +616,7 @@ namespace ElbeTix
             // 
             // panelManagerConfig_label10
             // 
-            this.panelManagerConfig_label10.Location = new System.Drawing.Point(24, 180);
+            this.panelManagerConfig_label10.Location = new System.Drawing.Point(24, 195);
             this.panelManagerConfig_label10.Name = "panelManagerConfig_label10";
             this.panelManagerConfig_label10.Size = new System.Drawing.Size(170, 16);
             this.panelManagerConfig_label10.TabIndex = 42;
@@ -621,7 +624,7 @@ namespace ElbeTix
             // 
             // panelManagerConfig_TB_Password
             // 
-            this.panelManagerConfig_TB_Password.Location = new System.Drawing.Point(200, 177);
+            this.panelManagerConfig_TB_Password.Location = new System.Drawing.Point(200, 192);
             this.panelManagerConfig_TB_Password.Name = "panelManagerConfig_TB_Password";
             this.panelManagerConfig_TB_Password.Size = new System.Drawing.Size(200, 20);
             this.panelManagerConfig_TB_Password.TabIndex = 43;
@@ -629,7 +632,7 @@ namespace ElbeTix
             // 
             // panelManagerConfig_label11
             // 
-            this.panelManagerConfig_label11.Location = new System.Drawing.Point(200, 199);
+            this.panelManagerConfig_label11.Location = new System.Drawing.Point(200, 172);
             this.panelManagerConfig_label11.Name = "panelManagerConfig_label11";
             this.panelManagerConfig_label11.Size = new System.Drawing.Size(260, 16);
             this.panelManagerConfig_label11.TabIndex = 44;
@@ -637,7 +640,7 @@ namespace ElbeTix
             // 
             // SPDRMember
             // 
-            this.SPDRMember.Location = new System.Drawing.Point(24, 220);
+            this.SPDRMember.Location = new System.Drawing.Point(24, 226);
             this.SPDRMember.Name = "SPDRMember";
             this.SPDRMember.Size = new System.Drawing.Size(300, 20);
             this.SPDRMember.TabIndex = 45;
@@ -645,7 +648,7 @@ namespace ElbeTix
             // 
             // SPDRControl
             // 
-            this.SPDRControl.Location = new System.Drawing.Point(24, 244);
+            this.SPDRControl.Location = new System.Drawing.Point(24, 250);
             this.SPDRControl.Name = "SPDRControl";
             this.SPDRControl.Size = new System.Drawing.Size(300, 20);
             this.SPDRControl.TabIndex = 46;
