@@ -5,124 +5,74 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Win32;
 
 namespace SetupTests
 {
     /// <summary>
     /// Runs a setup program as its Main does, in an application domain of its own (its static state,
-    /// its registry folder and event log folder), and drives its window as a user would.
+    /// its registry and event log on the test's host), and works its window as a user would.
     /// </summary>
     public sealed class Wizard : IDisposable
     {
         private readonly AppDomain domain;
         private readonly Driver driver;
 
-        public readonly string Host;
-        public readonly string Registry;
-
-        private Wizard(string program, string host, string argument)
+        private Wizard(Host host, string argument)
         {
-            Host = host;
-            Registry = Path.Combine(host, "registry");
-            string bin = Path.Combine(Paths.Root, program, "bin", "Debug");
+            string bin = Path.Combine(Host.Root, host.Program, "bin", "Debug");
             AppDomainSetup setup = new AppDomainSetup();
             setup.ApplicationBase = bin;
-            setup.ConfigurationFile = Path.Combine(bin, program + ".exe.config");
-            domain = AppDomain.CreateDomain(program + Guid.NewGuid(), null, setup);
+            setup.ConfigurationFile = Path.Combine(bin, host.Program + ".exe.config");
+            domain = AppDomain.CreateDomain(host.Program + Guid.NewGuid(), null, setup);
             driver = (Driver)domain.CreateInstanceFromAndUnwrap(typeof(Driver).Assembly.Location, typeof(Driver).FullName);
-            driver.Run(Path.Combine(bin, program + ".exe"), argument, Registry, Path.Combine(host, "eventlog"));
+            driver.Run(Path.Combine(bin, host.Program + ".exe"), argument, host.Folder);
         }
 
         /// <summary>
-        /// start the program with the folder that holds its Data.cab, on the host folder
+        /// start the program with its argument, the folder of Data.cab, on the host
         /// </summary>
-        public static Wizard Start(string program, string host, string cabFolder)
+        public static Wizard Start(Host host, string argument)
         {
-            return new Wizard(program, host, cabFolder);
+            return new Wizard(host, argument);
         }
 
-        public bool WaitForWindow()
-        {
-            return driver.WaitForWindow();
-        }
+        public bool WaitForWindow() { return driver.WaitForWindow(); }
+        public bool Exited { get { return driver.Exited; } }
+        public bool WaitForExit(int seconds = 60) { return driver.WaitForExit(seconds); }
 
-        public bool Exited
-        {
-            get { return driver.Exited; }
-        }
-
-        public bool WaitForExit()
-        {
-            return driver.WaitForExit();
-        }
-
-        public void Click(string control)
-        {
-            driver.Click(control);
-        }
-
-        public void Type(string control, string text)
-        {
-            driver.Type(control, text);
-        }
-
-        public string Text(string control)
-        {
-            return driver.Text(control);
-        }
-
-        public bool Visible(string control)
-        {
-            return driver.Visible(control);
-        }
-
-        public bool Enabled(string control)
-        {
-            return driver.Enabled(control);
-        }
-
-        public object Field(string name)
-        {
-            return driver.Field(name);
-        }
-
-        public object Call(string type, string method, params object[] args)
-        {
-            return driver.Call(type, method, args);
-        }
-
-        public bool WaitFor(string control, string text, int seconds = 60)
-        {
-            return driver.WaitFor(control, text, seconds);
-        }
+        /// <summary>click a button, check a radio button, toggle a check box</summary>
+        public void Click(string control) { driver.Click(control); }
+        public void Type(string control, string text) { driver.Type(control, text); }
+        public string Text(string control) { return driver.Text(control); }
+        public bool Visible(string control) { return driver.Visible(control); }
+        public bool Enabled(string control) { return driver.Enabled(control); }
+        public bool Checked(string control) { return driver.Checked(control); }
+        public object Field(string name) { return driver.Field(name); }
+        public object Static(string type, string name) { return driver.Static(type, name); }
 
         /// <summary>
-        /// the text of the next message box, answered with the button
+        /// call a method of the window or a static one of another class; returns its result, or
+        /// null when it waits on a dialog (Result then gives it once the dialog is answered)
         /// </summary>
-        public string Answer(DialogResult button, int seconds = 60)
-        {
-            return driver.Answer(button, seconds);
-        }
+        public object Call(object type, string method, params object[] args) { return driver.Call(type, method, args); }
+        public object Result() { return driver.Result(); }
 
-        /// <summary>
-        /// the dialog of that type open, answered after setting its property
-        /// </summary>
-        public void AnswerDialog(string property, object value, DialogResult button)
-        {
-            driver.AnswerDialog(property, value, button);
-        }
+        /// <summary>raise a control's event as Windows would: OnClick, OnMouseMove ...</summary>
+        public void Raise(string control, string onEvent, EventArgs e) { driver.Raise(control, onEvent, e); }
 
-        public string Log()
-        {
-            return driver.Log();
-        }
+        public bool WaitFor(string control, string text, int seconds = 120) { return driver.WaitFor(control, text, seconds); }
+        public bool WaitForPage(string page, int seconds = 120) { return driver.WaitForPage(page, seconds); }
 
-        public string Threads() { return driver.Threads(); }
+        /// <summary>the text of the message box open or next, answered with the button</summary>
+        public string Answer(DialogResult button, int seconds = 60) { return driver.Answer(button, seconds); }
 
-        public string Dump(string control)
-        {
-            return driver.Dump(control);
-        }
+        /// <summary>the folder browser open, answered with the folder</summary>
+        public void ChooseFolder(string folder) { driver.ChooseFolder(folder); }
+
+        /// <summary>a value under HKLM as the program sees it</summary>
+        public object Value(string key, string name) { return driver.Value(key, name); }
+        public bool KeyExists(string key) { return driver.Value(key, null) != null; }
 
         public void Dispose()
         {
@@ -138,32 +88,52 @@ namespace SetupTests
     }
 
     /// <summary>
-    /// lives in the program's domain: starts its Main and works its window on its own thread
+    /// an object of the program's, made in its domain from its constructor's arguments
+    /// </summary>
+    [Serializable]
+    public class New
+    {
+        public readonly string Type;
+        public readonly object[] Args;
+
+        public New(string type, params object[] args)
+        {
+            Type = type;
+            Args = args;
+        }
+    }
+
+    /// <summary>
+    /// lives in the program's domain: runs its Main on a thread of its own and works its window
     /// </summary>
     public class Driver : MarshalByRefObject
     {
         private Form form;
-        private Thread main;
         private volatile bool exited;
         private volatile int idle;
-        private string eventLog;
+        private volatile bool done;
+        private object result;
 
         [DllImport("__Internal")]
         private static extern int mono_runtime_set_main_args(int argc, string[] argv);
 
-        public void Run(string exe, string argument, string registry, string eventLog)
+        public void Run(string exe, string argument, string host)
         {
-            this.eventLog = eventLog;
-            // the process runs the program: its path is the command line's first argument, as Main's is
+            // the process runs the program: its path is the command line's first argument
             mono_runtime_set_main_args(2, new string[] { exe, argument });
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(host, "registry"));
+            Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + Path.Combine(host, "eventlog"));
+            Environment.SetEnvironmentVariable("Temp", @"C:\Temp");
+            Directory.SetCurrentDirectory(host);
             Application.Idle += (sender, e) => idle++;
-            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
-            Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + eventLog);
-            main = new Thread(() =>
+            Thread main = new Thread(() =>
             {
                 try
                 {
                     AppDomain.CurrentDomain.ExecuteAssembly(exe, new string[] { argument });
+                }
+                catch (Exception)
+                {
                 }
                 finally
                 {
@@ -196,42 +166,24 @@ namespace SetupTests
             }) && form != null && Settle();
         }
 
-        /// <summary>
-        /// wait until the window has handled what it was given: its message loop is idle
-        /// </summary>
-        private bool Settle()
+        public bool WaitForExit(int seconds)
         {
-            int seen = idle;
-            return Until(30, () => idle > seen || exited);
+            return Until(seconds, () => exited);
         }
 
-        public bool WaitForExit()
-        {
-            return Until(60, () => exited);
-        }
-
-        /// <summary>
-        /// click the control; returns when the click is handled or a dialog it opened waits
-        /// </summary>
         public void Click(string name)
         {
             Control control = Find(name);
-            bool done = false;
-            form.BeginInvoke(new MethodInvoker(() =>
+            Start(() =>
             {
                 if (control is RadioButton)
                     ((RadioButton)control).Checked = true;
                 else if (control is CheckBox)
                     ((CheckBox)control).Checked = !((CheckBox)control).Checked;
-                else if (control is Button)
+                else
                     ((Button)control).PerformClick();
-                done = true;
-            }));
-            Until(60, () => done || Dialog("MessageBoxForm") != null || Dialog("FolderBrowser") != null || exited);
-            if (done)
-            {
-                Settle();
-            }
+                return null;
+            });
         }
 
         public void Type(string name, string text)
@@ -258,23 +210,68 @@ namespace SetupTests
             return (bool)OnUi(() => control.Enabled);
         }
 
+        public bool Checked(string name)
+        {
+            Control control = Find(name);
+            return (bool)OnUi(() => control is RadioButton ? ((RadioButton)control).Checked : ((CheckBox)control).Checked);
+        }
+
         public object Field(string name)
         {
             FieldInfo field = form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
-            return field.GetValue(field.IsStatic ? null : form);
+            return Plain(field.GetValue(field.IsStatic ? null : form));
         }
 
-        public object Call(string type, string method, object[] args)
+        public object Static(string type, string name)
         {
-            Type t = form.GetType().Assembly.GetType("ElbeTix." + type);
+            Type t = Program().GetType("ElbeTix." + type);
+            FieldInfo field = t.GetField(name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            return Plain(field != null ? field.GetValue(null) : t.GetProperty(name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null, null));
+        }
+
+        public object Call(object type, string method, object[] args)
+        {
+            Type t = Program().GetType("ElbeTix." + (type is New ? ((New)type).Type : type));
             MethodInfo m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
-            object target = m.IsStatic ? null : (t == form.GetType() ? form : Activator.CreateInstance(t));
-            return OnUi(() => m.Invoke(target, args));
+            object target = m.IsStatic ? null : type is New ? Make(type) : form != null && t == form.GetType() ? form : Activator.CreateInstance(t);
+            for (int i = 0; i < args.Length; i++)
+            {
+                args[i] = Make(args[i]);
+            }
+            if (form == null || form.IsDisposed)
+            {
+                return Plain(m.Invoke(target, args));
+            }
+            return Start(() => m.Invoke(target, args)) ? Plain(result) : null;
+        }
+
+        private object Make(object value)
+        {
+            New made = value as New;
+            return made == null ? value : Activator.CreateInstance(Program().GetType("ElbeTix." + made.Type), made.Args);
+        }
+
+        public object Result()
+        {
+            Until(120, () => done);
+            return Plain(result);
+        }
+
+        public void Raise(string name, string onEvent, EventArgs e)
+        {
+            Control control = Find(name);
+            MethodInfo m = control.GetType().GetMethod(onEvent, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, new Type[] { e.GetType() }, null);
+            Start(() => m.Invoke(control, new object[] { e }));
         }
 
         public bool WaitFor(string name, string text, int seconds)
         {
-            return Until(seconds, () => Text(name) == text);
+            return Until(seconds, () => exited || Text(name) == text) && !exited;
+        }
+
+        public bool WaitForPage(string page, int seconds)
+        {
+            return Until(seconds, () => exited || page.Equals(Field("page"))) && !exited;
         }
 
         public string Answer(DialogResult button, int seconds)
@@ -285,68 +282,38 @@ namespace SetupTests
                 throw new TimeoutException("no message box");
             }
             string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
-            OnUi(() => box.DialogResult = button, box);
+            box.Invoke(new MethodInvoker(() => box.DialogResult = button));
             Until(10, () => Dialog("MessageBoxForm") != box);
-            Settle();
+            Until(10, () => done || Dialog("MessageBoxForm") != null || exited);
             return text;
         }
 
-        public void AnswerDialog(string property, object value, DialogResult button)
+        public void ChooseFolder(string folder)
         {
             Form dialog = null;
-            if (!Until(30, () => (dialog = Dialog("FolderBrowserDialog")) != null))
+            if (!Until(30, () => (dialog = Dialog("DialogForm")) != null))
             {
-                throw new TimeoutException("no dialog");
+                throw new TimeoutException("no folder browser");
             }
-            FieldInfo owner = dialog.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic);
-            object component = owner != null ? owner.GetValue(dialog) : null;
-            OnUi(() =>
+            FolderBrowserDialog browser = (FolderBrowserDialog)Find(form.GetType().Name == "GaldaLorInstall" ? "panelSetupPath_Browser" : "panelSetupPath_Browser", true);
+            dialog.Invoke(new MethodInvoker(() =>
             {
-                if (component != null)
-                    component.GetType().GetProperty(property).SetValue(component, value, null);
-                dialog.DialogResult = button;
-                return null;
-            }, dialog);
+                dialog.DialogResult = DialogResult.OK;
+                browser.SelectedPath = folder;
+            }));
+            Until(10, () => done || Dialog("MessageBoxForm") != null || exited);
         }
 
-        public string Threads()
+        public object Value(string key, string name)
         {
-            string r = "";
-            foreach (string n in new[] { "copyFile", "pro" })
+            using (RegistryKey k = Registry.LocalMachine.OpenSubKey(key))
             {
-                FieldInfo f = form.GetType().GetField(n, BindingFlags.Instance | BindingFlags.NonPublic);
-                Thread t = (Thread)f.GetValue(form);
-                r += n + "=" + (t == null ? "null" : t.ThreadState.ToString()) + " ";
-            }
-            return r;
-        }
-
-        public string Dump(string name)
-        {
-            Control p = Find(name);
-            return (string)OnUi(() =>
-            {
-                string r = "bounds " + p.Bounds + " vis " + p.Visible + " handle " + p.IsHandleCreated + " parent " + p.Parent.Name + "\n";
-                foreach (Control c in p.Controls) r += "  " + c.Name + " " + c.Visible + " " + c.Bounds + " h=" + c.IsHandleCreated + " t=" + c.Text + "\n";
-                foreach (Control c in p.Parent.Controls) r += " F " + c.Name + " " + c.Visible + " " + c.Bounds + "\n";
-                return r;
-            });
-        }
-
-        /// <summary>
-        /// the event log entries the program wrote, one per line
-        /// </summary>
-        public string Log()
-        {
-            List<string> entries = new List<string>();
-            if (Directory.Exists(eventLog))
-            {
-                foreach (string file in Directory.GetFiles(eventLog, "*.log", SearchOption.AllDirectories))
+                if (k == null)
                 {
-                    entries.Add(File.ReadAllText(file));
+                    return null;
                 }
+                return name == null ? (object)true : k.GetValue(name);
             }
-            return string.Join("\n", entries.ToArray());
         }
 
         public void Close()
@@ -367,6 +334,56 @@ namespace SetupTests
                 }
             }
             Until(10, () => exited);
+        }
+
+        /// <summary>
+        /// run on the window's thread; returns true when done, false when a dialog it opened waits
+        /// </summary>
+        private bool Start(Func<object> action)
+        {
+            done = false;
+            result = null;
+            form.BeginInvoke(new MethodInvoker(() =>
+            {
+                try
+                {
+                    result = action();
+                }
+                catch (TargetInvocationException e)
+                {
+                    result = e.InnerException;
+                }
+                done = true;
+            }));
+            Until(120, () => done || Dialog("MessageBoxForm") != null || Dialog("DialogForm") != null || exited);
+            return done && Settle();
+        }
+
+        /// <summary>
+        /// wait until the window has handled what it was given: its message loop is idle
+        /// </summary>
+        private bool Settle()
+        {
+            int seen = idle;
+            Until(30, () => idle > seen || exited);
+            return true;
+        }
+
+        private Assembly Program()
+        {
+            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (assembly.GetType("ElbeTix.ReturnRolls") != null)
+                {
+                    return assembly;
+                }
+            }
+            throw new InvalidOperationException("the program is not loaded");
+        }
+
+        private static object Plain(object value)
+        {
+            return value == null || value.GetType().IsSerializable || value is MarshalByRefObject ? value : value.ToString();
         }
 
         private Form Dialog(string typeName)
@@ -397,15 +414,24 @@ namespace SetupTests
             return forms;
         }
 
-        private Control Find(string name)
+        private object Find(string name, bool component = false)
         {
+            if (name == "")
+            {
+                return form;
+            }
             FieldInfo field = form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            return (Control)field.GetValue(form);
+            return field.GetValue(form);
         }
 
-        private object OnUi(Func<object> action, Control on = null)
+        private Control Find(string name)
         {
-            return (on ?? form).Invoke(action);
+            return (Control)Find(name, false);
+        }
+
+        private object OnUi(Func<object> action)
+        {
+            return form.Invoke(action);
         }
 
         private static bool Until(int seconds, Func<bool> condition)

@@ -134,9 +134,11 @@ namespace ElbeTix
             //往上移,并判断是否与其他分配的端口冲突.
 
             int port_num = Convert.ToInt32(port);
-            for (int j = 0; j < alist.Count; j++)
+            ArrayList others = new ArrayList(alist);
+            others.Remove(port);
+            for (int j = 0; j < others.Count; j++)
             {
-                if (port_num.ToString() == alist[j].ToString())
+                if (port_num.ToString() == others[j].ToString())
                 {
                     port_num++; j = -1;
                 }

@@ -909,13 +909,13 @@ namespace ElbeTix
                     w.Close();
                 }
                 #region panelNextConfig==2
-                this.Invoke(new MethodInvoker(() => SwitchFunction(panelNextConfig, panelCollection)));
                 page = "panelWebDBNetMedia";
                 root = (XmlElement)NetGetParameter.Readdocave();
                 Parameter =(XmlElement)root.GetElementsByTagName("Parameter")[0];
                 JobService=Parameter.Attributes["SMMOSSJobService"].Value.ToString();
                 MediaService=Parameter.Attributes["SMMOSSMediaService"].Value.ToString();
                 WFEService=Parameter.Attributes["SMMOSSWFEService"].Value.ToString();
+                this.Invoke(new MethodInvoker(() => SwitchFunction(panelNextConfig, panelCollection)));
 
                 SetPanelInstEnable(false);
                 installButton = "Next";
