@@ -74,9 +74,10 @@ namespace SetupTests
             bool manager = Program == "ManagerSetup";
             string product = Path.Combine(Destination, "SnapManager for SharePoint Server", manager ? "VaultServer" : "VaultClient");
             CopyFolder(Path.Combine(Root, "stubs", "packages", manager ? "manager" : "agent", "SnapManager for SharePoint Server", manager ? "VaultServer" : "VaultClient"), product);
-            SetValue(@"SOFTWARE\ObdaLin\SnapManager for SharePoint Server", manager ? "installpath" : "path", product + "/");
+            SetValue(@"SOFTWARE\ObdaLin\SnapManager for SharePoint Server", manager ? "installpath" : "path", Destination + (manager ? @"\SnapManager for SharePoint Server\VaultServer\" : @"\SnapManager for SharePoint Server\VaultClient\"));
             if (manager)
             {
+                Directory.CreateDirectory(Path.Combine(product, "bin"));
                 Directory.CreateDirectory(Path.Combine(product, "JRE", "bin"));
                 File.WriteAllText(Path.Combine(product, "SMMOSSControl", "etc", "version"), version + "\n");
                 foreach (string service in new string[] { "SMMOSSControl", "SMMOSSMedia", "WasCE" })
@@ -136,7 +137,7 @@ namespace SetupTests
             }
         }
 
-        private static void CopyFolder(string source, string target)
+        public static void CopyFolder(string source, string target)
         {
             Directory.CreateDirectory(target);
             foreach (string file in Directory.GetFiles(source))

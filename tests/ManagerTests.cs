@@ -27,7 +27,7 @@ namespace SetupTests
         /// <summary>
         /// Welcome, licence, customer information, destination: the page before the install
         /// </summary>
-        private static void ToBeforeInstall(Wizard w, Host host)
+        internal static void ToBeforeInstall(Wizard w, Host host)
         {
             Assert.True(w.WaitForWindow());
             w.Click("buttonNext");
@@ -42,7 +42,7 @@ namespace SetupTests
         /// <summary>
         /// install the files: the service configuration page
         /// </summary>
-        private static void ToConfiguration(Wizard w, Host host)
+        internal static void ToConfiguration(Wizard w, Host host)
         {
             ToBeforeInstall(w, host);
             w.Click("buttonNext");
@@ -312,7 +312,7 @@ namespace SetupTests
         public void NoControlServiceInPackage_TestButtonTriesTheServer()
         {
             string package = Path.Combine(Path.GetTempPath(), "smmoss-package-" + Guid.NewGuid().ToString("N").Substring(0, 8));
-            CopyFolder(Path.Combine(Host.Root, "stubs", "packages", "manager"), package);
+            Host.CopyFolder(Path.Combine(Host.Root, "stubs", "packages", "manager"), package);
             string cfg = Path.Combine(package, "SnapManager for SharePoint Server", "VaultServer", "data", "smmoss.cfg");
             File.WriteAllText(cfg, File.ReadAllText(cfg).Replace("SMMOSSJobService=\"1\"", "SMMOSSJobService=\"0\""));
             Host host = new Host("ManagerSetup", package);
@@ -337,15 +337,6 @@ namespace SetupTests
             {
                 listener.Stop();
             }
-        }
-
-        private static void CopyFolder(string source, string target)
-        {
-            Directory.CreateDirectory(target);
-            foreach (string file in Directory.GetFiles(source))
-                File.Copy(file, Path.Combine(target, Path.GetFileName(file)));
-            foreach (string folder in Directory.GetDirectories(source))
-                CopyFolder(folder, Path.Combine(target, Path.GetFileName(folder)));
         }
     }
 }

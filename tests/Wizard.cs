@@ -58,11 +58,10 @@ namespace SetupTests
         public object Call(object type, string method, params object[] args) { return driver.Call(type, method, args); }
         public object Result() { return driver.Result(); }
 
-        /// <summary>raise a control's event as Windows would: OnClick, OnMouseMove ...</summary>
-        public void Raise(string control, string onEvent, EventArgs e) { driver.Raise(control, onEvent, e); }
 
         public bool WaitFor(string control, string text, int seconds = 120) { return driver.WaitFor(control, text, seconds); }
         public bool WaitForPage(string page, int seconds = 120) { return driver.WaitForPage(page, seconds); }
+        public bool WaitForEnabled(string control, int seconds = 120) { return driver.WaitForEnabled(control, seconds); }
 
         /// <summary>the text of the message box open or next, answered with the button</summary>
         public string Answer(DialogResult button, int seconds = 60) { return driver.Answer(button, seconds); }
@@ -72,6 +71,13 @@ namespace SetupTests
 
         /// <summary>a value under HKLM as the program sees it</summary>
         public object Value(string key, string name) { return driver.Value(key, name); }
+        public void SetValue(string key, string name, string value) { driver.SetValue(key, name, value); }
+
+        /// <summary>a property of a control, "" for the window</summary>
+        public object Property(string control, string property) { return driver.Property(control, property); }
+
+        /// <summary>the mouse moved with the left button down, on a control, "" for the window</summary>
+        public void MouseMove(string control, int x, int y) { driver.MouseMove(control, x, y); }
         public bool KeyExists(string key) { return driver.Value(key, null) != null; }
 
         public void Dispose()
@@ -111,7 +117,7 @@ namespace SetupTests
         private Form form;
         private volatile bool exited;
         private volatile int idle;
-        private volatile bool done;
+        private volatile bool done = true;
         private object result;
 
         [DllImport("__Internal")]
@@ -123,7 +129,7 @@ namespace SetupTests
             mono_runtime_set_main_args(2, new string[] { exe, argument });
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(host, "registry"));
             Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + Path.Combine(host, "eventlog"));
-            Environment.SetEnvironmentVariable("Temp", @"C:\Temp");
+            Environment.SetEnvironmentVariable("Temp", Path.GetTempPath());
             Directory.SetCurrentDirectory(host);
             Application.Idle += (sender, e) => idle++;
             Thread main = new Thread(() =>
@@ -248,7 +254,7 @@ namespace SetupTests
         private object Make(object value)
         {
             New made = value as New;
-            return made == null ? value : Activator.CreateInstance(Program().GetType("ElbeTix." + made.Type), made.Args);
+            return made == null ? value : Activator.CreateInstance(System.Type.GetType(made.Type) ?? Program().GetType("ElbeTix." + made.Type), made.Args);
         }
 
         public object Result()
@@ -257,16 +263,14 @@ namespace SetupTests
             return Plain(result);
         }
 
-        public void Raise(string name, string onEvent, EventArgs e)
-        {
-            Control control = Find(name);
-            MethodInfo m = control.GetType().GetMethod(onEvent, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, new Type[] { e.GetType() }, null);
-            Start(() => m.Invoke(control, new object[] { e }));
-        }
-
         public bool WaitFor(string name, string text, int seconds)
         {
             return Until(seconds, () => exited || Text(name) == text) && !exited;
+        }
+
+        public bool WaitForEnabled(string name, int seconds)
+        {
+            return Until(seconds, () => exited || Enabled(name)) && !exited;
         }
 
         public bool WaitForPage(string page, int seconds)
@@ -284,7 +288,8 @@ namespace SetupTests
             string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
             box.Invoke(new MethodInvoker(() => box.DialogResult = button));
             Until(10, () => Dialog("MessageBoxForm") != box);
-            Until(10, () => done || Dialog("MessageBoxForm") != null || exited);
+            Until(60, () => done || Dialog("MessageBoxForm") != null || exited);
+            Settle();
             return text;
         }
 
@@ -301,7 +306,28 @@ namespace SetupTests
                 dialog.DialogResult = DialogResult.OK;
                 browser.SelectedPath = folder;
             }));
-            Until(10, () => done || Dialog("MessageBoxForm") != null || exited);
+            Until(60, () => done || Dialog("MessageBoxForm") != null || exited);
+        }
+
+        public void SetValue(string key, string name, string value)
+        {
+            using (RegistryKey k = Registry.LocalMachine.CreateSubKey(key))
+            {
+                k.SetValue(name, value);
+            }
+        }
+
+        public object Property(string name, string property)
+        {
+            object control = Find(name, true);
+            return Plain(OnUi(() => control.GetType().GetProperty(property).GetValue(control, null)));
+        }
+
+        public void MouseMove(string name, int x, int y)
+        {
+            Control control = Find(name);
+            MethodInfo m = typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic);
+            Start(() => m.Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 0, x, y, 0) }));
         }
 
         public object Value(string key, string name)
