@@ -355,7 +355,7 @@ namespace ElbeTix
             // 
             this.label12.Location = new System.Drawing.Point(64, 57);
             this.label12.Name = "label12";
-            this.label12.Size = new System.Drawing.Size(353, 13);
+            this.label12.Size = new System.Drawing.Size(353, 16);
             this.label12.TabIndex = 16;
             this.label12.Text = "Install SnapManager for Microsoft Office SharePoint Server Agent to:";
             // 
@@ -669,7 +669,7 @@ namespace ElbeTix
             this.panelFinish_label1.Font = new System.Drawing.Font("Tahoma", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.panelFinish_label1.Location = new System.Drawing.Point(8, 21);
             this.panelFinish_label1.Name = "panelFinish_label1";
-            this.panelFinish_label1.Size = new System.Drawing.Size(230, 15);
+            this.panelFinish_label1.Size = new System.Drawing.Size(230, 20);
             this.panelFinish_label1.TabIndex = 47;
             this.panelFinish_label1.Text = "Installation Wizard Completed";
             // 
