@@ -52,11 +52,10 @@ namespace SetupTests
         public object Static(string type, string name) { return driver.Static(type, name); }
 
         /// <summary>
-        /// call a method of the window or a static one of another class; returns its result, or
-        /// null when it waits on a dialog (Result then gives it once the dialog is answered)
+        /// call a method of the window or of another class; returns its result, or null when it
+        /// waits on a dialog
         /// </summary>
         public object Call(object type, string method, params object[] args) { return driver.Call(type, method, args); }
-        public object Result() { return driver.Result(); }
 
 
         public bool WaitFor(string control, string text, int seconds = 120) { return driver.WaitFor(control, text, seconds); }
@@ -257,12 +256,6 @@ namespace SetupTests
             return made == null ? value : Activator.CreateInstance(System.Type.GetType(made.Type) ?? Program().GetType("ElbeTix." + made.Type), made.Args);
         }
 
-        public object Result()
-        {
-            Until(120, () => done);
-            return Plain(result);
-        }
-
         public bool WaitFor(string name, string text, int seconds)
         {
             return Until(seconds, () => exited || Text(name) == text) && !exited;
@@ -300,7 +293,7 @@ namespace SetupTests
             {
                 throw new TimeoutException("no folder browser");
             }
-            FolderBrowserDialog browser = (FolderBrowserDialog)Find(form.GetType().Name == "GaldaLorInstall" ? "panelSetupPath_Browser" : "panelSetupPath_Browser", true);
+            FolderBrowserDialog browser = (FolderBrowserDialog)Field("panelSetupPath_Browser");
             dialog.Invoke(new MethodInvoker(() =>
             {
                 dialog.DialogResult = DialogResult.OK;
@@ -319,7 +312,7 @@ namespace SetupTests
 
         public object Property(string name, string property)
         {
-            object control = Find(name, true);
+            object control = Find(name);
             return Plain(OnUi(() => control.GetType().GetProperty(property).GetValue(control, null)));
         }
 
@@ -440,19 +433,16 @@ namespace SetupTests
             return forms;
         }
 
-        private object Find(string name, bool component = false)
+        /// <summary>
+        /// a control of the window by its field's name, "" for the window
+        /// </summary>
+        private Control Find(string name)
         {
             if (name == "")
             {
                 return form;
             }
-            FieldInfo field = form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            return field.GetValue(form);
-        }
-
-        private Control Find(string name)
-        {
-            return (Control)Find(name, false);
+            return (Control)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
         }
 
         private object OnUi(Func<object> action)
