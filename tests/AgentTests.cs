@@ -200,8 +200,12 @@ namespace SetupTests
                     Assert.Equal(4, w.Value(AgentService, "Status"));
 
                     Assert.Equal("&Finish", w.Text("btnNext"));
-                    w.Click("btnNext");
+                    w.Click("btnClose");
+                    Assert.Equal("Setup is running. Are you sure to exit?", w.Answer(DialogResult.Yes));
                     Assert.True(w.WaitForExit());
+                    Assert.True(File.Exists(Path.Combine(Agent(host), "Data", "VCEnv.cfg")));
+                    Assert.Equal(host.Destination + @"\SnapManager for SharePoint Server\VaultClient\", w.Value(Product, "path"));
+                    Assert.Equal(4, w.Value(AgentService, "Status"));
                 }
             }
             finally
@@ -275,8 +279,13 @@ namespace SetupTests
                 w.Click("btnNext");
                 Assert.Equal("&Upgrade ", w.Text("btnNext"));
                 w.Click("btnNext");
+                Assert.False(w.Enabled("btnCancel"));
+                Assert.False(w.Enabled("btnClose"));
                 Assert.True(w.WaitForPage("panelAgentConfig07"));
                 Assert.True(w.WaitForEnabled("btnNext"));
+                w.Click("btnCancel");
+                w.Click("btnClose");
+                Assert.False(w.Visible("panelRollBack"));
                 Assert.Equal("4.7.0.0", File.ReadAllText(Path.Combine(agent, "data", "version.txt")).Trim());
                 Assert.Equal("agent.example.com", w.Text("panelManagerConfig_TB_AgentHostFN"));
                 w.Type("panelManagerConfig_TB_JobHost", "manager1");
@@ -285,6 +294,7 @@ namespace SetupTests
                 w.Click("btnNext");
                 Assert.True(w.WaitForPage("panelFinish"));
                 Assert.True(w.WaitForEnabled("btnNext"));
+                Assert.True(w.Enabled("btnClose"));
                 string backup = (string)w.Static("ClientInstallation", "BackupPath");
                 Assert.True(Directory.Exists(backup));
                 w.Click("btnNext");

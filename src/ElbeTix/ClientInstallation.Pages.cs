@@ -86,6 +86,11 @@ namespace ElbeTix
                         btnNext.Text = "&Next >";
                         btnNext.Enabled = false;
                         btnBack.Enabled = false;
+                        if (UpdataType)
+                        {
+                            btnCancel.Enabled = false;
+                            btnClose.Enabled = false;
+                        }
                         page = "panelInst";
                         installCondition = true;
                         panelInst.Visible = true;
@@ -240,6 +245,7 @@ namespace ElbeTix
                 BribeliaService.InstallService07(GetParameter07.getpath(), "SMMOSSService.exe", mylog);
                 BribeliaService.Start("SnapManager for SharePoint Server Agent Service", mylog);
                 mylog.WriteEntry("Install Finished");
+                installCondition = false;
 
                 SetPic(Image.FromStream(assembly.GetManifestResourceStream("ElbeTix.GaldaLorPics.1.png")));
                 page = "panelFinish";
@@ -247,6 +253,7 @@ namespace ElbeTix
                 SetPanelVisible(true, panelFinish);
                 SetButtonText("&Finish", btnNext);
                 SetButtonEn(false, btnCancel);
+                SetButtonEn(true, btnClose);
                 SetButtonEn(true, btnNext);
             }
             catch (Exception ex)

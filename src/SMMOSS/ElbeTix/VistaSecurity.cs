@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.IO;
 using System.Reflection;
 using System.Security.Principal;
 
@@ -16,14 +17,14 @@ namespace ElbeTix
         }
 
         /// <summary>
-        /// start this program again as administrator, the argument passed on
+        /// start this program again as administrator, with the folder of Data.cab
         /// </summary>
         public static void RestartElevated(string arg)
         {
             ProcessStartInfo startInfo = new ProcessStartInfo();
             startInfo.UseShellExecute = true;
             startInfo.FileName = Assembly.GetEntryAssembly().Location;
-            startInfo.Arguments = "\"" + arg + "\"";
+            startInfo.Arguments = "\"" + Path.GetDirectoryName(arg) + "\"";
             startInfo.Verb = "runas";
             Process.Start(startInfo);
         }
