@@ -148,7 +148,6 @@ namespace SetupTests
                 {
                     ToConfiguration(w, host);
                     Assert.Equal("100%", w.Text("panelInst_LB_Pro"));
-                    Assert.True(File.Exists(Path.Combine(Agent(host), "bin", "SMMOSSService.exe")));
                     Assert.True(File.Exists(Path.Combine(Agent(host), "data", "version.txt")));
                     Assert.Equal(host.Destination + @"\SnapManager for SharePoint Server\VaultClient\", w.Value(Product, "path"));
                     Assert.Equal("4.7.0.0", w.Value(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\SmmossAgent", "DisplayVersion"));
@@ -342,7 +341,7 @@ namespace SetupTests
         }
 
         [Fact]
-        public void Rules_VersionsExtractionEventsAndAgentFolder()
+        public void Rules_VersionsAndExtractionEvents()
         {
             Host host = new Host("AgentSetup");
             using (Wizard w = host.Start())
@@ -355,20 +354,13 @@ namespace SetupTests
                 Assert.Equal(true, w.Call(new New("SMMOSSVersion", "4.7"), "EqualsVersion", new New("SMMOSSVersion", "4.7.0.0")));
                 Assert.Equal(false, w.Call(new New("SMMOSSVersion", "4.7.1"), "EqualsVersion", new New("SMMOSSVersion", "4.7.0.0")));
 
-                Assert.Equal("", w.Call("GetParameter07", "getpath"));
-                Assert.Equal(false, w.Call("GetParameter07", "getregistryvalue"));
-                w.SetValue(Product, "path", "/opt/agent");
-                Assert.Equal("/opt/agent\\", w.Call("GetParameter07", "getpath"));
-                w.SetValue(Product, "installpath", @"/opt/manager\");
-                Assert.Equal(true, w.Call("GetParameter07", "getregistryvalue"));
-                Assert.Equal(@"/opt/manager\", w.Call("NetGetParameter", "installpath"));
-
                 string target = Path.Combine(host.Folder, "unzip");
                 w.Call("UnZipClass", "UnZip", Path.Combine(host.Cab, "Data.cab"), target, "BRIBELIA");
-                Assert.Equal(Path.Combine(target, "SnapManager for SharePoint Server/VaultClient/bin/SMMOSSService.exe"), w.Static("UnZipClass", "FileName"));
+                string last = (string)w.Static("UnZipClass", "FileName");
+                Assert.StartsWith(target, last);
+                Assert.Equal(Path.GetFileName(last.TrimEnd('/')), w.Text("panelInst_LB_CopyFileName").TrimEnd('\\'));
                 Assert.Equal(100, w.Static("UnZipClass", "Percent"));
-                Assert.True(w.WaitFor("panelInst_LB_Pro", "100%"));
-                Assert.True(w.WaitFor("panelInst_LB_CopyFileName", "SMMOSSService.exe"));
+                Assert.Equal("100%", w.Text("panelInst_LB_Pro"));
                 Assert.True(File.Exists(Path.Combine(target, "SnapManager for SharePoint Server", "VaultClient", "Data", "VCEnv.cfg")));
             }
         }

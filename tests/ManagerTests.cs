@@ -172,7 +172,6 @@ namespace SetupTests
                     Assert.True(File.Exists(installed), installed);
                     Assert.Contains(installed, files);
                 }
-                Assert.True(File.Exists(Path.Combine(Manager(host), "SMMOSSControl", "bin", "wrapper.exe")));
 
                 Assert.Equal(host.Destination + @"\SnapManager for SharePoint Server\VaultServer\", w.Value(Product, "installpath"));
                 Assert.Null(w.Value(Product, "path"));

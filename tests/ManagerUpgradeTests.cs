@@ -104,8 +104,7 @@ namespace SetupTests
             string vault = same.Installed("4.7.0.0");
             string marker = Path.Combine(same.Folder, "uninstaller-started");
             File.WriteAllText(Path.Combine(vault, "bin", "ManagerUninstall.exe"), "#!/bin/sh\necho \"$@\" > '" + marker + "'\n");
-            new System.Diagnostics.Process { StartInfo = { FileName = "chmod", Arguments = "+x \"" + Path.Combine(vault, "bin", "ManagerUninstall.exe") + "\"", UseShellExecute = false } }.Start();
-            System.Threading.Thread.Sleep(500);
+            System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(vault, "bin", "ManagerUninstall.exe") + "\"").WaitForExit();
             using (Wizard w = same.Start())
             {
                 Assert.True(w.WaitForExit());

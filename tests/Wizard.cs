@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using Xunit;
 
 namespace SetupTests
 {
@@ -39,7 +40,12 @@ namespace SetupTests
 
         public bool WaitForWindow() { return driver.WaitForWindow(); }
         public bool Exited { get { return driver.Exited; } }
-        public bool WaitForExit(int seconds = 60) { return driver.WaitForExit(seconds); }
+        public bool WaitForExit(int seconds = 60)
+        {
+            bool exited = driver.WaitForExit(seconds);
+            Assert.Null(driver.Crash);
+            return exited;
+        }
 
         /// <summary>click a button, check a radio button, toggle a check box</summary>
         public void Click(string control) { driver.Click(control); }
@@ -115,6 +121,7 @@ namespace SetupTests
     {
         private Form form;
         private volatile bool exited;
+        private volatile string crash;
         private volatile int idle;
         private volatile bool done = true;
         private object result;
@@ -137,8 +144,9 @@ namespace SetupTests
                 {
                     AppDomain.CurrentDomain.ExecuteAssembly(exe, new string[] { argument });
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    crash = e.ToString();
                 }
                 finally
                 {
@@ -153,6 +161,14 @@ namespace SetupTests
         public bool Exited
         {
             get { return exited; }
+        }
+
+        /// <summary>
+        /// what the program's Main threw, null while it threw nothing
+        /// </summary>
+        public string Crash
+        {
+            get { return crash; }
         }
 
         public bool WaitForWindow()
@@ -384,8 +400,7 @@ namespace SetupTests
         private bool Settle()
         {
             int seen = idle;
-            Until(30, () => idle > seen || exited);
-            return true;
+            return Until(30, () => idle > seen || exited);
         }
 
         private Assembly Program()

@@ -85,74 +85,10 @@ namespace ElbeTix
             this.label15 = new System.Windows.Forms.Label();
             this.returnsback = new System.Windows.Forms.Label();
             this.panelAgentType07 = new System.Windows.Forms.Panel();
-            this.panelAgentType07_label1 = new System.Windows.Forms.Label();
-            this.panelAgentType07_label2 = new System.Windows.Forms.Label();
-            this.panelAgentType07_Panel_TabName = new System.Windows.Forms.Panel();
-            this.panelAgentType07_LB_Administration = new System.Windows.Forms.Label();
-            this.panelAgentType07_LB_DataPro = new System.Windows.Forms.Label();
-            this.panelAgentType07_LB_Compliance = new System.Windows.Forms.Label();
-            this.panelAgentType07_LB_Migration = new System.Windows.Forms.Label();
-            this.panelAgentType07_PanelAdmin = new System.Windows.Forms.Panel();
-            this.panelAgentType07_CB_ContentManager = new BribeliaCheckBox();
-            this.panelAgentType07_CB_Archiver07 = new BribeliaCheckBox();
-            this.panelAgentType07_CB_SMSAgent07 = new BribeliaCheckBox();
-            this.panelAgentType07_CB_Topology07 = new BribeliaCheckBox();
-            this.panelAgentType07_PanelDataPro = new System.Windows.Forms.Panel();
-            this.panelAgentType07_CB_SyncAgent07 = new BribeliaCheckBox();
-            this.panelAgentType07_CB_SQLAgent07 = new BribeliaCheckBox();
-            this.panelAgentType07_CB_SPDRMember07 = new BribeliaCheckBox();
-            this.panelAgentType07_CB_SPDRControl07 = new BribeliaCheckBox();
-            this.panelAgentType07_CB_Item07 = new BribeliaCheckBox();
-            this.panelAgentType07_PanelCompliance = new System.Windows.Forms.Panel();
-            this.panelAgentType07_CB_Auditor07 = new BribeliaCheckBox();
-            this.panelAgentType07_CB_ComplianceArchiver07 = new BribeliaCheckBox();
-            this.panelAgentType07_PanelMigration = new System.Windows.Forms.Panel();
-            this.panelAgentType07_CB_MOSSagent07 = new BribeliaCheckBox();
-            this.MigrationMossAgent = new BribeliaCheckBox();
-            this.MigrationLotusAgent = new BribeliaCheckBox();
-            this.panelAgentType07_CB_eRoomagent07 = new BribeliaCheckBox();
-            this.panelAgentType07_CB_PFMigration07 = new BribeliaCheckBox();
-            this.panelAgentType07_CB_FileMigrator07 = new BribeliaCheckBox();
-            this.panelAgentType07_CB_SPMigration07 = new BribeliaCheckBox();
-            this.panelAgentType07_CB_SPLite07 = new BribeliaCheckBox();
-            this.pictureBox1 = new System.Windows.Forms.PictureBox();
-            this.InstallInfo = new System.Windows.Forms.Label();
-            this.panelAgentType03 = new System.Windows.Forms.Panel();
-            this.panelAgentType03_label1 = new System.Windows.Forms.Label();
-            this.panelAgentType03_label14 = new System.Windows.Forms.Label();
-            this.panelAgentType03_CB_Item03 = new BribeliaCheckBox();
-            this.panelAgentConfig03 = new System.Windows.Forms.Panel();
-            this.panelAgentConfig03_label1 = new System.Windows.Forms.Label();
-            this.panelAgentConfig03_label2 = new System.Windows.Forms.Label();
-            this.panelAgentConfig03_label4 = new System.Windows.Forms.Label();
-            this.panelAgentConfig03_label9 = new System.Windows.Forms.Label();
-            this.panelAgentConfig03_label11 = new System.Windows.Forms.Label();
-            this.panelAgentConfig03_label12 = new System.Windows.Forms.Label();
-            this.panelAgentConfig03_label13 = new System.Windows.Forms.Label();
-            this.panelAgentConfig03_label14 = new System.Windows.Forms.Label();
-            this.panelAgentConfig03_label15 = new System.Windows.Forms.Label();
-            this.panelAgentConfig03_label17 = new System.Windows.Forms.Label();
-            this.TBServerName03 = new System.Windows.Forms.TextBox();
-            this.TBServerPort03 = new System.Windows.Forms.TextBox();
-            this.TBClientHostName03 = new System.Windows.Forms.TextBox();
-            this.TBClientFullName03 = new System.Windows.Forms.TextBox();
-            this.TBClientPort03 = new System.Windows.Forms.TextBox();
-            this.TBBrowserPort03 = new System.Windows.Forms.TextBox();
-            this.TBAccountName03 = new System.Windows.Forms.TextBox();
-            this.TBAccountPassword03 = new System.Windows.Forms.TextBox();
-            this.TBTestServerPort03 = new BribeliaButton();
-            this.panelAgentConfig03_Pic_TestServOK = new System.Windows.Forms.PictureBox();
-            this.panelAgentConfig03_Pic_TestServError = new System.Windows.Forms.PictureBox();
-            this.panelSharePointVersion = new System.Windows.Forms.Panel();
-            this.panelSharePointVersion_Label11 = new System.Windows.Forms.Label();
-            this.panelSharePointVersion_Label12 = new System.Windows.Forms.Label();
-            this.panelSharePointVersion_RB_MOSS2007 = new BribeliaRadioButton();
-            this.panelSharePointVersion_RB_SP2003 = new BribeliaRadioButton();
             this.btnBack = new System.Windows.Forms.Button();
             this.btnNext = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.btnClose = new BribeliaButton();
-            this.btnTest = new System.Windows.Forms.Button();
             this.panelSetupPath_Browser = new System.Windows.Forms.FolderBrowserDialog();
             this.panelWelcome.SuspendLayout();
             this.panelBribeliaLicense.SuspendLayout();
@@ -728,97 +664,10 @@ namespace ElbeTix
             this.returnsback.TabIndex = 52;
             this.returnsback.Text = "";
             // 
-            // panelAgentType07 (not in this version's flow)
+            // panelAgentType07 (not in this version's flow: the Load places it, Cancel hides it)
             // 
-            this.panelAgentType07.Controls.AddRange(new System.Windows.Forms.Control[] {
-                this.panelAgentType07_label1,
-                this.panelAgentType07_label2,
-                this.panelAgentType07_Panel_TabName,
-                this.panelAgentType07_LB_Administration,
-                this.panelAgentType07_LB_DataPro,
-                this.panelAgentType07_LB_Compliance,
-                this.panelAgentType07_LB_Migration,
-                this.panelAgentType07_PanelAdmin,
-                this.panelAgentType07_CB_ContentManager,
-                this.panelAgentType07_CB_Archiver07,
-                this.panelAgentType07_CB_SMSAgent07,
-                this.panelAgentType07_CB_Topology07,
-                this.panelAgentType07_PanelDataPro,
-                this.panelAgentType07_CB_SyncAgent07,
-                this.panelAgentType07_CB_SQLAgent07,
-                this.panelAgentType07_CB_SPDRMember07,
-                this.panelAgentType07_CB_SPDRControl07,
-                this.panelAgentType07_CB_Item07,
-                this.panelAgentType07_PanelCompliance,
-                this.panelAgentType07_CB_Auditor07,
-                this.panelAgentType07_CB_ComplianceArchiver07,
-                this.panelAgentType07_PanelMigration,
-                this.panelAgentType07_CB_MOSSagent07,
-                this.MigrationMossAgent,
-                this.MigrationLotusAgent,
-                this.panelAgentType07_CB_eRoomagent07,
-                this.panelAgentType07_CB_PFMigration07,
-                this.panelAgentType07_CB_FileMigrator07,
-                this.panelAgentType07_CB_SPMigration07,
-                this.panelAgentType07_CB_SPLite07,
-                this.pictureBox1,
-                this.InstallInfo});
-            this.panelAgentType07.Location = new System.Drawing.Point(8, 21);
             this.panelAgentType07.Name = "panelAgentType07";
-            this.panelAgentType07.Size = new System.Drawing.Size(480, 300);
             this.panelAgentType07.Visible = false;
-            // 
-            // panelAgentType03 (not in this version's flow)
-            // 
-            this.panelAgentType03.Controls.AddRange(new System.Windows.Forms.Control[] {
-                this.panelAgentType03_label1,
-                this.panelAgentType03_label14,
-                this.panelAgentType03_CB_Item03});
-            this.panelAgentType03.Location = new System.Drawing.Point(8, 21);
-            this.panelAgentType03.Name = "panelAgentType03";
-            this.panelAgentType03.Size = new System.Drawing.Size(480, 300);
-            this.panelAgentType03.Visible = false;
-            // 
-            // panelAgentConfig03 (not in this version's flow)
-            // 
-            this.panelAgentConfig03.Controls.AddRange(new System.Windows.Forms.Control[] {
-                this.panelAgentConfig03_label1,
-                this.panelAgentConfig03_label2,
-                this.panelAgentConfig03_label4,
-                this.panelAgentConfig03_label9,
-                this.panelAgentConfig03_label11,
-                this.panelAgentConfig03_label12,
-                this.panelAgentConfig03_label13,
-                this.panelAgentConfig03_label14,
-                this.panelAgentConfig03_label15,
-                this.panelAgentConfig03_label17,
-                this.TBServerName03,
-                this.TBServerPort03,
-                this.TBClientHostName03,
-                this.TBClientFullName03,
-                this.TBClientPort03,
-                this.TBBrowserPort03,
-                this.TBAccountName03,
-                this.TBAccountPassword03,
-                this.TBTestServerPort03,
-                this.panelAgentConfig03_Pic_TestServOK,
-                this.panelAgentConfig03_Pic_TestServError});
-            this.panelAgentConfig03.Location = new System.Drawing.Point(8, 21);
-            this.panelAgentConfig03.Name = "panelAgentConfig03";
-            this.panelAgentConfig03.Size = new System.Drawing.Size(480, 300);
-            this.panelAgentConfig03.Visible = false;
-            // 
-            // panelSharePointVersion (not in this version's flow)
-            // 
-            this.panelSharePointVersion.Controls.AddRange(new System.Windows.Forms.Control[] {
-                this.panelSharePointVersion_Label11,
-                this.panelSharePointVersion_Label12,
-                this.panelSharePointVersion_RB_MOSS2007,
-                this.panelSharePointVersion_RB_SP2003});
-            this.panelSharePointVersion.Location = new System.Drawing.Point(8, 21);
-            this.panelSharePointVersion.Name = "panelSharePointVersion";
-            this.panelSharePointVersion.Size = new System.Drawing.Size(480, 300);
-            this.panelSharePointVersion.Visible = false;
             // 
             // btnBack
             // 
@@ -872,12 +721,6 @@ namespace ElbeTix
             this.btnClose.TabStop = false;
             this.btnClose.Click += new System.EventHandler(this.btnCancel_Click);
             // 
-            // btnTest (not in this version's flow)
-            // 
-            this.btnTest.Location = new System.Drawing.Point(8, 345);
-            this.btnTest.Name = "btnTest";
-            this.btnTest.Visible = false;
-            // 
             // ClientInstallation
             // 
             this.BackColor = System.Drawing.Color.FromArgb(((byte)(214)), ((byte)(211)), ((byte)(206)));
@@ -893,14 +736,10 @@ namespace ElbeTix
             this.Controls.Add(this.panelFinish);
             this.Controls.Add(this.panelRollBack);
             this.Controls.Add(this.panelAgentType07);
-            this.Controls.Add(this.panelAgentType03);
-            this.Controls.Add(this.panelAgentConfig03);
-            this.Controls.Add(this.panelSharePointVersion);
             this.Controls.Add(this.btnBack);
             this.Controls.Add(this.btnNext);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnClose);
-            this.Controls.Add(this.btnTest);
             this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.Name = "ClientInstallation";
