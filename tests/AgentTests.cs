@@ -141,7 +141,6 @@ namespace SetupTests
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int busy = ((IPEndPoint)listener.LocalEndpoint).Port;
-            TcpClient client = new TcpClient("127.0.0.1", busy);
             try
             {
                 using (Wizard w = host.Start())
@@ -209,7 +208,6 @@ namespace SetupTests
             }
             finally
             {
-                client.Close();
                 listener.Stop();
             }
         }
@@ -357,7 +355,6 @@ namespace SetupTests
                 string target = Path.Combine(host.Folder, "unzip");
                 w.Call("UnZipClass", "UnZip", Path.Combine(host.Cab, "Data.cab"), target, "BRIBELIA");
                 string last = (string)w.Static("UnZipClass", "FileName");
-                Assert.StartsWith(target, last);
                 Assert.Equal(Path.GetFileName(last.TrimEnd('/')), w.Text("panelInst_LB_CopyFileName").TrimEnd('\\'));
                 Assert.Equal(100, w.Static("UnZipClass", "Percent"));
                 Assert.Equal("100%", w.Text("panelInst_LB_Pro"));

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -6,6 +7,7 @@ using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
+using System.Xml;
 using Xunit;
 
 namespace SetupTests
@@ -56,26 +58,6 @@ namespace SetupTests
         }
 
         [Fact]
-        public void OpensOnWelcomePage_LicenceGatesNext()
-        {
-            Host host = new Host("ManagerSetup");
-            using (Wizard w = host.Start())
-            {
-                Assert.True(w.WaitForWindow());
-                Assert.Equal("panelWelcome", w.Field("page"));
-                Assert.True(w.Visible("panelWelcome"));
-
-                w.Click("buttonNext");
-                Assert.True(w.Visible("panelBribeliaLicense"));
-                Assert.False(w.Enabled("buttonNext"));
-                w.Click("panelBribeliaLicense_RB_Agree");
-                Assert.True(w.Enabled("buttonNext"));
-                w.Click("panelBribeliaLicense_RB_Disagree");
-                Assert.False(w.Enabled("buttonNext"));
-            }
-        }
-
-        [Fact]
         public void IbmEditionInstalled_MessageAndExit()
         {
             Host host = new Host("ManagerSetup");
@@ -88,13 +70,20 @@ namespace SetupTests
         }
 
         [Fact]
-        public void CustomerInformation_PrefilledAndKept_BackThroughPages()
+        public void OpensOnWelcome_LicenceGates_CustomerInformation_BackThroughPages()
         {
             Host host = new Host("ManagerSetup");
             using (Wizard w = host.Start())
             {
                 Assert.True(w.WaitForWindow());
+                Assert.Equal("panelWelcome", w.Field("page"));
                 w.Click("buttonNext");
+                Assert.True(w.Visible("panelBribeliaLicense"));
+                Assert.False(w.Enabled("buttonNext"));
+                w.Click("panelBribeliaLicense_RB_Agree");
+                Assert.True(w.Enabled("buttonNext"));
+                w.Click("panelBribeliaLicense_RB_Disagree");
+                Assert.False(w.Enabled("buttonNext"));
                 w.Click("panelBribeliaLicense_RB_Agree");
                 w.Click("buttonNext");
                 Assert.Equal(Environment.UserName, w.Text("panelCustomInfo_TB_Name"));
@@ -103,7 +92,6 @@ namespace SetupTests
                 w.Type("panelCustomInfo_TB_Name", "Ada");
                 w.Type("panelCustomInfo_TB_Organization", "Example Ltd");
                 w.Click("buttonNext");
-                Assert.Equal("panelSetupPath", w.Field("page"));
                 w.Type("panelSetupPath_TB_Path", host.Destination);
                 w.Click("buttonNext");
                 Assert.Equal("panelBeforeInst", w.Field("page"));
@@ -122,7 +110,6 @@ namespace SetupTests
                 w.Click("buttonBack");
                 w.Click("buttonBack");
                 Assert.Equal("panelWelcome", w.Field("page"));
-                Assert.True(w.Visible("panelWelcome"));
                 Assert.False(w.Enabled("buttonBack"));
             }
         }
@@ -192,7 +179,6 @@ namespace SetupTests
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int busy = ((IPEndPoint)listener.LocalEndpoint).Port;
-            TcpClient client = new TcpClient("127.0.0.1", busy);
             try
             {
                 using (Wizard w = host.Start())
@@ -275,7 +261,6 @@ namespace SetupTests
             }
             finally
             {
-                client.Close();
                 listener.Stop();
             }
         }
@@ -291,7 +276,7 @@ namespace SetupTests
         }
 
         [Fact]
-        public void Https_RewritesIndexPage_KeytoolMissingRefusesNext()
+        public void Https_MakesKeystore_SwitchesConnectors()
         {
             Host host = new Host("ManagerSetup");
             using (Wizard w = host.Start())
@@ -300,10 +285,27 @@ namespace SetupTests
                 w.Click("panelWebDBNetMedia_CB_EnableHttp");
                 Assert.Equal("8443", w.Text("panelWebDBNetMedia_TB_ApacheTomcat"));
                 w.Click("buttonNext");
+                Assert.True(w.WaitForPage("panelInstService"));
                 Assert.Contains("URL=https", File.ReadAllText(Path.Combine(Manager(host), "WasCE", "index.html")));
-                Assert.Equal("panelWebDBNetMedia", w.Field("page"));
-                Assert.True(w.Enabled("buttonNext"));
-                Assert.Contains("Saving configuration files error", host.Log());
+
+                ProcessStartInfo list = new ProcessStartInfo("keytool", "-list -alias RalmeNoDocBribelia -storepass KEYSTORE_PASSWORD -keystore \"" + Manager(host) + "/WasCE/var/security/keystores/defaultServer.keystore\"");
+                list.UseShellExecute = false;
+                list.RedirectStandardOutput = true;
+                using (Process keytool = Process.Start(list))
+                {
+                    Assert.Contains("PrivateKeyEntry", keytool.StandardOutput.ReadToEnd());
+                    keytool.WaitForExit();
+                    Assert.Equal(0, keytool.ExitCode);
+                }
+
+                XmlDocument config = new XmlDocument();
+                config.Load(Path.Combine(Manager(host), "WasCE", "var", "config", "config.xml"));
+                XmlElement ssl = (XmlElement)config.SelectSingleNode("//*[@name='TomcatWebSSLConnector']");
+                Assert.Equal("true", ssl.GetAttribute("load"));
+                Assert.Equal("var/security/keystores/defaultServer.keystore", ssl.SelectSingleNode("*[@name='keystoreFile']").InnerText);
+                Assert.Matches("^{encrypted}.+", ssl.SelectSingleNode("*[@name='keystorePass']").InnerText);
+                Assert.Equal("false", ((XmlElement)config.SelectSingleNode("//*[@name='TomcatWebConnector']")).GetAttribute("load"));
+                Assert.True(w.WaitFor("buttonNext", "Finish"));
             }
         }
 

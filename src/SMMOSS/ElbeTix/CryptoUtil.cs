@@ -6,7 +6,8 @@ using System.Text;
 namespace ElbeTix
 {
     /// <summary>
-    /// DES encryption of a text, the result in Base64
+    /// encryption of a text, the result in Base64: RC2 with the key and IV it is initialized with
+    /// (the keystore password's, all zero, which DES refuses as weak), DES with the product key
     /// </summary>
     public class CryptoUtil
     {
@@ -21,14 +22,18 @@ namespace ElbeTix
 
         public string Encrypt(string text)
         {
-            return Encrypt(text, key, iv);
+            return Encrypt(text, new RC2CryptoServiceProvider(), key, iv);
         }
 
         public static string Encrypt(string text, byte[] key, byte[] iv)
         {
-            DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+            return Encrypt(text, new DESCryptoServiceProvider(), key, iv);
+        }
+
+        private static string Encrypt(string text, SymmetricAlgorithm cipher, byte[] key, byte[] iv)
+        {
             MemoryStream ms = new MemoryStream();
-            CryptoStream cs = new CryptoStream(ms, des.CreateEncryptor(key, iv), CryptoStreamMode.Write);
+            CryptoStream cs = new CryptoStream(ms, cipher.CreateEncryptor(key, iv), CryptoStreamMode.Write);
             byte[] data = Encoding.UTF8.GetBytes(text);
             cs.Write(data, 0, data.Length);
             cs.FlushFinalBlock();
