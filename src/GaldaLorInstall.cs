@@ -1099,7 +1099,6 @@ namespace ElbeTix
             this.panelSQLConfig_TB_AuditorDBName.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.panelSQLConfig_TB_AuditorDBName.Location = new System.Drawing.Point(200, 280);
             this.panelSQLConfig_TB_AuditorDBName.Name = "panelSQLConfig_TB_AuditorDBName";
-            this.panelSQLConfig_TB_AuditorDBName.PasswordChar = '*';
             this.panelSQLConfig_TB_AuditorDBName.Size = new System.Drawing.Size(176, 21);
             this.panelSQLConfig_TB_AuditorDBName.TabIndex = 11;
             // 
@@ -1108,7 +1107,6 @@ namespace ElbeTix
             this.panelSQLConfig_TB_DBName.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.panelSQLConfig_TB_DBName.Location = new System.Drawing.Point(200, 240);
             this.panelSQLConfig_TB_DBName.Name = "panelSQLConfig_TB_DBName";
-            this.panelSQLConfig_TB_DBName.PasswordChar = '*';
             this.panelSQLConfig_TB_DBName.Size = new System.Drawing.Size(176, 21);
             this.panelSQLConfig_TB_DBName.TabIndex = 10;
             // 
@@ -1117,6 +1115,7 @@ namespace ElbeTix
             this.panelSQLConfig_TB_DBPassword.Font = new System.Drawing.Font("Arial", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.panelSQLConfig_TB_DBPassword.Location = new System.Drawing.Point(200, 200);
             this.panelSQLConfig_TB_DBPassword.Name = "panelSQLConfig_TB_DBPassword";
+            this.panelSQLConfig_TB_DBPassword.PasswordChar = '*';
             this.panelSQLConfig_TB_DBPassword.Size = new System.Drawing.Size(176, 21);
             this.panelSQLConfig_TB_DBPassword.TabIndex = 9;
             // 

@@ -32,10 +32,9 @@ namespace ElbeTix
                                 line = smx[0];
                                 for (int i = 1; i < smx.Length; i++)
                                     line += "=" + smx[i];
-                                myarray.Add(line);
                             }
                         }
-                        
+                        myarray.Add(line);
                     }
                     s.Close();
                     StreamWriter sw = new StreamWriter(path+"\\WEB-INF\\docave-sp.properties",false);

@@ -31,7 +31,7 @@ namespace ElbeTix
 					return false;
 				}
 
-				if(System.Convert.ToInt32(panelIBMConfig_TB_TCPPort.Text.Trim().ToString())<1||System.Convert.ToInt32(panelIBMConfig_TB_TCPPort.Text.Trim())>65535)
+				if(!int.TryParse(panelIBMConfig_TB_TCPPort.Text.Trim(), out int tcpPort) || tcpPort < 1 || tcpPort > 65535)
 				{
 					MessageBox.Show("Tcpport must be 1-65535 number", "Error Information", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					panelIBMConfig_TB_TCPPort.Focus();
@@ -602,10 +602,14 @@ namespace ElbeTix
 			catch(SqlException ex)
 			{
 				mylog.WriteEntry("Error in confirm test database:" + ex.ToString(), EventLogEntryType.Error);
+				MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return false;
 			}
 			catch(Exception ex)
 			{
 				mylog.WriteEntry("Error in confirm test database:" + ex.ToString(), EventLogEntryType.Error);
+				MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return false;
 			}
 			
 			string path=NetGetParameter.path;

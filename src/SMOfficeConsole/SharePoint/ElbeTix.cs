@@ -418,6 +418,7 @@ namespace ElbeTix
                     {
                         panelSQLConfig_TB_DBName.Focus();
                         panelSQLConfig_Pic_DocBribeliaWrong.Visible = true;
+                        mysqlcon.Close();
                         return;
                     }
 
@@ -505,6 +506,7 @@ namespace ElbeTix
                     {
                         panelSQLConfig_TB_AuditorDBName.Focus();
                         panelSQLConfig_Pic_AuditorWrong.Visible = true;
+                        mysqlcon1.Close();
                         return;
                     }
                 }
@@ -714,7 +716,7 @@ namespace ElbeTix
                     WebChecked = false;
                 }
             }
-            else if (State == "Install" && (panelDBServMedia_CB_Server.Checked != true)
+            else if (State == "Install" && (panelDBServMedia_CB_MediaServer.Checked != true)
                 && (!panelDBServMedia_CB_JobServer.Checked) && (!panelDBServMedia_CB_Server.Checked))
             {
                 buttonNext.Enabled = false;

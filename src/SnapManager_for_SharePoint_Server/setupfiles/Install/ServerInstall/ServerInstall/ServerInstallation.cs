@@ -134,6 +134,7 @@ namespace ElbeTix
                         {
                             System.Windows.Forms.MessageBox.Show("The package version is lower than the current version." + "You will exit the installation program.", "SnapManager for Microsoft Office SharePoint Server Manager", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             this.Dispose();
+                            return;
                         }
                         else if (FirtHighVersion == CurrenthHighVersion)
                         {
@@ -141,6 +142,7 @@ namespace ElbeTix
                             {
                                 System.Windows.Forms.MessageBox.Show("The package version is lower than the current version." + "You will exit the installation program.", "SnapManager for Microsoft Office SharePoint Server Manager", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 this.Dispose();
+                                return;
                             }
                             else if (FirtLowVersion == CurrentLowVersion)
                             {
@@ -148,11 +150,13 @@ namespace ElbeTix
                                 {
                                     System.Windows.Forms.MessageBox.Show("The package version is lower than the current version." + "You will exit the installation program.", "SnapManager for Microsoft Office SharePoint Server Manager", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                     this.Dispose();
+                                    return;
                                 }
                                 else if ((FirtThirdVersion == CurrentThirdVersion) && (FirtFourthVersion > CurrentFourthVersion))
                                 {
                                     System.Windows.Forms.MessageBox.Show("The package version is lower than the current version." + "You will exit the installation program.", "SnapManager for Microsoft Office SharePoint Server Manager", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                     this.Dispose();
+                                    return;
                                 }
                             }
                         }
@@ -229,6 +233,7 @@ namespace ElbeTix
                     catch (Exception)
                     {
                     }
+                    tempTestKey.Close();
                 }
 
                 panelWelcome.Location = new Point(166, 20);
@@ -666,6 +671,9 @@ namespace ElbeTix
                         {
 
                             mylog.WriteEntry("Copying files error.", EventLogEntryType.Error);
+                            MessageBox.Show("Copying files error.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            panelInst.Visible = false;
+                            SwitchToFinishPage();
                         }
                         break;
                     case "panelIBMConfig":
@@ -817,6 +825,7 @@ namespace ElbeTix
             catch (Exception ex)
             {
                 mylog.WriteEntry("Back up file error!" + ex.ToString(), EventLogEntryType.Error);
+                throw;
             }
         }
         #endregion
