@@ -33,7 +33,10 @@ namespace ElbeTix
                     p.StartInfo.WorkingDirectory = InstallPath;
                     p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                     p.Start();
-                    p.WaitForExit(20000);
+                    if (!p.WaitForExit(20000) || p.ExitCode != 0)
+                    {
+                        throw new Exception("installutil.exe did not install " + ServiceName);
+                    }
                     p.Dispose();
                 }
 
@@ -57,7 +60,10 @@ namespace ElbeTix
                 p.StartInfo.WorkingDirectory = InstallPath;
                 p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 p.Start();
-                p.WaitForExit(20000);
+                if (!p.WaitForExit(20000) || p.ExitCode != 0)
+                {
+                    throw new Exception("installutil.exe did not install " + ServiceName);
+                }
                 p.Dispose();
                 el.WriteEntry("Install Service successfully", EventLogEntryType.Information);
             }
@@ -225,6 +231,7 @@ namespace ElbeTix
             {
                 Microsoft.Win32.RegistryKey m = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(@"CLSID\{04E3630C-1E99-4f39-865D-04F0587A19D7}\InprocServer32", true);
                 m.SetValue("ThreadingModel", "Free", Microsoft.Win32.RegistryValueKind.String);
+                m.Close();
                 el.WriteEntry("UpdateRegistrationOfBlobCOM success", System.Diagnostics.EventLogEntryType.Information);
             }
             catch (Exception ex)
@@ -310,8 +317,11 @@ namespace ElbeTix
             try
             {
                 System.ServiceProcess.ServiceController s = new System.ServiceProcess.ServiceController("Windows SharePoint Services Timer");
-                s.Stop();
-                s.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped);
+                if (s.Status != System.ServiceProcess.ServiceControllerStatus.Stopped)
+                {
+                    s.Stop();
+                    s.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped);
+                }
 
                 s.Start();
                 s.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Running);

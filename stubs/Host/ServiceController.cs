@@ -106,12 +106,26 @@ namespace System.ServiceProcess
 
         public void WaitForStatus(ServiceControllerStatus desiredStatus)
         {
+            WaitForStatus(desiredStatus, TimeSpan.MaxValue);
+        }
+
+        public void WaitForStatus(ServiceControllerStatus desiredStatus, TimeSpan timeout)
+        {
+            DateTime start = DateTime.Now;
             Refresh();
             while (status != desiredStatus)
             {
+                if (DateTime.Now - start > timeout)
+                {
+                    throw new TimeoutException("Time out has expired and the operation has not been completed.");
+                }
                 Thread.Sleep(250);
                 Refresh();
             }
+        }
+
+        public void Close()
+        {
         }
 
         private void SetStatus(ServiceControllerStatus value)

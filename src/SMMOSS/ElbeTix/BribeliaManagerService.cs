@@ -31,7 +31,8 @@ namespace ElbeTix
 
                 ServiceController service = new ServiceController(displayName);
                 service.Start();
-                service.WaitForStatus(ServiceControllerStatus.Running);
+                service.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromMinutes(1));
+                service.Close();
                 log.WriteEntry("Start " + displayName + " successfully", EventLogEntryType.Information);
                 return true;
             }

@@ -71,7 +71,7 @@ namespace ElbeTix
         {
             if (IsNum(textbox))
             {
-                string pattern = @"^(([1-9]?[0-9]|1[0-9]{2}|2([0-4][0-9]|5[0-5]))\.){0,3}([1-9]?[0-9]|1[0-9]{2}|2([0-4][0-9]|5[0-5]))$";
+                string pattern = @"^(([1-9]?[0-9]|1[0-9]{2}|2([0-4][0-9]|5[0-5]))\.){3}([1-9]?[0-9]|1[0-9]{2}|2([0-4][0-9]|5[0-5]))$";
                 bool IP = Regex.IsMatch(textbox, pattern);
                 return IP;
             }
@@ -171,7 +171,7 @@ namespace ElbeTix
                 {
                     string currentPort = strLine.Substring(strLine.IndexOf(":"), 7); //获取本地端口
 
-                    if (currentPort.IndexOf(":" + port_num) >= 0)
+                    if ((currentPort + " ").IndexOf(":" + port_num + " ") >= 0)
                     {
                         for (int k = 11010; k < 65536; k++)
                         {
@@ -220,7 +220,7 @@ namespace ElbeTix
                     string currentPort = strLine.Substring(strLine.IndexOf(":"), 7); //获取本地端口
                     currentPort = currentPort.Trim();
 
-                    if (currentPort.IndexOf(":" + port) >= 0)
+                    if ((currentPort + " ").IndexOf(":" + port + " ") >= 0)
                     {
                         return false;
                     }

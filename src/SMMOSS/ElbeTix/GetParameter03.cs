@@ -9,6 +9,7 @@ using System.Net.Sockets;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.ServiceProcess;
+using System.Security;
 #endregion
 
 namespace ElbeTix
@@ -18,7 +19,7 @@ namespace ElbeTix
         #region Member Variables
 
         public static XmlDocument doc = new XmlDocument();
-        public static string path = Registry.LocalMachine.OpenSubKey(@"Software\ralmeno\DocBribelia5").GetValue("path").ToString();
+        public static string path = Registry.LocalMachine.OpenSubKey(@"Software\ralmeno\DocBribelia5")?.GetValue("path")?.ToString();
 
         #endregion
         #region Constructors declaration
@@ -180,7 +181,7 @@ namespace ElbeTix
             catch
             { }
 
-            string data = "<Request type=\"0\" ><AgentInfo host=\"" + hostname + "\" hostFullName=\"" + fullhostname + "\" version=\"" + agentVersion + "\" port=\"" + clientport03 + "\" type=\"" + type + "\" default=\"false\" defLogin=\"true\" cpus=\"" + getagentsysteminfo.getcupnum().ToString() + "\" logLevel=\"2\" properties=\"\" domain=\"" + domain + "\" password=\"" + pwd + "\" windowsCpuHz=\"" + getagentsysteminfo.GetCPUFrequency().ToString() + "\" user=\"" + user + "\" update=\"true\" /></Request>";
+            string data = "<Request type=\"0\" ><AgentInfo host=\"" + SecurityElement.Escape(hostname) + "\" hostFullName=\"" + SecurityElement.Escape(fullhostname) + "\" version=\"" + SecurityElement.Escape(agentVersion) + "\" port=\"" + SecurityElement.Escape(clientport03) + "\" type=\"" + SecurityElement.Escape(type) + "\" default=\"false\" defLogin=\"true\" cpus=\"" + getagentsysteminfo.getcupnum().ToString() + "\" logLevel=\"2\" properties=\"\" domain=\"" + SecurityElement.Escape(domain) + "\" password=\"" + SecurityElement.Escape(pwd) + "\" windowsCpuHz=\"" + getagentsysteminfo.GetCPUFrequency().ToString() + "\" user=\"" + SecurityElement.Escape(user) + "\" update=\"true\" /></Request>";
 
 
             int tryTimes = 3;
@@ -231,7 +232,10 @@ namespace ElbeTix
                                 bodyLength += sendMessageHeaderBytes[6] << 8;
                                 bodyLength += sendMessageHeaderBytes[7];
                                 byte[] recivedMessageBodyBytes = new byte[bodyLength];
-                                ns.Read(recivedMessageBodyBytes, 0, bodyLength);
+                                for (int read = 0, n = 1; read < bodyLength && n > 0; read += n)
+                                {
+                                    n = ns.Read(recivedMessageBodyBytes, read, bodyLength - read);
+                                }
                                 mylog.WriteEntry("Receive message from server:" + Encoding.UTF8.GetString(recivedMessageBodyBytes));
                             }
                             if (t == 0)
@@ -257,6 +261,10 @@ namespace ElbeTix
                 catch (Exception e)
                 {
                     mylog.WriteEntry("Error:try to connect server :" + tryTimes + " times" + e.Message, EventLogEntryType.Error);
+                    if (tryTimes == 0)
+                    {
+                        MessageBox.Show("Can't connect DocBribelia Manager. Try again", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
                     System.Threading.Thread.Sleep(1000);
                     continue;
                 }

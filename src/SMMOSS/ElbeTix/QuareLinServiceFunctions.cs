@@ -37,11 +37,12 @@ namespace ElbeTix
                     {
                         GaldaLorInstall.mylog.WriteEntry("begin to Uninstall DocBribeliaWeb Service");
                         Process p = new Process();
-                        p.StartInfo.FileName = "uninstall.bat";
+                        p.StartInfo.FileName = path + @"\WasCE\bin\uninstall.bat";
                         p.StartInfo.Arguments = path + @"\WasCE\bin\";
                         p.StartInfo.WorkingDirectory = path + @"\WasCE\bin\";
                         p.StartInfo.UseShellExecute = false;
                         p.Start();
+                        p.WaitForExit();
                         p.Dispose();
                         GaldaLorInstall.mylog.WriteEntry("SMMOSS Service was uninstalled");
                     }
@@ -57,10 +58,11 @@ namespace ElbeTix
                     {
                         GaldaLorInstall.mylog.WriteEntry("begin to uninstall DocBribeliaDatabase service");
                         Process p = new Process();
-                        p.StartInfo.FileName = "uninstall.bat";
+                        p.StartInfo.FileName = path + @"\MySQL\bin\uninstall.bat";
                         p.StartInfo.Arguments = path + @"\MySQL\bin\";
                         p.StartInfo.WorkingDirectory = path + @"\MySQL\bin\";
                         p.Start();
+                        p.WaitForExit();
                         p.Dispose();
                         GaldaLorInstall.mylog.WriteEntry("DB service was uninstalled");
                     }
@@ -76,11 +78,12 @@ namespace ElbeTix
                     {
                         GaldaLorInstall.mylog.WriteEntry("begin to uninstall DocBribeliaNetwork service");
                         Process p = new Process();
-                        p.StartInfo.FileName = "uninstall.bat";
+                        p.StartInfo.FileName = path + @"\DocBribeliaNet\bin\uninstall.bat";
                         p.StartInfo.Arguments = path + @"\DocBribeliaNet\bin\";
                         p.StartInfo.WorkingDirectory = path + @"\DocBribeliaNet\bin\";
                         p.StartInfo.UseShellExecute = false;
                         p.Start();
+                        p.WaitForExit();
                         p.Dispose();
                         GaldaLorInstall.mylog.WriteEntry("DocBribeliaNet service was uninstalled");
                     }
@@ -96,11 +99,12 @@ namespace ElbeTix
                     {
                         GaldaLorInstall.mylog.WriteEntry("begin to uninstall DocBribeliaMedia service");
                         Process p = new Process();
-                        p.StartInfo.FileName = "uninstall.bat";
+                        p.StartInfo.FileName = path + @"\DocBribeliaMedia\bin\uninstall.bat";
                         p.StartInfo.Arguments = path + @"\DocBribeliaMedia\bin\";
                         p.StartInfo.WorkingDirectory = path + @"\DocBribeliaMedia\bin\";
                         p.StartInfo.UseShellExecute = false;
                         p.Start();
+                        p.WaitForExit();
                         p.Dispose();
                         GaldaLorInstall.mylog.WriteEntry("DocBribeliaMedia service was uninstalled");
                     }
@@ -129,7 +133,7 @@ namespace ElbeTix
             try
             {
                 Process p = new Process();
-                p.StartInfo.FileName = "uninstall.bat";
+                p.StartInfo.FileName = path + @"\DocBribeliaPatch\bin\uninstall.bat";
                 p.StartInfo.Arguments = path + @"\DocBribeliaPatch\bin\";
                 p.StartInfo.WorkingDirectory = path + @"\DocBribeliaPatch\bin\";
                 p.StartInfo.UseShellExecute = false;
@@ -154,7 +158,7 @@ namespace ElbeTix
             try
             {
                 Process p = new Process();
-                p.StartInfo.FileName = "uninstall.bat";
+                p.StartInfo.FileName = path + @"\Derby\bin\uninstall.bat";
                 p.StartInfo.WorkingDirectory = path + @"\Derby\bin\";
                 p.StartInfo.UseShellExecute = false;
                 p.Start();
@@ -178,7 +182,7 @@ namespace ElbeTix
             try
             {
                 Process p = new Process();
-                p.StartInfo.FileName = "uninstall.bat";
+                p.StartInfo.FileName = path + @"\MySQL\bin\uninstall.bat";
                 p.StartInfo.Arguments = path + @"\MySQL\bin\";
                 p.StartInfo.WorkingDirectory = path + @"\MySQL\bin\";
                 p.StartInfo.UseShellExecute = false;
@@ -202,7 +206,7 @@ namespace ElbeTix
             try
             {
                Process p = new Process();
-                p.StartInfo.FileName = "uninstall.bat";
+                p.StartInfo.FileName = path + @"\DocBribeliaNet\bin\uninstall.bat";
                 p.StartInfo.Arguments = path + @"\DocBribeliaNet\bin\";
                 p.StartInfo.WorkingDirectory = path + @"\DocBribeliaNet\bin\";
                 p.StartInfo.UseShellExecute = false;
@@ -226,7 +230,7 @@ namespace ElbeTix
             try
             {
                  Process p = new Process();
-                p.StartInfo.FileName = "uninstall.bat";
+                p.StartInfo.FileName = path + @"\DocBribeliaMedia\bin\uninstall.bat";
                 p.StartInfo.Arguments = path + @"\DocBribeliaMedia\bin\";
                 p.StartInfo.WorkingDirectory = path + @"\DocBribeliaMedia\bin\";
                 p.StartInfo.UseShellExecute = false;
@@ -250,7 +254,7 @@ namespace ElbeTix
             try
             {
                 Process p = new Process();
-                p.StartInfo.FileName = "uninstall.bat";
+                p.StartInfo.FileName = path + @"\WasCE\bin\uninstall.bat";
                 p.StartInfo.Arguments = path + @"\WasCE\bin\";
                 p.StartInfo.WorkingDirectory = path + @"\WasCE\bin\";
                 p.StartInfo.UseShellExecute = false;
@@ -271,7 +275,7 @@ namespace ElbeTix
             try
             {
                 Process p = new Process();
-                p.StartInfo.FileName = "uninstall.bat";
+                p.StartInfo.FileName = path + @"\WasCE\bin\uninstall.bat";
                 p.StartInfo.WorkingDirectory = path + @"\WasCE\bin\";
                 p.StartInfo.UseShellExecute = false;
                 p.Start();
@@ -305,7 +309,7 @@ namespace ElbeTix
                 {
                     try
                     {
-                        if ((s.DisplayName == "Ralmeno DocBribelia Web Service") && (s.Status.Equals(ServiceControllerStatus.Stopped)))
+                        if ((s.DisplayName == "RalmeNo DocBribelia Web Service") && (s.Status.Equals(ServiceControllerStatus.Stopped)))
                         {
 
                             s.Start();//start the DocBribeliaWeb
@@ -384,7 +388,7 @@ namespace ElbeTix
                 ServiceController[] ss = ServiceController.GetServices();
                 foreach (ServiceController s in ss)
                 {
-                    if (((s.DisplayName == "Ralmeno DocBribelia Web Service") && (s.Status.Equals(ServiceControllerStatus.Running))) || ((s.DisplayName == ("RalmeNo DocBribelia Database Service")) && (s.Status.Equals(ServiceControllerStatus.Running))) || ((s.DisplayName == ("RalmeNo DocBribelia Network Service")) && (s.Status.Equals(ServiceControllerStatus.Running))) || ((s.DisplayName == ("RalmeNo DocBribelia Media Service")) && (s.Status.Equals(ServiceControllerStatus.Running))))
+                    if (((s.DisplayName == "RalmeNo DocBribelia Web Service") && (s.Status.Equals(ServiceControllerStatus.Running))) || ((s.DisplayName == ("RalmeNo DocBribelia Database Service")) && (s.Status.Equals(ServiceControllerStatus.Running))) || ((s.DisplayName == ("RalmeNo DocBribelia Network Service")) && (s.Status.Equals(ServiceControllerStatus.Running))) || ((s.DisplayName == ("RalmeNo DocBribelia Media Service")) && (s.Status.Equals(ServiceControllerStatus.Running))))
                     {
                         s.Stop();
                         s.Refresh();

@@ -24,8 +24,10 @@ namespace ElbeTix
             try
             {
                 Key_rk = Registry.LocalMachine;
-                RegistryKey rkSubKey = Key_rk.OpenSubKey(@"Software\Microsoft\Shared Tools\Web Server Extensions\12.0");
-                return rkSubKey.GetValue("Location").ToString();
+                using (RegistryKey rkSubKey = Key_rk.OpenSubKey(@"Software\Microsoft\Shared Tools\Web Server Extensions\12.0"))
+                {
+                    return rkSubKey.GetValue("Location").ToString();
+                }
             }
             catch
             {
@@ -108,10 +110,16 @@ namespace ElbeTix
 
                 foreach (DirectoryEntry temp in apps)
                 {
-                    if (temp.SchemaClassName.Equals("IIsApplicationPools") && temp.Name.Equals("MSSharPointPortalAppPool"))
+                    if (temp.SchemaClassName.Equals("IIsApplicationPools"))
                     {
-                        temp.Invoke("Stop");
-                        temp.Invoke("Start");
+                        foreach (DirectoryEntry pool in temp.Children)
+                        {
+                            if (pool.Name.Equals("MSSharePointPortalAppPool"))
+                            {
+                                pool.Invoke("Stop");
+                                pool.Invoke("Start");
+                            }
+                        }
                     }
                 }
 
@@ -132,8 +140,10 @@ namespace ElbeTix
             try
             {
                 Key_rk = Registry.LocalMachine;
-                RegistryKey rkSubKey = Key_rk.OpenSubKey(@"SOFTWARE\Microsoft\Shared Tools\Web Server Extensions\6.0");
-                return rkSubKey.GetValue("Location").ToString();
+                using (RegistryKey rkSubKey = Key_rk.OpenSubKey(@"SOFTWARE\Microsoft\Shared Tools\Web Server Extensions\6.0"))
+                {
+                    return rkSubKey.GetValue("Location").ToString();
+                }
             }
             catch
             {
