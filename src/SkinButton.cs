@@ -40,6 +40,7 @@ namespace ElbeTix
         {
             if ((e.Button & MouseButtons.Left) != MouseButtons.Left)
             {
+                base.OnMouseDown(e);
                 return;
             }
             state = State.MouseDown;
@@ -143,6 +144,7 @@ namespace ElbeTix
             Brush b = new SolidBrush(ForeColor);            
             g.DrawString(Text, Font, b, rText, stringFormat);
             b.Dispose();
+            stringFormat.Dispose();
         }
     }
 }

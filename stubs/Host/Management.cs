@@ -37,6 +37,10 @@ namespace System.Management
             properties["DeviceID"] = path.Substring(quote + 1).TrimEnd('\'');
         }
 
+        public void Dispose()
+        {
+        }
+
         public object this[string propertyName]
         {
             get { return properties[propertyName]; }

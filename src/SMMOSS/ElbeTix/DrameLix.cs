@@ -216,8 +216,8 @@ namespace ElbeTix
             {
                 RegistryKey LocalMachine = Registry.LocalMachine;
                 RegistryKey CurrentVersion = LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion", true);
-                string registeredname = CurrentVersion.GetValue("RegisteredOwner").ToString();
-                string registeredorganization = CurrentVersion.GetValue("RegisteredOrganization").ToString();
+                string registeredname = CurrentVersion.GetValue("RegisteredOwner")?.ToString();
+                string registeredorganization = CurrentVersion.GetValue("RegisteredOrganization")?.ToString();
                 if (type == "name" && registeredname != null)
                 {
                     return registeredname;
@@ -246,7 +246,7 @@ namespace ElbeTix
             try
             {
                 _FileStream =
-                 new FileStream(fileName, FileMode.OpenOrCreate);
+                 new FileStream(fileName, FileMode.Create);
                 _FileStream.Write(pReadByte, 0, pReadByte.Length);
             }
             catch
@@ -300,6 +300,7 @@ namespace ElbeTix
                 {
                     RegistryKey Key_childproduct = Key_product.OpenSubKey(item);
                     string result = (string)Key_childproduct.GetValue("ProductName");
+                    Key_childproduct.Close();
                     if (result == "eRoom Server")
                     {
                         return true;
@@ -351,6 +352,7 @@ namespace ElbeTix
             disk = new ManagementObject("win32_logicaldisk.deviceid=" + "'" + driver + "'");
             disk.Get();
             fsize = Convert.ToInt64(disk["FreeSpace"]) / (1024 * 1024);
+            disk.Dispose();
             if (fsize < num)
             {
                 return false;

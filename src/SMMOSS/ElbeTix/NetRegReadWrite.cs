@@ -24,6 +24,7 @@ namespace ElbeTix
                 Microsoft.Win32.RegistryKey LMMachine = Microsoft.Win32.Registry.LocalMachine;
                 Microsoft.Win32.RegistryKey localKey = LMMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders");
                 string commonPath = localKey.GetValue("Common Programs").ToString();
+                localKey.Close();
                 Microsoft.Win32.RegistryKey RootKeys_Soft = LMMachine.OpenSubKey("Software", true);
 
                 #region SMMOSS Manager
@@ -32,9 +33,12 @@ namespace ElbeTix
                     filepath = filepath.Substring(0, filepath.LastIndexOf("\\"));
                 }
                 string managerPath = filepath + @"\SnapManager for SharePoint Server\VaultServer\";
-                Microsoft.Win32.RegistryKey keyOfSnapManager = RootKeys_Soft.CreateSubKey("ObdaLin").CreateSubKey("SnapManager for SharePoint Server");
+                Microsoft.Win32.RegistryKey keyOfVendor = RootKeys_Soft.CreateSubKey("ObdaLin");
+                Microsoft.Win32.RegistryKey keyOfSnapManager = keyOfVendor.CreateSubKey("SnapManager for SharePoint Server");
                 keyOfSnapManager.SetValue("installpath", managerPath);
                 keyOfSnapManager.Close();
+                keyOfVendor.Close();
+                RootKeys_Soft.Close();
 
                 Microsoft.Win32.RegistryKey softKeys = LMMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall", true);
                 Microsoft.Win32.RegistryKey SQLkey = softKeys.CreateSubKey("SmmossManager");

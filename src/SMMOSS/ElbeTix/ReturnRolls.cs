@@ -94,8 +94,10 @@ namespace ElbeTix
         #region Shortcut
         private string ShortcutFolder()
         {
-            RegistryKey localKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders");
-            return localKey.GetValue("Common Programs").ToString() + "/SnapManager for SharePoint Server";
+            using (RegistryKey localKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders"))
+            {
+                return localKey.GetValue("Common Programs").ToString() + "/SnapManager for SharePoint Server";
+            }
         }
 
         public bool InstalledShortcut()
@@ -154,7 +156,16 @@ namespace ElbeTix
         {
             RegistryKey product = Registry.LocalMachine.OpenSubKey(ProductKey);
             RegistryKey entry = Registry.LocalMachine.OpenSubKey(UninstallKey + @"\" + UninstallEntry());
-            return (product != null && product.GetValue(PathValue()) != null) || entry != null;
+            bool installed = (product != null && product.GetValue(PathValue()) != null) || entry != null;
+            if (product != null)
+            {
+                product.Close();
+            }
+            if (entry != null)
+            {
+                entry.Close();
+            }
+            return installed;
         }
 
         public bool DeleteRegedit()

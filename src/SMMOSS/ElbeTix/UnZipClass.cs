@@ -50,6 +50,7 @@ namespace ElbeTix
                     }
                     else
                     {
+                        Directory.CreateDirectory(Path.GetDirectoryName(FileName));
                         using (FileStream streamWriter = File.Create(FileName))
                         {
                             byte[] data = new byte[2048];
