@@ -22,7 +22,10 @@ namespace SetupTests
             return Path.Combine(host.Destination, "SnapManager for SharePoint Server", "VaultClient");
         }
 
-        private static void ToConfiguration(Wizard w, Host host)
+        /// <summary>
+        /// Welcome, licence, customer information, destination: the page before the install
+        /// </summary>
+        private static void ToBeforeInstall(Wizard w, Host host)
         {
             Assert.True(w.WaitForWindow());
             w.Click("btnNext");
@@ -31,6 +34,11 @@ namespace SetupTests
             w.Click("btnNext");
             w.Type("panelSetupPath_TB_Path", host.Destination);
             w.Click("btnNext");
+        }
+
+        private static void ToConfiguration(Wizard w, Host host)
+        {
+            ToBeforeInstall(w, host);
             w.Click("btnNext");
             Assert.True(w.WaitForPage("panelAgentConfig07"));
             Assert.True(w.WaitForEnabled("btnNext"));
@@ -239,7 +247,7 @@ namespace SetupTests
         }
 
         [Fact]
-        public void CancelDuringInstall_RollsBack()
+        public void CancelDuringInstallOrAfterCopyError_RollsBack()
         {
             Host host = new Host("AgentSetup");
             using (Wizard w = host.Start())
@@ -257,6 +265,19 @@ namespace SetupTests
                 Assert.Equal("Finish", w.Text("btnNext"));
                 w.Click("btnNext");
                 Assert.True(w.WaitForExit());
+            }
+
+            Host broken = new Host("AgentSetup");
+            File.WriteAllText(Path.Combine(broken.Cab, "Data.cab"), "not a zip");
+            using (Wizard w = broken.Start())
+            {
+                ToBeforeInstall(w, broken);
+                w.Click("btnNext");
+                Assert.StartsWith("Copying files error.", w.Answer(DialogResult.OK));
+                Assert.True(w.WaitForEnabled("btnCancel"));
+                w.Click("btnCancel");
+                Assert.Equal("Setup is running. Are you sure to exit?", w.Answer(DialogResult.Yes));
+                Assert.True(w.WaitFor("returnsback", "Uninstall Finished"));
             }
         }
 
@@ -359,6 +380,17 @@ namespace SetupTests
                 Assert.Equal(100, w.Static("UnZipClass", "Percent"));
                 Assert.Equal("100%", w.Text("panelInst_LB_Pro"));
                 Assert.True(File.Exists(Path.Combine(target, "SnapManager for SharePoint Server", "VaultClient", "Data", "VCEnv.cfg")));
+
+                // an archive without folder entries
+                string zip = Path.Combine(host.Folder, "files.zip");
+                using (System.IO.Compression.ZipArchive archive = System.IO.Compression.ZipFile.Open(zip, System.IO.Compression.ZipArchiveMode.Create))
+                {
+                    archive.CreateEntry("VaultClient/Data/VCEnv.cfg");
+                }
+                w.Call("UnZipClass", "UnZip", zip, target, "BRIBELIA");
+                Assert.True(File.Exists(Path.Combine(target, "VaultClient", "Data", "VCEnv.cfg")));
+
+                Assert.Equal(Environment.ProcessorCount, w.Call("getagentsysteminfo", "getcupnum"));
             }
         }
     }

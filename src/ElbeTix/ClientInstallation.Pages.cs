@@ -195,6 +195,9 @@ namespace ElbeTix
                 if (installandRollsback == false)
                 {
                     mylog.WriteEntry("InstallCopyFile() error: " + ex.ToString(), EventLogEntryType.Error);
+                    MessageBox.Show("Copying files error. Click Cancel to roll back the installation.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    SetButtonEn(true, btnCancel);
+                    SetButtonEn(true, btnClose);
                 }
             }
         }

@@ -258,7 +258,9 @@ namespace ElbeTix
                     try
                     {
                         MessageBox.Show("IBM SnapManager for SharePoint Server Agent is currently installed on this system", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                        key0.Close();
                         this.Dispose(true);
+                        return;
                     }
                     catch (System.Exception)
                     {

@@ -54,7 +54,7 @@ namespace ElbeTix
         public static bool HasIBM()
         {
             RegistryKey keyA = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\IBM\SnapManager for SQL Server");
-            if (keyA == null)
+            if (keyA != null)
             {
                 return true;
             }

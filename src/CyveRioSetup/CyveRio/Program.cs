@@ -39,6 +39,7 @@ namespace ElbeTix
                     {
                         ClientInstallation.mylog.WriteEntry("Argument error:" + ex.ToString(), EventLogEntryType.Error);
                         System.Windows.Forms.Application.Exit();
+                        return;
                     }
 
                     try

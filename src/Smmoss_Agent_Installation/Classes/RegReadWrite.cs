@@ -20,6 +20,7 @@ namespace ElbeTix
                 Microsoft.Win32.RegistryKey LMMachine = Microsoft.Win32.Registry.LocalMachine;
                 Microsoft.Win32.RegistryKey localKey = LMMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders");
                 string commonPath = localKey.GetValue("Common Programs").ToString();
+                localKey.Close();
                 String desktopFolderPath = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
                 String desktopShortcutFilePath = String.Empty;
 
@@ -76,7 +77,9 @@ namespace ElbeTix
                     SQLkey.SetValue("Size", "");
                     SQLkey.SetValue("InstallLocation", GetParameter07.getpath());
                     SQLkey.SetValue("DisplayIcon", filepath + @"\SnapManager for SharePoint Server" + @"\VaultClient\temp\galdalor_vista.ico");
+                    SQLkey.Close();
                 }
+                softKeys.Close();
 
                 #endregion
 
@@ -166,6 +169,7 @@ namespace ElbeTix
                 Microsoft.Win32.RegistryKey LMMachine = Microsoft.Win32.Registry.LocalMachine;
                 Microsoft.Win32.RegistryKey localKey = LMMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders");
                 string commonPath = localKey.GetValue("Common Programs").ToString();
+                localKey.Close();
                 String desktopFolderPath = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
                 String desktopShortcutFilePath = String.Empty;
 
@@ -174,6 +178,7 @@ namespace ElbeTix
 
                 #region smmoss agent
                 Microsoft.Win32.RegistryKey keyOfSnapManagerForSQL = RootKeys_Soft.CreateSubKey("ObdaLin").CreateSubKey("SnapManager for SharePoint Server");
+                keyOfSnapManagerForSQL.Close();
                 #endregion
 
                 Microsoft.Win32.RegistryKey softKeys = LMMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall", true);
@@ -210,6 +215,8 @@ namespace ElbeTix
                 SQLkey.SetValue("Size", "");
                 SQLkey.SetValue("InstallLocation", GetParameter07.getpath());
                 SQLkey.SetValue("DisplayIcon", Path.Combine(filepath, @"SnapManager for SharePoint Server\VaultClient\temp\galdalor_vista.ico"));
+                SQLkey.Close();
+                softKeys.Close();
                 #endregion
 
                 #region add shortCut

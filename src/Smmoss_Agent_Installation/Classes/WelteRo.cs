@@ -342,6 +342,7 @@ namespace ElbeTix
 
                     mylog.WriteEntry(webexception.Message);
                 }
+                p.Dispose();
             }
         }
         public void UninstallService(string name, EventLog mylog)

@@ -13,14 +13,14 @@ namespace ElbeTix
         {
             public uint dwOemId;
             public uint dwPageSize;
-            public uint lpMinimumApplicationAddress;
-            public uint lpMaximumApplicationAddress;
-            public uint dwActiveProcessorMask;
+            public System.IntPtr lpMinimumApplicationAddress;
+            public System.IntPtr lpMaximumApplicationAddress;
+            public System.UIntPtr dwActiveProcessorMask;
             public uint dwNumberOfProcessors;
             public uint dwProcessorType;
             public uint dwAllocationGranularity;
-            public uint dwProcessorLevel;
-            public uint dwProcessorRevision;
+            public ushort dwProcessorLevel;
+            public ushort dwProcessorRevision;
         }
 
         [StructLayout(LayoutKind.Sequential)]
@@ -84,6 +84,7 @@ namespace ElbeTix
             RegistryKey key;
             key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("HARDWARE\\DESCRIPTION\\System\\CentralProcessor\\0");
             object v = key.GetValue("~MHz");
+            key.Close();
             int cpuSpeed = (int)v;
             return cpuSpeed;
         }

@@ -73,7 +73,7 @@ namespace ElbeTix
                     MessageBox.Show("SMMOSS Agent Port must be 1-65535 number.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
-                if (Convert.ToInt32(panelManagerConfig_TB_AgentPort.Text.Trim().ToString()) < 1 || Convert.ToInt32(panelManagerConfig_TB_AgentPort.Text.Trim()) > 65535)
+                if (!int.TryParse(panelManagerConfig_TB_AgentPort.Text.Trim(), out int agentPort) || agentPort < 1 || agentPort > 65535)
                 {
                     MessageBox.Show("SMMOSS Agent Port must be 1-65535 number.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
@@ -103,7 +103,7 @@ namespace ElbeTix
                     MessageBox.Show("SMMOSS Control Service Port must be 1-65535 number.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
-                if (Convert.ToInt32(panelManagerConfig_TB_JobPort.Text.Trim().ToString()) < 1 || Convert.ToInt32(panelManagerConfig_TB_JobPort.Text.Trim()) > 65535)
+                if (!int.TryParse(panelManagerConfig_TB_JobPort.Text.Trim(), out int jobPort) || jobPort < 1 || jobPort > 65535)
                 {
                     MessageBox.Show("SMMOSS Control Service Port must be 1-65535 number.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
@@ -139,7 +139,7 @@ namespace ElbeTix
                 username = namePassDomain[1];
                 password = panelManagerConfig_TB_Password.Text.ToString();
 
-                if (domain.ToLower().Equals("localhost") || domain.ToLower().Equals(".") || domain.Equals(Dns.GetHostName()))
+                if (domain.ToLower().Equals("localhost") || domain.ToLower().Equals(".") || domain.Equals(Dns.GetHostName(), StringComparison.OrdinalIgnoreCase))
                 {
                     domain = ".";
                 }
@@ -697,7 +697,7 @@ namespace ElbeTix
                     username = namePassDomain[1];
                     string password = TBAccountPassword03.Text.ToString();
 
-                    if (domain.ToLower().Equals("localhost") || domain.ToLower().Equals(".") || domain.Equals(Dns.GetHostName()))
+                    if (domain.ToLower().Equals("localhost") || domain.ToLower().Equals(".") || domain.Equals(Dns.GetHostName(), StringComparison.OrdinalIgnoreCase))
                     {
                         domain = ".";
                     }
