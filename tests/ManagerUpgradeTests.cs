@@ -20,7 +20,7 @@ namespace SetupTests
         }
 
         [Fact]
-        public void CancelDuringInstall_RollsBack()
+        public void CancelDuringInstallOrAfterCopyError_RollsBack()
         {
             Host host = new Host("ManagerSetup");
             using (Wizard w = host.Start())
@@ -41,6 +41,19 @@ namespace SetupTests
                 Assert.Equal("Finish", w.Text("buttonNext"));
                 w.Click("buttonNext");
                 Assert.True(w.WaitForExit());
+            }
+
+            Host broken = new Host("ManagerSetup");
+            File.WriteAllText(Path.Combine(broken.Cab, "Data.cab"), "not a zip");
+            using (Wizard w = broken.Start())
+            {
+                ManagerTests.ToBeforeInstall(w, broken);
+                w.Click("buttonNext");
+                Assert.StartsWith("Copying files error.", w.Answer(DialogResult.OK));
+                Assert.Null(w.Value(Product, "installpath"));
+                w.Click("buttonCancel");
+                Assert.Equal("Setup is running. Are you sure to exit?", w.Answer(DialogResult.Yes));
+                Assert.True(w.WaitFor("returnsback", "Uninstall Finished"));
             }
         }
 

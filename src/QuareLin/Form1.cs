@@ -239,6 +239,7 @@ namespace ElbeTix
                         {
                             MessageBox.Show("Argument error."+ex.ToString(),"ErrorInformation",MessageBoxButtons.OK,MessageBoxIcon.Error);
                             new Form1().Dispose(true);
+                            return;
                         }
                         try
                         {

@@ -293,7 +293,7 @@ namespace ElbeTix
                     panelWebDBNetMedia_TB_DocBribeliaNet.Focus();
                     return;
                 }
-                else if (Convert.ToInt32(panelWebDBNetMedia_TB_DocBribeliaNet.Text.Trim().ToString()) < 1 || Convert.ToInt32(panelWebDBNetMedia_TB_DocBribeliaNet.Text.Trim()) > 65535)
+                else if (!int.TryParse(panelWebDBNetMedia_TB_DocBribeliaNet.Text.Trim(), out int netPort) || netPort < 1 || netPort > 65535)
                 {
                     MessageBox.Show("Control Service Port must be 1-65535 number.", "SnapManager for Microsoft Office SharePoint Server Manager");
                     panelWebDBNetMedia_TB_DocBribeliaNet.Focus();
@@ -456,6 +456,8 @@ namespace ElbeTix
                                                 break;
                                             }
                                         }
+                                        streamWriter.Close();
+                                        streamWriter = null;
                                     }
                                     catch (Exception exception)
                                     {
@@ -480,6 +482,7 @@ namespace ElbeTix
                                             UpgradeFaild();
                                         }
                                         Application.Exit();
+                                        throw;
                                     }
                                 }
                                 else
@@ -498,6 +501,7 @@ namespace ElbeTix
                 if (!installandRollsback)
                 {
                     mylog.WriteEntry("InstallZipInputStream() error: " + ex.ToString(), EventLogEntryType.Error);
+                    throw;
                 }
                 else
                 {
@@ -557,8 +561,13 @@ namespace ElbeTix
             {
                 i++;
                 SetLabel(string.Format("Checking {0}/{1} fileName:{2} ", i, FilesList.Count, (item.Key).Substring(item.Key.LastIndexOf("\\") + 1)), panelInst_LB_CopyFileName);
+                int tries = 0;
                 while (!CheckFileSize(item.Key, item.Value))
                 {
+                    if (++tries > 30)
+                    {
+                        throw new IOException("The size of " + item.Key + " does not match the package.");
+                    }
                     Thread.Sleep(2000);
                 }
             }

@@ -84,7 +84,7 @@ namespace ElbeTix
                         panelWebDBNetMedia_TB_DocBribeliaNet.Focus();
                         return false;
                     }
-                    if (Convert.ToInt32(panelWebDBNetMedia_TB_DocBribeliaNet.Text.Trim().ToString()) < 1 || Convert.ToInt32(panelWebDBNetMedia_TB_DocBribeliaNet.Text.Trim()) > 65535)
+                    if (!int.TryParse(panelWebDBNetMedia_TB_DocBribeliaNet.Text.Trim(), out int netPort) || netPort < 1 || netPort > 65535)
                     {
                         MessageBox.Show("SMMOSS Control Service Port must be 1-65535 number.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         panelWebDBNetMedia_TB_DocBribeliaNet.Focus();
@@ -116,7 +116,7 @@ namespace ElbeTix
                         panelWebDBNetMedia_TB_DocBribeliaMedia.Focus();
                         return false;
                     }
-                    if (Convert.ToInt32(panelWebDBNetMedia_TB_DocBribeliaMedia.Text.Trim().ToString()) < 1 || Convert.ToInt32(panelWebDBNetMedia_TB_DocBribeliaMedia.Text.Trim()) > 65535)
+                    if (!int.TryParse(panelWebDBNetMedia_TB_DocBribeliaMedia.Text.Trim(), out int mediaPort) || mediaPort < 1 || mediaPort > 65535)
                     {
                         MessageBox.Show("SMMOSS Media Service Control Port must be 1-65535 number.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         panelWebDBNetMedia_TB_DocBribeliaMedia.Focus();
@@ -148,7 +148,7 @@ namespace ElbeTix
                         panelWebDBNetMedia_TB_ApacheTomcat.Focus();
                         return false;
                     }
-                    if (Convert.ToInt32(panelWebDBNetMedia_TB_ApacheTomcat.Text.Trim().ToString()) < 1 || Convert.ToInt32(panelWebDBNetMedia_TB_ApacheTomcat.Text.Trim()) > 65535)
+                    if (!int.TryParse(panelWebDBNetMedia_TB_ApacheTomcat.Text.Trim(), out int webPort) || webPort < 1 || webPort > 65535)
                     {
                         MessageBox.Show("SMMOSS Web Service Port must be 1-65535 number.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         panelWebDBNetMedia_TB_ApacheTomcat.Focus();
@@ -263,7 +263,7 @@ namespace ElbeTix
                     StreamReader sr = new StreamReader(NetGetParameter.installpath() + "WasCE\\index.html");
                     strReplace = sr.ReadToEnd();
                     sr.Close();
-                    strReplace = strReplace.Replace("URL=http", "URL=https");
+                    strReplace = strReplace.Replace("URL=http:", "URL=https:");
                     StreamWriter sw = new StreamWriter(NetGetParameter.installpath() + "WasCE\\index.html");
                     sw.WriteLine(strReplace);
                     sw.Close();

@@ -98,6 +98,10 @@ namespace ElbeTix
                 if (installandRollsback == false)
                 {
                     mylog.WriteEntry("InstallCopyFile() error: " + e01.ToString(), EventLogEntryType.Error);
+                    if (!UpdataType)
+                    {
+                        MessageBox.Show("Copying files error. Click Cancel to roll back the installation.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
                 }
                 else
                 {
@@ -406,13 +410,22 @@ namespace ElbeTix
                                         try
                                         {
                                             mylog.WriteEntry("Begin to read server");
-                                            int recv1 = networkStream.Read(recivbyte, 0, 16);
+                                            int recv1 = 0, n = 1;
+                                            while (recv1 < 16 && n > 0)
+                                            {
+                                                n = networkStream.Read(recivbyte, recv1, 16 - recv1);
+                                                recv1 += n;
+                                            }
                                             int bytesread = 0;
                                             bytesread += (int)recivbyte[4] << 24;
                                             bytesread += (int)recivbyte[5] << 16;
                                             bytesread += (int)recivbyte[6] << 8;
                                             bytesread += (int)recivbyte[7];
-                                            recv1 = networkStream.Read(recivbyte, 16, bytesread);
+                                            Array.Resize(ref recivbyte, Math.Max(recivbyte.Length, 16 + bytesread));
+                                            for (recv1 = 0, n = 1; recv1 < bytesread && n > 0; recv1 += n)
+                                            {
+                                                n = networkStream.Read(recivbyte, 16 + recv1, bytesread - recv1);
+                                            }
 
                                             string fileList = System.Text.Encoding.UTF8.GetString(recivbyte, 16, recv1);
                                             strResult = fileList;
@@ -577,7 +590,7 @@ namespace ElbeTix
 
         private void UpgradeFaild()
         {
-            if (UpdataType)
+            if (UpdataType && !UpgradeError)
             {
                 UpgradeError = true;
                 MessageBox.Show("Upgrading gets error. It will roll back to the previous version of the application.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -640,7 +653,7 @@ namespace ElbeTix
 
 
                 }
-                while (process != 99);
+                while (process < 99);
             }
             catch (Exception p)
             {
@@ -706,8 +719,7 @@ namespace ElbeTix
         private void SetFileNameText(string text)
         {
 
-            this.panelInst_LB_CopyFileName.Text = text;
-            this.panelInst_LB_CopyFileName.Refresh();
+            SetLabel(text, panelInst_LB_CopyFileName);
         }
         private void SetPic(Image im)
         {
@@ -919,7 +931,7 @@ namespace ElbeTix
 
                 SetPanelInstEnable(false);
                 installButton = "Next";
-                this.BackgroundImage = System.Drawing.Image.FromStream(assembly.GetManifestResourceStream("ElbeTix.GaldaLorPic.3.png"));
+                this.Invoke(new MethodInvoker(() => this.BackgroundImage = System.Drawing.Image.FromStream(assembly.GetManifestResourceStream("ElbeTix.GaldaLorPic.3.png"))));
                 SetPanelButtonText("&Next >");
                 SetPanelWebDBNetMediaEnable(true);
                 SetButtonEnable(true);

@@ -97,7 +97,12 @@ namespace ElbeTix
                 }
                 catch (Exception)
                 {
-                    sr.Dispose();
+                    if (sr != null)
+                    {
+                        sr.Dispose();
+                    }
+                    upgrade = false;
+                    return;
                 }
 
                 if (installVersion.Major < currentVersion.Major && installVersion.Major == 1)
@@ -123,7 +128,7 @@ namespace ElbeTix
                             GaldaLorInstall.UpdataVerdion = "2.0";
                             return;
                         }
-                        string[] bb = temversion.Split(new char[] { '.' });
+                        string[] bb = (temversion ?? "").Split(new char[] { '.' });
                         if (bb.Length >= 1)
                         {
                             firstVersion = Convert.ToInt32(bb[0]);
@@ -311,6 +316,7 @@ namespace ElbeTix
                 catch (Exception ex)
                 {
                     mylog.WriteEntry("Backup 2.0 files error:" + ex.ToString(), System.Diagnostics.EventLogEntryType.Error);
+                    throw;
                 }
             }
         }
@@ -637,6 +643,11 @@ namespace ElbeTix
             catch (Exception ex)
             {
                 mylog.WriteEntry(string.Format("Copy src directory[{0}] to des directory[{1}] error: {2}", SourceDirectory, TargetDirectory, ex.ToString()), System.Diagnostics.EventLogEntryType.Error);
+                // while the installed files are not yet deleted, an incomplete backup stops the upgrade
+                if ((Operations & 4) == 0)
+                {
+                    throw;
+                }
             }
 
         }
