@@ -111,7 +111,7 @@ namespace SetupTests
         }
 
         [Fact]
-        public void SameOrNewerManagerInstalled_UninstallerStartedOrRefused()
+        public void SameNewerOrUnknownManagerInstalled_UninstallerStartedRefusedOrNoUpgrade()
         {
             Host same = new Host("ManagerSetup");
             string vault = same.Installed("4.7.0.0");
@@ -131,6 +131,14 @@ namespace SetupTests
             {
                 Assert.StartsWith("The package version is lower than the current version.", w.Answer(DialogResult.OK));
                 Assert.True(w.WaitForExit());
+            }
+
+            Host unknown = new Host("ManagerSetup");
+            unknown.Installed("");
+            using (Wizard w = unknown.Start())
+            {
+                Assert.True(w.WaitForWindow());
+                Assert.Equal(false, w.Static("Upgrade", "upgrade"));
             }
         }
 
