@@ -303,9 +303,11 @@ namespace ElbeTix
                     Key_childproduct.Close();
                     if (result == "eRoom Server")
                     {
+                        Key_product.Close();
                         return true;
                     }
                 }
+                Key_product.Close();
                 return false;
 
             }
