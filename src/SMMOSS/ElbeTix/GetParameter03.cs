@@ -232,9 +232,11 @@ namespace ElbeTix
                                 bodyLength += sendMessageHeaderBytes[6] << 8;
                                 bodyLength += sendMessageHeaderBytes[7];
                                 byte[] recivedMessageBodyBytes = new byte[bodyLength];
-                                for (int read = 0, n = 1; read < bodyLength && n > 0; read += n)
+                                int read = 0, n = 1;
+                                while (read < bodyLength && n > 0)
                                 {
                                     n = ns.Read(recivedMessageBodyBytes, read, bodyLength - read);
+                                    read += n;
                                 }
                                 mylog.WriteEntry("Receive message from server:" + Encoding.UTF8.GetString(recivedMessageBodyBytes));
                             }

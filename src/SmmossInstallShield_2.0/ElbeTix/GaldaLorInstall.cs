@@ -422,9 +422,11 @@ namespace ElbeTix
                                             bytesread += (int)recivbyte[6] << 8;
                                             bytesread += (int)recivbyte[7];
                                             Array.Resize(ref recivbyte, Math.Max(recivbyte.Length, 16 + bytesread));
-                                            for (recv1 = 0, n = 1; recv1 < bytesread && n > 0; recv1 += n)
+                                            recv1 = 0;
+                                            while (recv1 < bytesread && n > 0)
                                             {
                                                 n = networkStream.Read(recivbyte, 16 + recv1, bytesread - recv1);
+                                                recv1 += n;
                                             }
 
                                             string fileList = System.Text.Encoding.UTF8.GetString(recivbyte, 16, recv1);
