@@ -8,7 +8,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using ElbeTix.Properties;
 using System.Runtime.InteropServices;
-using RalmeNo.Common.DocSharpZipLib.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 using System.Security;
 using Microsoft.Win32;
 using System.Security.Principal;

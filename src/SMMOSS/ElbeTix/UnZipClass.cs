@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using RalmeNo.Common.DocSharpZipLib.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 
 namespace ElbeTix
 {
