@@ -338,7 +338,7 @@ namespace ElbeTix
         {
             if (this.returnsback.InvokeRequired)
             {
-                MyDelegate78 d = new MyDelegate78(ReturnsRolls);
+                TextSetter d = new TextSetter(ReturnsRolls);
                 this.returnsback.Invoke(d, new object[] { text });
             }
             else

@@ -80,7 +80,7 @@ namespace ElbeTix
 
         public delegate void PictureSetImage(Image image);
 
-        public delegate void MyDelegate78(string text);
+        public delegate void TextSetter(string text);
         #endregion
 
         [StructLayout( LayoutKind.Sequential, CharSet=CharSet.Unicode )]

@@ -86,7 +86,7 @@ namespace ElbeTix
         {
             if (returnsback.InvokeRequired)
             {
-                MyDelegate78 myDelegate = new MyDelegate78(ReturnsRolls);
+                TextSetter myDelegate = new TextSetter(ReturnsRolls);
                 returnsback.Invoke(myDelegate, new object[] { text });
             }
             else

@@ -120,7 +120,7 @@ namespace ElbeTix
         {
             if (this.panelInstService_LB_DB.InvokeRequired)
             {
-                MyDelegate12 d = new MyDelegate12(SetPanelInstService_LB_DB);
+                TextSetter d = new TextSetter(SetPanelInstService_LB_DB);
                 this.panelInstService_LB_DB.Invoke(d, new object[] { text });
             }
             else
@@ -133,7 +133,7 @@ namespace ElbeTix
         {
             if (this.panelInstService_LB_DBState.InvokeRequired)
             {
-                MyDelegate16 d = new MyDelegate16(SetPanelInstService_LB_DBState);
+                TextSetter d = new TextSetter(SetPanelInstService_LB_DBState);
                 this.panelInstService_LB_DBState.Invoke(d, new object[] { text });
             }
             else
@@ -146,7 +146,7 @@ namespace ElbeTix
         {
             if (this.panelInstService_LB_DBState.InvokeRequired)
             {
-                MyDelegate17 d = new MyDelegate17(SetPanelInstService_LB_DBStateForeColor);
+                ColorSetter d = new ColorSetter(SetPanelInstService_LB_DBStateForeColor);
                 this.panelInstService_LB_DBState.Invoke(d, new object[] { text });
             }
             else
@@ -159,7 +159,7 @@ namespace ElbeTix
         {
             if (this.panelInstService_LB_Media.InvokeRequired)
             {
-                MyDelegate42 d = new MyDelegate42(SetPanelInstService_LB_Media);
+                TextSetter d = new TextSetter(SetPanelInstService_LB_Media);
                 this.panelInstService_LB_Media.Invoke(d, new object[] { text });
             }
             else
@@ -172,7 +172,7 @@ namespace ElbeTix
         {
             if (this.panelInstService_LB_MediaState.InvokeRequired)
             {
-                MyDelegate46 d = new MyDelegate46(SetPanelInstService_LB_MediaState);
+                TextSetter d = new TextSetter(SetPanelInstService_LB_MediaState);
                 this.panelInstService_LB_MediaState.Invoke(d, new object[] { text });
             }
             else
@@ -185,7 +185,7 @@ namespace ElbeTix
         {
             if (this.panelInstService_LB_MediaState.InvokeRequired)
             {
-                MyDelegate47 d = new MyDelegate47(SetPanelInstService_LB_MediaStateForeColor);
+                ColorSetter d = new ColorSetter(SetPanelInstService_LB_MediaStateForeColor);
                 this.panelInstService_LB_MediaState.Invoke(d, new object[] { text });
             }
             else
@@ -198,7 +198,7 @@ namespace ElbeTix
         {
             if (this.panelInstService_LB_WasCE.InvokeRequired)
             {
-                MyDelegate22 d = new MyDelegate22(SetPanelInstService_LB_WasCE);
+                TextSetter d = new TextSetter(SetPanelInstService_LB_WasCE);
                 this.panelInstService_LB_WasCE.Invoke(d, new object[] { text });
             }
             else
@@ -211,7 +211,7 @@ namespace ElbeTix
         {
             if (this.panelInstService_LB_WasCEState.InvokeRequired)
             {
-                MyDelegate26 d = new MyDelegate26(SetPanelInstService_LB_WasCEState);
+                TextSetter d = new TextSetter(SetPanelInstService_LB_WasCEState);
                 this.panelInstService_LB_WasCEState.Invoke(d, new object[] { text });
             }
             else
@@ -224,7 +224,7 @@ namespace ElbeTix
         {
             if (this.panelInstService_LB_WasCEState.InvokeRequired)
             {
-                MyDelegate27 d = new MyDelegate27(SetPanelInstService_LB_WasCEStateForeColor);
+                ColorSetter d = new ColorSetter(SetPanelInstService_LB_WasCEStateForeColor);
                 this.panelInstService_LB_WasCEState.Invoke(d, new object[] { text });
             }
             else
@@ -668,7 +668,7 @@ namespace ElbeTix
         {
             if (this.buttonNext.InvokeRequired)
             {
-                MyDelegate3 d = new MyDelegate3(SetButtonEnable);
+                EnableSetter d = new EnableSetter(SetButtonEnable);
                 this.buttonNext.Invoke(d, new object[] { en });
             }
             else
@@ -680,7 +680,7 @@ namespace ElbeTix
         {
             if (this.buttonCancel.InvokeRequired)
             {
-                MyDelegate70 d = new MyDelegate70(SetButtonEnableCancel);
+                EnableSetter d = new EnableSetter(SetButtonEnableCancel);
                 this.buttonCancel.Invoke(d, new object[] { en });
             }
             else
@@ -706,7 +706,7 @@ namespace ElbeTix
         {
             if (this.buttonCancel.InvokeRequired)
             {
-                MyDelegate63 d = new MyDelegate63(SetCancelButtonEnable);
+                EnableSetter d = new EnableSetter(SetCancelButtonEnable);
                 this.buttonCancel.Invoke(d, new object[] { en });
             }
             else
@@ -727,7 +727,7 @@ namespace ElbeTix
         {
             if (this.buttonNext.InvokeRequired)
             {
-                MyDelegate4 d = new MyDelegate4(SetPic);
+                ImageSetter d = new ImageSetter(SetPic);
                 this.buttonNext.Invoke(d, new object[] { im });
             }
             else
@@ -739,7 +739,7 @@ namespace ElbeTix
         {
             if (this.buttonCancel.InvokeRequired)
             {
-                MyDelegate69 d = new MyDelegate69(SetPicCancel);
+                ImageSetter d = new ImageSetter(SetPicCancel);
                 this.buttonCancel.Invoke(d, new object[] { im });
             }
             else
@@ -751,7 +751,7 @@ namespace ElbeTix
         {
             if (this.buttonCancel.InvokeRequired)
             {
-                MyDelegate62 d = new MyDelegate62(SetCancelPic);
+                ImageSetter d = new ImageSetter(SetCancelPic);
                 this.buttonCancel.Invoke(d, new object[] { im });
             }
             else
@@ -781,7 +781,7 @@ namespace ElbeTix
         {
             if (this.panelWebDBNetMedia.InvokeRequired)
             {
-                MyDelegate58 d = new MyDelegate58(SetPanelWebDBNetMediaEnable);
+                EnableSetter d = new EnableSetter(SetPanelWebDBNetMediaEnable);
                 this.panelWebDBNetMedia.Invoke(d, new object[] { cn });
             }
             else
@@ -793,7 +793,7 @@ namespace ElbeTix
         {
             if (this.panelInst.InvokeRequired)
             {
-                MyDelegate59 d = new MyDelegate59(SetPanelInstEnable);
+                EnableSetter d = new EnableSetter(SetPanelInstEnable);
                 this.panelInst.Invoke(d, new object[] { cn });
             }
             else
@@ -805,7 +805,7 @@ namespace ElbeTix
         {
             if (this.panelRollBack.InvokeRequired)
             {
-                MyDelegate59 d = new MyDelegate59(SetPanelUpgradeEnable);
+                EnableSetter d = new EnableSetter(SetPanelUpgradeEnable);
                 this.panelRollBack.Invoke(d, new object[] { cn });
             }
             else
@@ -829,7 +829,7 @@ namespace ElbeTix
         {
             if (this.panelInstService.InvokeRequired)
             {
-                MyDelegate60 d = new MyDelegate60(SetPanelInstServiceEnable);
+                EnableSetter d = new EnableSetter(SetPanelInstServiceEnable);
                 this.panelInstService.Invoke(d, new object[] { cn });
             }
             else
@@ -841,7 +841,7 @@ namespace ElbeTix
         {
             if (this.panelFinish.InvokeRequired)
             {
-                MyDelegate61 d = new MyDelegate61(SetPanelFinishEnable);
+                EnableSetter d = new EnableSetter(SetPanelFinishEnable);
                 this.panelFinish.Invoke(d, new object[] { cn });
             }
             else
@@ -853,7 +853,7 @@ namespace ElbeTix
         {
             if (this.buttonNext.InvokeRequired)
             {
-                MyDelegate71 d = new MyDelegate71(SetPanelButtonText);
+                TextSetter d = new TextSetter(SetPanelButtonText);
                 this.buttonNext.Invoke(d, new object[] { text });
             }
             else

@@ -138,60 +138,10 @@ namespace ElbeTix
         /*Delegate Method Access*/
         public delegate void SetClose(Form f);
         public delegate void LabelSetText(string text, Label l);
-        public delegate void MyDelegate(string text);
-        public delegate void MyDelegate2(string text);
-        public delegate void MyDelegate3(bool en);
-        public delegate void MyDelegate4(Image im);
-        public delegate void MyDelegate5(int value);
-        public delegate void MyDelegate11(int value);
-        public delegate void MyDelegate21(int value);
-        public delegate void MyDelegate31(int value);
-        public delegate void MyDelegate41(int value);
-        public delegate void MyDelegate51(int value);
-        public delegate void MyDelegate12(string text);
-        public delegate void MyDelegate22(string text);
-        public delegate void MyDelegate32(string text);
-        public delegate void MyDelegate42(string text);
-        public delegate void MyDelegate52(string text);
-        public delegate void MyDelegate13(Color text);
-        public delegate void MyDelegate14(Color text);
-        public delegate void MyDelegate15(bool en);
-        public delegate void MyDelegate16(string text);
-        public delegate void MyDelegate17(Color text);
-        public delegate void MyDelegate23(Color text);
-        public delegate void MyDelegate24(Color text);
-        public delegate void MyDelegate25(bool en);
-        public delegate void MyDelegate26(string text);
-        public delegate void MyDelegate27(Color text);
-        public delegate void MyDelegate33(Color text);
-        public delegate void MyDelegate34(Color text);
-        public delegate void MyDelegate35(bool en);
-        public delegate void MyDelegate36(string text);
-        public delegate void MyDelegate37(Color text);
-        public delegate void MyDelegate43(Color text);
-        public delegate void MyDelegate44(Color text);
-        public delegate void MyDelegate45(bool en);
-        public delegate void MyDelegate46(string text);
-        public delegate void MyDelegate47(Color text);
-        public delegate void MyDelegate53(Color text);
-        public delegate void MyDelegate54(Color text);
-        public delegate void MyDelegate55(bool en);
-        public delegate void MyDelegate56(string text);
-        public delegate void MyDelegate57(Color text);
-        public delegate void MyDelegate58(bool cn);
-        public delegate void MyDelegate59(bool cn);
-        public delegate void MyDelegate60(bool cn);
-        public delegate void MyDelegate61(bool cn);
-        public delegate void MyDelegate62(Image im);
-        public delegate void MyDelegate63(bool cn);
-        public delegate void MyDelegate64(Color text);
-        public delegate void MyDelegate65(Color text);
-        public delegate void MyDelegate66(string text);
-        public delegate void MyDelegate67(int value);
-        public delegate void MyDelegate68(bool en);
-        public delegate void MyDelegate69(Image im);
-        public delegate void MyDelegate70(bool en);
-        public delegate void MyDelegate71(string text);
+        public delegate void TextSetter(string text);
+        public delegate void EnableSetter(bool en);
+        public delegate void ImageSetter(Image im);
+        public delegate void ColorSetter(Color color);
         public delegate void PanelPoint(Point point);
         private delegate void SafeSetProgressBarValue(int v);
 
@@ -207,7 +157,6 @@ namespace ElbeTix
             [MarshalAs(UnmanagedType.LPWStr)]
             public string wkui1_logon_server;
         }
-        public delegate void MyDelegate78(string text);
         /// <summary>
         /// highlight the change button
         /// </summary>
