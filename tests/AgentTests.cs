@@ -390,7 +390,7 @@ namespace SetupTests
                 w.Call("UnZipClass", "UnZip", zip, target, "BRIBELIA");
                 Assert.True(File.Exists(Path.Combine(target, "VaultClient", "Data", "VCEnv.cfg")));
 
-                Assert.Equal(Environment.ProcessorCount, w.Call("getagentsysteminfo", "getcupnum"));
+                Assert.Equal(Environment.ProcessorCount, w.Call("getagentsysteminfo", "getcpunum"));
             }
         }
     }

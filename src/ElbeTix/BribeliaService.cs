@@ -69,7 +69,7 @@ namespace ElbeTix
             }
             catch (Exception ex)
             {
-                if (ClientInstallation.UpdataType)
+                if (ClientInstallation.UpdateType)
                 {
                     System.Windows.Forms.MessageBox.Show("Upgrading gets error it will roll back to the previous version of the application.", "ErrorInformation", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                     try

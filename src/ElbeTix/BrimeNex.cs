@@ -43,8 +43,8 @@ namespace ElbeTix
             {
                 try
                 {
-                    Process[] processs = Process.GetProcessesByName(str);
-                    foreach (Process p in processs)
+                    Process[] processes = Process.GetProcessesByName(str);
+                    foreach (Process p in processes)
                     {
                         if (p != null)
                         {

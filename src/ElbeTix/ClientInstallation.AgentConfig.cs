@@ -195,7 +195,7 @@ namespace ElbeTix
                         panelBribeliaLicense.Visible = false;
                         break;
                     case "panelCustomInfo":
-                        if (UpdataType == false)
+                        if (UpdateType == false)
                         {
                             page = "panelBribeliaLicense";
                             this.BackgroundImage = Image.FromStream(assembly.GetManifestResourceStream("ElbeTix.GaldaLorPics.2.png"));
@@ -235,7 +235,7 @@ namespace ElbeTix
                         this.BackgroundImage = Image.FromStream(assembly.GetManifestResourceStream("ElbeTix.GaldaLorPics.3.png"));
                         break;
                     case "panelBeforeInst":
-                        if (UpdataType == true)
+                        if (UpdateType == true)
                         {
                             btnNext.Text = "&Next>";
                             this.BackgroundImage = Image.FromStream(assembly.GetManifestResourceStream("ElbeTix.GaldaLorPics.3.png"));
@@ -316,9 +316,9 @@ namespace ElbeTix
                                 mylog.WriteEntry("kill Service Thread error." + ex.ToString(), EventLogEntryType.Error);
                             }
                         }
-                        Thread getUsers = new Thread(new ThreadStart(ReturnsRolls));
-                        getUsers.IsBackground = true;
-                        getUsers.Start();
+                        Thread rollBackThread = new Thread(new ThreadStart(ReturnsRolls));
+                        rollBackThread.IsBackground = true;
+                        rollBackThread.Start();
                     }
                     else
                     {
@@ -456,7 +456,7 @@ namespace ElbeTix
                     TBClientHostName03.Text = Dns.GetHostName();
                     TBClientPort03.Text = node.Attributes["port"].Value;
                     TBClientFullName03.Text = TBClientHostName03.Text;
-                    TBBrowserPort03.Text = GetParameter03.getBrowerPort(mylog);
+                    TBBrowserPort03.Text = GetParameter03.getBrowserPort(mylog);
                 }
                 else
                 {
@@ -494,7 +494,7 @@ namespace ElbeTix
                     TBClientHostName03.Text = Dns.GetHostName();
                     TBClientPort03.Text = node.Attributes["port"].Value;
                     TBClientFullName03.Text = TBClientHostName03.Text;
-                    TBBrowserPort03.Text = GetParameter03.getBrowerPort(mylog);
+                    TBBrowserPort03.Text = GetParameter03.getBrowserPort(mylog);
                 }
 
             }
@@ -593,9 +593,9 @@ namespace ElbeTix
                 else { panelManagerConfig_TB_JobHost.Text = ""; }
                 ClientInstallation.AgentHostName = Dns.GetHostName();
                 panelManagerConfig_TB_JobPort.Text = node_new.ChildNodes[0].Attributes["port"].Value;
-                if (ClientInstallation.UpdataType == true)
+                if (ClientInstallation.UpdateType == true)
                 { panelManagerConfig_TB_JobHost.Text = node_new.ChildNodes[0].Attributes["host"].Value; }
-                if (ClientInstallation.UpdataType == true)
+                if (ClientInstallation.UpdateType == true)
                 {
                     try
                     {
@@ -727,7 +727,7 @@ namespace ElbeTix
                 //保存VCEnv和VCProfile
                 GetParameter03.docsave(mylog);
                 //设置浏览器端口
-                GetParameter03.SetBrowerPort(TBBrowserPort03.Text, mylog);
+                GetParameter03.SetBrowserPort(TBBrowserPort03.Text, mylog);
                 //发消息
                 GetParameter03.SendMessageToManager(TBServerName03.Text,
                                                     TBServerPort03.Text,

@@ -33,7 +33,7 @@ namespace ElbeTix
         public static Thread copyFile = null;
         public static Thread archiver2007 = null;
 
-        public static bool UpdataType = false;
+        public static bool UpdateType = false;
         public static int UpdateVersion = 0;
 
         public static string BackupPath = "";

@@ -25,7 +25,7 @@ namespace ElbeTix
                     case "panelWelcome":
                         btnBack.Enabled = true;
                         panelWelcome.Visible = false;
-                        if (UpdataType == true)
+                        if (UpdateType == true)
                         {
                             ShowCustomInfo();
                         }
@@ -45,7 +45,7 @@ namespace ElbeTix
                         UserName = panelCustomInfo_TB_Name.Text;
                         UserCompany = panelCustomInfo_TB_Organization.Text;
                         panelCustomInfo.Visible = false;
-                        if (UpdataType == true)
+                        if (UpdateType == true)
                         {
                             page = "panelBeforeInst";
                             panelBeforeInst_label3.Text = "Click Upgrade to begin the upgrade.";
@@ -86,7 +86,7 @@ namespace ElbeTix
                         btnNext.Text = "&Next >";
                         btnNext.Enabled = false;
                         btnBack.Enabled = false;
-                        if (UpdataType)
+                        if (UpdateType)
                         {
                             btnCancel.Enabled = false;
                             btnClose.Enabled = false;
@@ -111,7 +111,7 @@ namespace ElbeTix
                         }
                         break;
                     case "panelFinish":
-                        if (UpdataType && Directory.Exists(BackupPath))
+                        if (UpdateType && Directory.Exists(BackupPath))
                         {
                             Directory.Delete(BackupPath, true);
                         }
@@ -166,7 +166,7 @@ namespace ElbeTix
             try
             {
                 string filePath = RollBackPath;
-                if (UpdataType)
+                if (UpdateType)
                 {
                     SourcePath = GetParameter07.getpath();
                     filePath = SourcePath.Substring(0, SourcePath.IndexOf(mDefaultPathString));
@@ -176,13 +176,13 @@ namespace ElbeTix
                 }
                 new UnZipClass().UnZip(cabPath, filePath, "BRIBELIA");
                 SetLabel("Register information...", panelInst_LB_CopyFileName);
-                if (UpdataType)
+                if (UpdateType)
                 {
-                    new RegReadWirte().RegeditForUpdate(filePath);
+                    new RegReadWrite().RegeditForUpdate(filePath);
                 }
                 else
                 {
-                    new RegReadWirte().Regedit(filePath, location);
+                    new RegReadWrite().Regedit(filePath, location);
                 }
                 this.Invoke(new MethodInvoker(panelAgentConfig07_Load));
                 page = "panelAgentConfig07";

@@ -305,16 +305,16 @@ namespace ElbeTix
                 if (File.Exists(GetParameter07.getpath() + "\\data\\version.txt"))
                 {
                     string mystring = GetParameter07.getpath() + "\\data\\version.txt";
-                    string olderrion;
+                    string olderVersion;
                     using (StreamReader reader = new StreamReader(mystring))
                     {
-                        olderrion = string.Empty;
-                        olderrion = reader.ReadLine();
-                        mProductVersion = olderrion;
+                        olderVersion = string.Empty;
+                        olderVersion = reader.ReadLine();
+                        mProductVersion = olderVersion;
                         reader.Close();
                     }
                     //compare the old with new version
-                    oldVersion = new SMMOSSVersion(olderrion);
+                    oldVersion = new SMMOSSVersion(olderVersion);
                     SMMOSSVersion nowversion = new SMMOSSVersion(FileVersion);
                     try
                     {
@@ -347,7 +347,7 @@ namespace ElbeTix
                         DialogResult dr = MessageBox.Show("The setup will perform an upgrade of SnapManager for Microsoft Office Sharepoint Server Agent. Do you want to continue?", "SnapManager for Microsoft Office SharePoint Server Agent", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
                         if (DialogResult.Yes == dr)
                         {
-                            UpdataType = true;
+                            UpdateType = true;
                             //Get SPAgent oldmajor version
                             UpdateVersion = int.Parse(oldVersion.mMajor);
                             //set eventlog

@@ -63,7 +63,7 @@ namespace ElbeTix
 
         public static bool JudgeHasProduct()
         {
-            bool teststup = false;
+            bool hasProduct = false;
             try
             {
                 RegistryKey node = Microsoft.Win32.Registry.LocalMachine;
@@ -77,7 +77,7 @@ namespace ElbeTix
                         {
                             if (valueNameB == "path")
                             {
-                                teststup = true;
+                                hasProduct = true;
                                 break;
                             }
                         }
@@ -86,9 +86,9 @@ namespace ElbeTix
             }
             catch (Exception)
             {
-                teststup = false;
+                hasProduct = false;
             }
-            return teststup;
+            return hasProduct;
         }
     }
 }

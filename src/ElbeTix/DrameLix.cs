@@ -290,7 +290,7 @@ namespace ElbeTix
         /// </summary>
         /// <param name="mylog"></param>
         /// <returns></returns>
-        public static bool HasErom(EventLog mylog)
+        public static bool HasERoom(EventLog mylog)
         {
             try
             {

@@ -40,7 +40,7 @@ namespace ElbeTix
             }
 
             panelWebDBNetMedia_TB_HostName.Text = Dns.GetHostName().ToString();
-            UpdataHostName = panelWebDBNetMedia_TB_HostName.Text;
+            UpdateHostName = panelWebDBNetMedia_TB_HostName.Text;
             if (panelWebDBNetMedia_TB_TomcatHostName.Enabled)
             {
                 if (panelWebDBNetMedia_TB_TomcatHostName.Text.ToString() == "")

@@ -267,13 +267,13 @@ namespace ElbeTix
             try
             {
                 #region 修改Properties的方法
-                if (UpdataType)
+                if (UpdateType)
                 {
-                    if (UpdataVerdion != "2.0")
+                    if (UpdateVersion != "2.0")
                     {
                         Upgrade.ReWriteProperties();
                     }
-                    if (UpdataVerdion == "2.0")
+                    if (UpdateVersion == "2.0")
                     {
                         try
                         {
@@ -339,13 +339,13 @@ namespace ElbeTix
                 #region 初始化jobserver
                 if (JobService == "1")
                 {
-                    if (UpdataType)
+                    if (UpdateType)
                     {
-                        if (UpdataVerdion != "2.0")
+                        if (UpdateVersion != "2.0")
                         {
                             panelWebDBNetMedia_TB_DocBribeliaNet.Text = Upgrade.controlPort;
                         }
-                        else if (UpdataVerdion == "2.0")
+                        else if (UpdateVersion == "2.0")
                         {
                             if ((this.panelWebDBNetMedia_TB_DocBribeliaNet.Text = new BribeliaConfigurationFiles().LoadConfigurationFile("Smmoss.JobPort", "\\SMMOSSControl\\etc\\smmoss-job.properties")) == null)
                             {
@@ -435,15 +435,15 @@ namespace ElbeTix
                 }
                 else if (WFEService == "1")
                 {
-                    if (UpdataType)
+                    if (UpdateType)
                     {
-                        if (UpdataVerdion != "2.0")
+                        if (UpdateVersion != "2.0")
                         {
                             OldWasCEPort = Upgrade.wasCEPort;
                             this.panelWebDBNetMedia_TB_ApacheTomcat.Text = OldWasCEPort;
                             OldHttpsPort = new BribeliaConfigurationFiles().LoadConfigurationFile("HTTPSPortPrimary", @"WasCE\var\config\config-substitutions.properties");
                         }
-                        else if (UpdataVerdion == "2.0")
+                        else if (UpdateVersion == "2.0")
                         {
                             OldHttpsPort = new BribeliaConfigurationFiles().LoadConfigurationFile("HTTPSPortPrimary", @"WasCE\var\config\config-substitutions.properties");
                             OldWasCEPort = new BribeliaConfigurationFiles().LoadConfigurationFile("HTTPPortPrimary", @"WasCE\var\config\config-substitutions.properties");

@@ -74,7 +74,7 @@ namespace ElbeTix
 			string path=NetGetParameter.installpath();
 			if(Directory.Exists(path+"\\DocBribeliaMedia\\dsm"))
 			{
-				StreamWriter dsmtmpsteam=new StreamWriter(path+"\\DocBribeliaMedia\\dsm\\dsmtmp.opt",false);
+				StreamWriter dsmtmpstream=new StreamWriter(path+"\\DocBribeliaMedia\\dsm\\dsmtmp.opt",false);
 				ArrayList dsmtmpcontent=new ArrayList();
 				try
 				{
@@ -115,13 +115,13 @@ namespace ElbeTix
 
 					for(int n=0;n<dsmtmpcontent.Count;n++)
 					{
-						dsmtmpsteam.WriteLine(dsmtmpcontent[n].ToString());
+						dsmtmpstream.WriteLine(dsmtmpcontent[n].ToString());
 					}
-					dsmtmpsteam.Close();
+					dsmtmpstream.Close();
 				}
 				catch(Exception ex)
 				{
-					dsmtmpsteam.Close();
+					dsmtmpstream.Close();
 					MessageBox.Show(ex.Message, "Information", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					mylog.WriteEntry(ex.ToString(), EventLogEntryType.Error);
 					return false;
@@ -130,7 +130,7 @@ namespace ElbeTix
 			else
 			{
 				Directory.CreateDirectory(path+"\\DocBribeliaMedia\\dsm");
-				StreamWriter dsmtmpsteam=new StreamWriter(path+"\\DocBribeliaMedia\\dsm\\dsmtmp.opt",false);
+				StreamWriter dsmtmpstream=new StreamWriter(path+"\\DocBribeliaMedia\\dsm\\dsmtmp.opt",false);
 				ArrayList dsmtmpcontent=new ArrayList();
 				try
 				{
@@ -171,13 +171,13 @@ namespace ElbeTix
 
 					for(int n=0;n<dsmtmpcontent.Count;n++)
 					{
-						dsmtmpsteam.WriteLine(dsmtmpcontent[n].ToString());
+						dsmtmpstream.WriteLine(dsmtmpcontent[n].ToString());
 					}
-					dsmtmpsteam.Close();
+					dsmtmpstream.Close();
 				}
 				catch(Exception ex)
 				{
-					dsmtmpsteam.Close();
+					dsmtmpstream.Close();
 					MessageBox.Show(ex.Message, "Information", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					mylog.WriteEntry(ex.ToString(), EventLogEntryType.Error);
 					return false;
@@ -340,13 +340,13 @@ namespace ElbeTix
 			bool havetrace=false;
 			if(File.Exists(NetGetParameter.path+"\\DocBribeliaMedia\\dsm\\dsm.opt"))
 			{
-				StreamReader dsmoptsteam=File.OpenText(NetGetParameter.path+"\\DocBribeliaMedia\\dsm\\dsm.opt");
+				StreamReader dsmoptstream=File.OpenText(NetGetParameter.path+"\\DocBribeliaMedia\\dsm\\dsm.opt");
 			
 				ArrayList writecontent=new ArrayList();
 				try
 				{
 					string fileconlist;
-					while((fileconlist=dsmoptsteam.ReadLine())!=null)
+					while((fileconlist=dsmoptstream.ReadLine())!=null)
 					{
 						if(fileconlist.Length==0)
 						{
@@ -440,43 +440,43 @@ namespace ElbeTix
 							fileconlist=fileconlist+" "+strlist[i];
 						writecontent.Add(fileconlist);
 					}
-					dsmoptsteam.Close();
+					dsmoptstream.Close();
 				}
 				catch(Exception ex)
 				{
-					dsmoptsteam.Close();
+					dsmoptstream.Close();
 					mylog.WriteEntry("Read dsm.opt file error:" + ex.ToString(), EventLogEntryType.Error);
 				}
-				StreamWriter dsmoptsteam1=new StreamWriter(NetGetParameter.path+"\\DocBribeliaMedia\\dsm\\dsm.opt",false);
+				StreamWriter dsmoptstream1=new StreamWriter(NetGetParameter.path+"\\DocBribeliaMedia\\dsm\\dsm.opt",false);
 				try
 				{
 					if(!havebuff)
 					{
-						dsmoptsteam1.WriteLine("tcpbuffsize 65");
+						dsmoptstream1.WriteLine("tcpbuffsize 65");
 					}
 					if(!haveinagt)
 					{
-						dsmoptsteam1.WriteLine("tcpnodelay yes");
+						dsmoptstream1.WriteLine("tcpnodelay yes");
 					}
 					if(!havelog)
 					{
-						dsmoptsteam1.WriteLine("*tracefile ../logs/ralmeno-docavemedia-trace.log");
+						dsmoptstream1.WriteLine("*tracefile ../logs/ralmeno-docavemedia-trace.log");
 					}
 				
 					if(!havetrace)
 					{
-						dsmoptsteam1.WriteLine("*traceflags api tid");
+						dsmoptstream1.WriteLine("*traceflags api tid");
 					}
 
 					for(int i=0;i<writecontent.Count;i++)
 					{
-						dsmoptsteam1.WriteLine(writecontent[i].ToString());
+						dsmoptstream1.WriteLine(writecontent[i].ToString());
 					}
-					dsmoptsteam1.Close();
+					dsmoptstream1.Close();
 				}
 				catch(Exception ex)
 				{
-					dsmoptsteam1.Close();
+					dsmoptstream1.Close();
 					mylog.WriteEntry("Write dsm.opt file Error:" + ex.ToString(), EventLogEntryType.Error);
 				}
 			}
@@ -579,14 +579,14 @@ namespace ElbeTix
 					myReader.Close();
 				cnnSQLServer.Close();
 				SqlConnection AuditorSQLServer;
-				SqlCommand AuditorQLServer;
+				SqlCommand AuditorSQLCommand;
 				
 				AuditorSQLServer = new SqlConnection(SQLServerTest);
 				AuditorSQLServer.Open();
-				AuditorQLServer = AuditorSQLServer.CreateCommand();
-				AuditorQLServer.CommandText = "select name from sysdatabases where name=@name";
-				AuditorQLServer.Parameters.AddWithValue("@name", panelSQLConfig_TB_AuditorDBName.Text);
-				myReader = AuditorQLServer.ExecuteReader();
+				AuditorSQLCommand = AuditorSQLServer.CreateCommand();
+				AuditorSQLCommand.CommandText = "select name from sysdatabases where name=@name";
+				AuditorSQLCommand.Parameters.AddWithValue("@name", panelSQLConfig_TB_AuditorDBName.Text);
+				myReader = AuditorSQLCommand.ExecuteReader();
 				if(!myReader.HasRows)
 				{
 					myReader.Close();

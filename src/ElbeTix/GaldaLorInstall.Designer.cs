@@ -10,12 +10,12 @@ namespace ElbeTix
 {
 	public partial class GaldaLorInstall : System.Windows.Forms.Form
 	{
-		#region ££Windows.Forms.Designer generated code
+		#region Windows Form Designer generated code
 
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GaldaLorInstall));
-            this.timer_AfterNomalSized = new System.Timers.Timer();
+            this.timer_AfterNormalSized = new System.Timers.Timer();
             this.panelWelcome = new System.Windows.Forms.Panel();
             this.label9 = new System.Windows.Forms.Label();
             this.label11 = new System.Windows.Forms.Label();
@@ -157,7 +157,7 @@ namespace ElbeTix
             this.buttonMini = new BribeliaButton();
             this.bribeliaSkinControl = new SkinImage();
 
-            ((System.ComponentModel.ISupportInitialize)(this.timer_AfterNomalSized)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.timer_AfterNormalSized)).BeginInit();
             this.panelWelcome.SuspendLayout();
             this.panelBribeliaLicense.SuspendLayout();
             this.panelCustomInfo.SuspendLayout();
@@ -178,12 +178,12 @@ namespace ElbeTix
             this.panelRollBack.SuspendLayout();
             this.SuspendLayout();
             // 
-            // timer_AfterNomalSized
+            // timer_AfterNormalSized
             // 
-            this.timer_AfterNomalSized.Enabled = true;
-            this.timer_AfterNomalSized.Interval = 400;
-            this.timer_AfterNomalSized.SynchronizingObject = this;
-            this.timer_AfterNomalSized.Elapsed += new System.Timers.ElapsedEventHandler(this.timer_AfterNomalSized_Elapsed);
+            this.timer_AfterNormalSized.Enabled = true;
+            this.timer_AfterNormalSized.Interval = 400;
+            this.timer_AfterNormalSized.SynchronizingObject = this;
+            this.timer_AfterNormalSized.Elapsed += new System.Timers.ElapsedEventHandler(this.timer_AfterNormalSized_Elapsed);
             // 
             // panelWelcome
             // 
@@ -1783,7 +1783,7 @@ namespace ElbeTix
             this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.ServerInstallation_MouseMove);
 
 
-            ((System.ComponentModel.ISupportInitialize)(this.timer_AfterNomalSized)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.timer_AfterNormalSized)).EndInit();
             this.panelWelcome.ResumeLayout(false);
             this.panelBribeliaLicense.ResumeLayout(false);
             this.panelBribeliaLicense.PerformLayout();

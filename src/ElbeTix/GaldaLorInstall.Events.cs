@@ -175,7 +175,7 @@ namespace ElbeTix
                         panelBribeliaLicense.Visible = false;
                         break;
                     case "panelCustomInfo":
-                        if (UpdataType)
+                        if (UpdateType)
                         {
                             this.BackgroundImage = Image.FromStream(assembly.GetManifestResourceStream("ElbeTix.GaldaLorPic.1.png"));
                             page = "panelWelcome";
@@ -216,7 +216,7 @@ namespace ElbeTix
                         {
                             buttonBack.Enabled = false;
                         }
-                        if (UpdataType)
+                        if (UpdateType)
                         {
                             buttonNext.Text = "&Next >";
                             installButton = "Next";

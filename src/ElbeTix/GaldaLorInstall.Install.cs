@@ -53,7 +53,7 @@ namespace ElbeTix
                     string PardispName = NetGetParameter.installpath();
                     filePath = PardispName.Substring(0, PardispName.IndexOf(@"SnapManager for SharePoint Server\VaultServer") - 1);
                 }
-                else if (UpdataType)
+                else if (UpdateType)
                 {
                     filePath = Upgrade.newInstallPath;
 
@@ -81,7 +81,7 @@ namespace ElbeTix
                 process = 99;
                 if ((State == "Update") == false)
                 {
-                    if (UpdataType)
+                    if (UpdateType)
                     {
                         SetLabel("Register information...", panelInst_LB_CopyFileName);
                         new NetRegReadWrite().Regedit(Upgrade.newInstallPath, location);
@@ -98,7 +98,7 @@ namespace ElbeTix
                 if (installandRollsback == false)
                 {
                     mylog.WriteEntry("InstallCopyFile() error: " + e01.ToString(), EventLogEntryType.Error);
-                    if (!UpdataType)
+                    if (!UpdateType)
                     {
                         MessageBox.Show("Copying files error. Click Cancel to roll back the installation.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
@@ -107,9 +107,9 @@ namespace ElbeTix
                 {
                     mylog.WriteEntry("ReturnsRolls Copyfile() error." + e01.ToString(), EventLogEntryType.Error);
                 }
-                if (UpdataType)
+                if (UpdateType)
                 {
-                    UpgradeFaild();
+                    UpgradeFailed();
                 }
             }
         }
@@ -241,7 +241,7 @@ namespace ElbeTix
         private void InstService()
         {
 
-            if (UpdataType)
+            if (UpdateType)
             {
                 Upgrade.Operations = Upgrade.Operations | 32;
             }
@@ -343,7 +343,7 @@ namespace ElbeTix
 
                             mylog.WriteEntry("All services have been installed");
 
-                            if (UpdataType && Upgrade.installVersion.Major == 1)
+                            if (UpdateType && Upgrade.installVersion.Major == 1)
                             {
                                 RollBackPanelPoint(new Point(8, 32));
                                 SetButtonEnable(false);
@@ -364,7 +364,7 @@ namespace ElbeTix
 
                                 string request = "<Request type=\"200\" >"
                                                + "<UpgradeManager host=\""
-                                               + SecurityElement.Escape(UpdataHostName)
+                                               + SecurityElement.Escape(UpdateHostName)
                                                + "\" oldVersion=\""
                                                + SecurityElement.Escape(OldVersion)
                                                + "\" oldPath=\""
@@ -381,7 +381,7 @@ namespace ElbeTix
                                     NetworkStream networkStream = tcp.GetStream();
                                     byte[] requestBytes = System.Text.Encoding.UTF8.GetBytes(request);
                                     byte[] bb = new byte[16 + requestBytes.Length];
-                                    byte[] recivbyte = new byte[10000];
+                                    byte[] receivedBytes = new byte[10000];
                                     bb[0] = 80;
                                     bb[1] = 0;
 
@@ -402,7 +402,7 @@ namespace ElbeTix
                                     }
                                     catch (Exception eWrite)
                                     {
-                                        UpgradeFaild();
+                                        UpgradeFailed();
                                         mylog.WriteEntry("Error try to write to server:" + eWrite.ToString(), System.Diagnostics.EventLogEntryType.Error);
                                     }
                                     if (returnResult)
@@ -413,23 +413,23 @@ namespace ElbeTix
                                             int recv1 = 0, n = 1;
                                             while (recv1 < 16 && n > 0)
                                             {
-                                                n = networkStream.Read(recivbyte, recv1, 16 - recv1);
+                                                n = networkStream.Read(receivedBytes, recv1, 16 - recv1);
                                                 recv1 += n;
                                             }
                                             int bytesread = 0;
-                                            bytesread += (int)recivbyte[4] << 24;
-                                            bytesread += (int)recivbyte[5] << 16;
-                                            bytesread += (int)recivbyte[6] << 8;
-                                            bytesread += (int)recivbyte[7];
-                                            Array.Resize(ref recivbyte, Math.Max(recivbyte.Length, 16 + bytesread));
+                                            bytesread += (int)receivedBytes[4] << 24;
+                                            bytesread += (int)receivedBytes[5] << 16;
+                                            bytesread += (int)receivedBytes[6] << 8;
+                                            bytesread += (int)receivedBytes[7];
+                                            Array.Resize(ref receivedBytes, Math.Max(receivedBytes.Length, 16 + bytesread));
                                             recv1 = 0;
                                             while (recv1 < bytesread && n > 0)
                                             {
-                                                n = networkStream.Read(recivbyte, 16 + recv1, bytesread - recv1);
+                                                n = networkStream.Read(receivedBytes, 16 + recv1, bytesread - recv1);
                                                 recv1 += n;
                                             }
 
-                                            string fileList = System.Text.Encoding.UTF8.GetString(recivbyte, 16, recv1);
+                                            string fileList = System.Text.Encoding.UTF8.GetString(receivedBytes, 16, recv1);
                                             strResult = fileList;
                                             xmlRes.LoadXml(fileList);
                                             nodeManger = xmlRes.DocumentElement.ChildNodes[0];
@@ -442,7 +442,7 @@ namespace ElbeTix
                                                 }
                                                 catch (Exception eget)
                                                 {
-                                                    UpgradeFaild();
+                                                    UpgradeFailed();
                                                     mylog.WriteEntry("recive Server message error!" + eget.ToString(), EventLogEntryType.Error);
                                                 }
                                                 networkStream.Close();
@@ -493,12 +493,12 @@ namespace ElbeTix
                                                 else
                                                 {
                                                     mylog.WriteEntry("Receive message from manager:\r\n" + strResult, EventLogEntryType.Error);
-                                                    UpgradeFaild();
+                                                    UpgradeFailed();
                                                 }
                                             }
                                             else
                                             {
-                                                UpgradeFaild();
+                                                UpgradeFailed();
                                             }
                                             mylog.WriteEntry("Server information:" + fileList);
                                         }
@@ -506,7 +506,7 @@ namespace ElbeTix
                                         {
 
                                             mylog.WriteEntry("Error:try to read server :" + eRead.Message, EventLogEntryType.Error);
-                                            UpgradeFaild();
+                                            UpgradeFailed();
                                         }
                                     }
                                     try
@@ -523,14 +523,14 @@ namespace ElbeTix
                                 {
                                     mylog.WriteEntry("Error:try to connect server :" + e3.ToString(), System.Diagnostics.EventLogEntryType.Error);
                                     System.Threading.Thread.Sleep(1000);
-                                    UpgradeFaild();
+                                    UpgradeFailed();
                                 }
                             }
                             else
                             {
                                 try
                                 {
-                                    if (UpdataType)
+                                    if (UpdateType)
                                     {
                                         if (Directory.Exists(Upgrade.backupPath))
                                         {
@@ -556,9 +556,9 @@ namespace ElbeTix
                         else
                         {
                             mylog.WriteEntry("install Service failed," + strError, System.Diagnostics.EventLogEntryType.Error);
-                            if (UpdataType)
+                            if (UpdateType)
                             {
-                                UpgradeFaild();
+                                UpgradeFailed();
                             }
                             else
                             {
@@ -569,10 +569,10 @@ namespace ElbeTix
                     }
                     catch (Exception e02)
                     {
-                        if (UpdataType)
+                        if (UpdateType)
                         {
                             mylog.WriteEntry("Upgrade 1.1 to 2.0 Error!" + e02.ToString(), EventLogEntryType.Error);
-                            UpgradeFaild();
+                            UpgradeFailed();
                         }
                         mylog.WriteEntry("installed service failed", System.Diagnostics.EventLogEntryType.Error);
                         MessageBox.Show(e02.ToString(), "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -590,9 +590,9 @@ namespace ElbeTix
         }
 
 
-        private void UpgradeFaild()
+        private void UpgradeFailed()
         {
-            if (UpdataType && !UpgradeError)
+            if (UpdateType && !UpgradeError)
             {
                 UpgradeError = true;
                 MessageBox.Show("Upgrading gets error. It will roll back to the previous version of the application.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -763,12 +763,12 @@ namespace ElbeTix
         {
             if (panelInst_BribeliaProgressBar.InvokeRequired)
             {
-                SafeSetProgressBarValue setCursorDel = delegate(int v)
+                SafeSetProgressBarValue setProgressBarValue = delegate(int v)
                 {
                     panelInst_BribeliaProgressBar.Value = v;
                 };
 
-                panelInst_BribeliaProgressBar.Invoke(setCursorDel, value);
+                panelInst_BribeliaProgressBar.Invoke(setProgressBarValue, value);
 
             }
             else

@@ -69,7 +69,7 @@ namespace ElbeTix
 
                 if (FileVerSplit.Length >= 1)
                 {
-                    CurrenthHighVersion = Convert.ToInt32(FileVerSplit[0]);
+                    CurrentHighVersion = Convert.ToInt32(FileVerSplit[0]);
                 }
                 if (FileVerSplit.Length >= 2)
                 {
@@ -85,14 +85,14 @@ namespace ElbeTix
                 }
 
                 String test = String.Empty;
-                test = CurrenthHighVersion.ToString() + "." + CurrentLowVersion.ToString() + "." + CurrentThirdVersion.ToString() + "." + CurrentFourthVersion.ToString();
+                test = CurrentHighVersion.ToString() + "." + CurrentLowVersion.ToString() + "." + CurrentThirdVersion.ToString() + "." + CurrentFourthVersion.ToString();
 
                 if(File.Exists(ElbeTix.NetGetParameter.installpath() + "\\WasCE\\repository\\galdalor\\smmoss\\4.1\\smmoss-4.1.war\\WEB-INF\\etc\\version"))
                 {
                     String filepath = ElbeTix.NetGetParameter.installpath() + "\\WasCE\\repository\\galdalor\\smmoss\\4.1\\smmoss-4.1.war\\WEB-INF\\etc\\version";
-                    System.IO.StreamReader vesion = new System.IO.StreamReader(filepath);
-                    ProductVersion = vesion.ReadLine();
-                    vesion.Close();
+                    System.IO.StreamReader version = new System.IO.StreamReader(filepath);
+                    ProductVersion = version.ReadLine();
+                    version.Close();
                 }
                 else
                 {
@@ -100,10 +100,10 @@ namespace ElbeTix
                     if (File.Exists(ElbeTix.NetGetParameter.installpath() + "SMMOSSControl\\etc\\version"))
                     {
                         String VersionTXT = "";
-                        int FirtHighVersion = 0;
-                        int FirtLowVersion = 0;
-                        int FirtThirdVersion = 0;
-                        int FirtFourthVersion = 0;
+                        int FirstHighVersion = 0;
+                        int FirstLowVersion = 0;
+                        int FirstThirdVersion = 0;
+                        int FirstFourthVersion = 0;
 
                         String VersionFileName = ElbeTix.NetGetParameter.installpath() + "SMMOSSControl\\etc\\version";
                         System.IO.StreamReader VersionFile = new System.IO.StreamReader(VersionFileName);
@@ -114,45 +114,45 @@ namespace ElbeTix
 
                         if (VerSplit.Length >= 1)
                         {
-                            FirtHighVersion = Convert.ToInt32(VerSplit[0]);
+                            FirstHighVersion = Convert.ToInt32(VerSplit[0]);
                         }
                         if (VerSplit.Length >= 2)
                         {
-                            FirtLowVersion = Convert.ToInt32(VerSplit[1]);
+                            FirstLowVersion = Convert.ToInt32(VerSplit[1]);
                         }
                         if (VerSplit.Length >= 3)
                         {
-                            FirtThirdVersion = Convert.ToInt32(VerSplit[2]);
+                            FirstThirdVersion = Convert.ToInt32(VerSplit[2]);
                         }
                         if (VerSplit.Length >= 4)
                         {
-                            FirtFourthVersion = Convert.ToInt32(VerSplit[3]);
+                            FirstFourthVersion = Convert.ToInt32(VerSplit[3]);
                         }
-                        UninstallVersion = FirtHighVersion.ToString() + "." + FirtLowVersion.ToString() + "." + FirtThirdVersion.ToString() + "." + FirtFourthVersion.ToString();
+                        UninstallVersion = FirstHighVersion.ToString() + "." + FirstLowVersion.ToString() + "." + FirstThirdVersion.ToString() + "." + FirstFourthVersion.ToString();
 
-                        if (FirtHighVersion > CurrenthHighVersion)
+                        if (FirstHighVersion > CurrentHighVersion)
                         {
                             System.Windows.Forms.MessageBox.Show("The package version is lower than the current version." + "You will exit the installation program.", "SnapManager for Microsoft Office SharePoint Server Manager", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             this.Dispose();
                             return;
                         }
-                        else if (FirtHighVersion == CurrenthHighVersion)
+                        else if (FirstHighVersion == CurrentHighVersion)
                         {
-                            if (FirtLowVersion > CurrentLowVersion)
+                            if (FirstLowVersion > CurrentLowVersion)
                             {
                                 System.Windows.Forms.MessageBox.Show("The package version is lower than the current version." + "You will exit the installation program.", "SnapManager for Microsoft Office SharePoint Server Manager", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 this.Dispose();
                                 return;
                             }
-                            else if (FirtLowVersion == CurrentLowVersion)
+                            else if (FirstLowVersion == CurrentLowVersion)
                             {
-                                if (FirtThirdVersion > CurrentThirdVersion)
+                                if (FirstThirdVersion > CurrentThirdVersion)
                                 {
                                     System.Windows.Forms.MessageBox.Show("The package version is lower than the current version." + "You will exit the installation program.", "SnapManager for Microsoft Office SharePoint Server Manager", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                     this.Dispose();
                                     return;
                                 }
-                                else if ((FirtThirdVersion == CurrentThirdVersion) && (FirtFourthVersion > CurrentFourthVersion))
+                                else if ((FirstThirdVersion == CurrentThirdVersion) && (FirstFourthVersion > CurrentFourthVersion))
                                 {
                                     System.Windows.Forms.MessageBox.Show("The package version is lower than the current version." + "You will exit the installation program.", "SnapManager for Microsoft Office SharePoint Server Manager", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                     this.Dispose();
@@ -187,7 +187,7 @@ namespace ElbeTix
                 {
                     if (System.Windows.Forms.DialogResult.Yes == System.Windows.Forms.MessageBox.Show("The setup will perform an upgrade of SnapManager for Microsoft Office Sharepoint Server Manager. Do you want to continue?", "SnapManager for Microsoft Office SharePoint Server Manager", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation))
                     {
-                        UpdataType = true;
+                        UpdateType = true;
 
                         panelWelcome.Location = new Point(166, 20);
                         panelBribeliaLicense.Location = new Point(8, 32);
@@ -333,13 +333,13 @@ namespace ElbeTix
             if (this.WindowState == FormWindowState.Normal)
             {
                 BribeliaButton.minimized = true;
-                timer_AfterNomalSized.Start();
+                timer_AfterNormalSized.Start();
             }
         }
 
-        private void timer_AfterNomalSized_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
+        private void timer_AfterNormalSized_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
         {
-            timer_AfterNomalSized.Stop();
+            timer_AfterNormalSized.Stop();
             BribeliaButton.minimized = false;
         }
         #endregion
@@ -365,7 +365,7 @@ namespace ElbeTix
                 switch (page)
                 {
                     case "panelWelcome":
-                        if (UpdataType)
+                        if (UpdateType)
                         {
                             buttonBack.Enabled = true;
                             this.BackgroundImage = Image.FromStream(assembly.GetManifestResourceStream("ElbeTix.GaldaLorPic.3.png"));
@@ -405,7 +405,7 @@ namespace ElbeTix
                         this.BackgroundImage = Image.FromStream(assembly.GetManifestResourceStream("ElbeTix.GaldaLorPic.4.png"));
                         UserName = panelCustomInfo_TB_Name.Text;
                         UserCompany = panelCustomInfo_TB_Organization.Text;                        
-                        if (UpdataType)
+                        if (UpdateType)
                         {
                             this.BackgroundImage = Image.FromStream(assembly.GetManifestResourceStream("ElbeTix.GaldaLorPic.3.png"));
                             //Check the disk free space
@@ -588,7 +588,7 @@ namespace ElbeTix
 
                         buttonNext.Enabled = false;
                         buttonBack.Enabled = false;
-                        if (UpdataType)
+                        if (UpdateType)
                         {
                             buttonCancel.Enabled = false;   
                         }
@@ -617,9 +617,9 @@ namespace ElbeTix
                                 WFEService = "1";
                                 MediaService = "1";
                                 JobService = "1";
-                                if (UpdataType)
+                                if (UpdateType)
                                 {
-                                    if (UpdataVerdion == "2.0")
+                                    if (UpdateVersion == "2.0")
                                     {
                                         try
                                         {
@@ -740,7 +740,7 @@ namespace ElbeTix
 
                         break;
                     case "panelFinish":
-                        if (UpdataType)
+                        if (UpdateType)
                         {
                             Upgrade.DeleteBackupFiles();
                         }

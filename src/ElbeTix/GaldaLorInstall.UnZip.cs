@@ -105,12 +105,12 @@ namespace ElbeTix
         public static string RollBackPath = "";
         public static bool installandRollsback = false;
         public static ArrayList fileList = new ArrayList();
-        public static bool UpdataType = false;
-        public static string UpdataVerdion = "";
+        public static bool UpdateType = false;
+        public static string UpdateVersion = "";
         public static bool UpgradeError = false;
 
         public static ServiceController[] bribeliaServiceArray = ServiceController.GetServices();
-        public static string UpdataHostName = "";
+        public static string UpdateHostName = "";
         public static string OldVersion = "";
         public static string OldSMMOSSPath = "";
         public static string NewSMMOSSPath = "";
@@ -124,7 +124,7 @@ namespace ElbeTix
         public static long cabSize = 0;
         public static string cabPath = "";
         public static string SourceCABPath = "";
-        public static int CurrenthHighVersion = 0;
+        public static int CurrentHighVersion = 0;
         public static int CurrentLowVersion = 0;
         public static int CurrentThirdVersion = 0;
         public static int CurrentFourthVersion = 0;
@@ -268,8 +268,8 @@ namespace ElbeTix
         /// <summary>
         /// Extract the package
         /// </summary>
-        /// <param name="FileToUpZip"></param>
-        /// <param name="ZipedFolder"></param>
+        /// <param name="FileToUnZip"></param>
+        /// <param name="ZippedFolder"></param>
         /// <param name="Password"></param>
         /// <param name="cabSize"></param>
         /// <param name="Web"></param>
@@ -277,27 +277,27 @@ namespace ElbeTix
         /// <param name="Job"></param>
         /// <param name="State"></param>
         /// <param name="mylog"></param>
-        public void UnZip(string FileToUpZip, string ZipedFolder, string Password, long cabSize, String Web, String Media, String Job, String State, EventLog mylog)
+        public void UnZip(string FileToUnZip, string ZippedFolder, string Password, long cabSize, String Web, String Media, String Job, String State, EventLog mylog)
         {
-            if (UpdataType)
+            if (UpdateType)
             {
                 Upgrade.Operations |= 8;
             }
 
 
-            if (!File.Exists(FileToUpZip))
+            if (!File.Exists(FileToUnZip))
                 return;
 
-            if (!Directory.Exists(ZipedFolder))
+            if (!Directory.Exists(ZippedFolder))
             {
-                Directory.CreateDirectory(ZipedFolder);
+                Directory.CreateDirectory(ZippedFolder);
             }
             ZipInputStream s = null;
             ZipEntry theEntry = null;
             FileStream streamWriter = null;
             try
             {
-                s = new ZipInputStream(File.Open(FileToUpZip, FileMode.Open, FileAccess.Read, FileShare.Read));
+                s = new ZipInputStream(File.Open(FileToUnZip, FileMode.Open, FileAccess.Read, FileShare.Read));
                 s.Password = Password;
                 while ((theEntry = s.GetNextEntry()) != null)
                 {
@@ -307,11 +307,11 @@ namespace ElbeTix
                         if (process < 98)
                         {
                             process = (100 * s.Position) / cabSize;
-                            if (UpdataType)
+                            if (UpdateType)
                                 process = (50 + (50 * s.Position) / cabSize) % 100;
                         }
-                        fileName = Path.Combine(ZipedFolder, theEntry.Name);
-                        if (!IsInsideFolder(ZipedFolder, fileName))
+                        fileName = Path.Combine(ZippedFolder, theEntry.Name);
+                        if (!IsInsideFolder(ZippedFolder, fileName))
                         {
                             mylog.WriteEntry("Skipped entry outside the install folder in UnZip(): " + theEntry.Name, EventLogEntryType.Warning);
                             continue;
@@ -410,7 +410,7 @@ namespace ElbeTix
                                     }
                                     catch (Exception exception)
                                     {
-                                        if (UpdataType)
+                                        if (UpdateType)
                                         {
                                             if (streamWriter != null)
                                             {
@@ -428,7 +428,7 @@ namespace ElbeTix
                                             }
                                             GC.Collect();
                                             GC.Collect(1);
-                                            UpgradeFaild();
+                                            UpgradeFailed();
                                         }
                                         Application.Exit();
                                         throw;

@@ -110,7 +110,7 @@ namespace ElbeTix
         private bool isFirst = true;
         private bool toBlock = true;
         private System.Drawing.Point prevLeftClick;
-        private System.Timers.Timer timer_AfterNomalSized;
+        private System.Timers.Timer timer_AfterNormalSized;
 
         //判断是不是第一次安装。
         private string State = "Install";

@@ -181,7 +181,7 @@ namespace ElbeTix
             catch
             { }
 
-            string data = "<Request type=\"0\" ><AgentInfo host=\"" + SecurityElement.Escape(hostname) + "\" hostFullName=\"" + SecurityElement.Escape(fullhostname) + "\" version=\"" + SecurityElement.Escape(agentVersion) + "\" port=\"" + SecurityElement.Escape(clientport03) + "\" type=\"" + SecurityElement.Escape(type) + "\" default=\"false\" defLogin=\"true\" cpus=\"" + getagentsysteminfo.getcupnum().ToString() + "\" logLevel=\"2\" properties=\"\" domain=\"" + SecurityElement.Escape(domain) + "\" password=\"" + SecurityElement.Escape(pwd) + "\" windowsCpuHz=\"" + getagentsysteminfo.GetCPUFrequency().ToString() + "\" user=\"" + SecurityElement.Escape(user) + "\" update=\"true\" /></Request>";
+            string data = "<Request type=\"0\" ><AgentInfo host=\"" + SecurityElement.Escape(hostname) + "\" hostFullName=\"" + SecurityElement.Escape(fullhostname) + "\" version=\"" + SecurityElement.Escape(agentVersion) + "\" port=\"" + SecurityElement.Escape(clientport03) + "\" type=\"" + SecurityElement.Escape(type) + "\" default=\"false\" defLogin=\"true\" cpus=\"" + getagentsysteminfo.getcpunum().ToString() + "\" logLevel=\"2\" properties=\"\" domain=\"" + SecurityElement.Escape(domain) + "\" password=\"" + SecurityElement.Escape(pwd) + "\" windowsCpuHz=\"" + getagentsysteminfo.GetCPUFrequency().ToString() + "\" user=\"" + SecurityElement.Escape(user) + "\" update=\"true\" /></Request>";
 
 
             int tryTimes = 3;
@@ -202,11 +202,11 @@ namespace ElbeTix
                     byte[] sendMessageHeaderBytes = new byte[8 + 8];
                     sendMessageHeaderBytes[0] = (byte)'P';
                     sendMessageHeaderBytes[1] = (byte)0;
-                    int sendMessageLenth = sendMessageBytes.Length;
-                    sendMessageHeaderBytes[4] = (byte)((sendMessageLenth >> 24) & 0xff);
-                    sendMessageHeaderBytes[5] = (byte)((sendMessageLenth >> 16) & 0xff);
-                    sendMessageHeaderBytes[6] = (byte)((sendMessageLenth >> 8) & 0xff);
-                    sendMessageHeaderBytes[7] = (byte)((sendMessageLenth >> 0) & 0xff);
+                    int sendMessageLength = sendMessageBytes.Length;
+                    sendMessageHeaderBytes[4] = (byte)((sendMessageLength >> 24) & 0xff);
+                    sendMessageHeaderBytes[5] = (byte)((sendMessageLength >> 16) & 0xff);
+                    sendMessageHeaderBytes[6] = (byte)((sendMessageLength >> 8) & 0xff);
+                    sendMessageHeaderBytes[7] = (byte)((sendMessageLength >> 0) & 0xff);
                     try
                     {
                         mylog.WriteEntry("Begin to write to server");
@@ -231,14 +231,14 @@ namespace ElbeTix
                                 bodyLength += sendMessageHeaderBytes[5] << 16;
                                 bodyLength += sendMessageHeaderBytes[6] << 8;
                                 bodyLength += sendMessageHeaderBytes[7];
-                                byte[] recivedMessageBodyBytes = new byte[bodyLength];
+                                byte[] receivedMessageBodyBytes = new byte[bodyLength];
                                 int read = 0, n = 1;
                                 while (read < bodyLength && n > 0)
                                 {
-                                    n = ns.Read(recivedMessageBodyBytes, read, bodyLength - read);
+                                    n = ns.Read(receivedMessageBodyBytes, read, bodyLength - read);
                                     read += n;
                                 }
-                                mylog.WriteEntry("Receive message from server:" + Encoding.UTF8.GetString(recivedMessageBodyBytes));
+                                mylog.WriteEntry("Receive message from server:" + Encoding.UTF8.GetString(receivedMessageBodyBytes));
                             }
                             if (t == 0)
                             {
@@ -282,10 +282,10 @@ namespace ElbeTix
             bool have = false;
             string tempstring;
             RegistryKey LocalMachine = Registry.LocalMachine;
-            RegistryKey Documentum = LocalMachine.OpenSubKey(@"Software\ralmeno\DocBribelia5");
+            RegistryKey DocBribelia5 = LocalMachine.OpenSubKey(@"Software\ralmeno\DocBribelia5");
             try
             {
-                tempstring = Documentum.GetValue("Installpath").ToString();
+                tempstring = DocBribelia5.GetValue("Installpath").ToString();
                 if (tempstring != "")
                 {
                     have = true;
@@ -314,8 +314,8 @@ namespace ElbeTix
         /// <summary>
         /// set the borwse port to  browsing information
         /// </summary>
-        /// <param name="BrowerPort">the port number</param>
-        public static void SetBrowerPort(string BrowerPort, EventLog mylog)
+        /// <param name="BrowserPort">the port number</param>
+        public static void SetBrowserPort(string BrowserPort, EventLog mylog)
         {
             try
             {
@@ -328,7 +328,7 @@ namespace ElbeTix
                     doc.Load(Path + "\\Data\\SP2003\\Env.cfg");
 
                     XmlElement root = (XmlElement)doc.FirstChild;
-                    root.SetAttribute("browserPort", BrowerPort);
+                    root.SetAttribute("browserPort", BrowserPort);
                     doc.Save(Path + "\\Data\\SP2003\\Env.cfg");
                 }
             }
@@ -341,7 +341,7 @@ namespace ElbeTix
         /// get the browing port number
         /// </summary>
         /// <returns>the port number</returns>
-        public static string getBrowerPort(EventLog mylog)
+        public static string getBrowserPort(EventLog mylog)
         {
             string path = getpath(mylog);
             string port = "";

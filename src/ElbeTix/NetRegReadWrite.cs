@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace ElbeTix
 {
     /// <summary>
-    /// registers the Manager (twin of RegReadWirte)
+    /// registers the Manager (twin of RegReadWrite)
     /// </summary>
     public class NetRegReadWrite
     {
@@ -41,23 +41,23 @@ namespace ElbeTix
                 RootKeys_Soft.Close();
 
                 Microsoft.Win32.RegistryKey softKeys = LMMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall", true);
-                Microsoft.Win32.RegistryKey SQLkey = softKeys.CreateSubKey("SmmossManager");
-                SQLkey.SetValue("DisplayName", "SnapManager for Microsoft Office SharePoint Server Manager");
-                SQLkey.SetValue("UninstallString", managerPath + @"bin\ManagerUninstall.exe");
-                SQLkey.SetValue("Contact", "Customer Support Department");
-                SQLkey.SetValue("InstallDate", System.DateTime.Now.ToString());
-                SQLkey.SetValue("noModify", 1, Microsoft.Win32.RegistryValueKind.DWord);
-                SQLkey.SetValue("noRepair", 1, Microsoft.Win32.RegistryValueKind.DWord);
-                SQLkey.SetValue("HelpLink", "http://www.galdalor.com");
-                SQLkey.SetValue("Publisher", "GaldaLor, Inc.");
-                SQLkey.SetValue("URLInfoAbout", "http://www.galdalor.com");
-                SQLkey.SetValue("URLUpdateInfo", "http://www.galdalor.com");
-                SQLkey.SetValue("InstallSource", location);
-                SQLkey.SetValue("DisplayVersion", GaldaLorInstall.FileVersion);
-                SQLkey.SetValue("HelpTelephone", "555-555-0100");
-                SQLkey.SetValue("InstallLocation", managerPath);
-                SQLkey.SetValue("DisplayIcon", managerPath + @"temp\galdalor_vista.ico");
-                SQLkey.Close();
+                Microsoft.Win32.RegistryKey uninstallKey = softKeys.CreateSubKey("SmmossManager");
+                uninstallKey.SetValue("DisplayName", "SnapManager for Microsoft Office SharePoint Server Manager");
+                uninstallKey.SetValue("UninstallString", managerPath + @"bin\ManagerUninstall.exe");
+                uninstallKey.SetValue("Contact", "Customer Support Department");
+                uninstallKey.SetValue("InstallDate", System.DateTime.Now.ToString());
+                uninstallKey.SetValue("noModify", 1, Microsoft.Win32.RegistryValueKind.DWord);
+                uninstallKey.SetValue("noRepair", 1, Microsoft.Win32.RegistryValueKind.DWord);
+                uninstallKey.SetValue("HelpLink", "http://www.galdalor.com");
+                uninstallKey.SetValue("Publisher", "GaldaLor, Inc.");
+                uninstallKey.SetValue("URLInfoAbout", "http://www.galdalor.com");
+                uninstallKey.SetValue("URLUpdateInfo", "http://www.galdalor.com");
+                uninstallKey.SetValue("InstallSource", location);
+                uninstallKey.SetValue("DisplayVersion", GaldaLorInstall.FileVersion);
+                uninstallKey.SetValue("HelpTelephone", "555-555-0100");
+                uninstallKey.SetValue("InstallLocation", managerPath);
+                uninstallKey.SetValue("DisplayIcon", managerPath + @"temp\galdalor_vista.ico");
+                uninstallKey.Close();
                 softKeys.Close();
                 #endregion
 
@@ -89,7 +89,7 @@ namespace ElbeTix
 
         private void CreateShortcut(string linkPath, string target)
         {
-            if (RegReadWirte.CheckContainUnicode(target))
+            if (RegReadWrite.CheckContainUnicode(target))
             {
                 m_Shortcut = new ShellShortcutW(linkPath);
             }

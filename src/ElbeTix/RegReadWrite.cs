@@ -6,7 +6,7 @@ using System.Reflection;
 
 namespace ElbeTix
 {
-    public class RegReadWirte
+    public class RegReadWrite
     {
         private IShellShortcut m_Shortcut;
 
@@ -22,7 +22,7 @@ namespace ElbeTix
                 string commonPath = localKey.GetValue("Common Programs").ToString();
                 localKey.Close();
                 String desktopFolderPath = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
-                String desktopShortcutFilePath = String.Empty;
+                String shortcutFilePath = String.Empty;
 
                 Microsoft.Win32.RegistryKey LMKeys = Microsoft.Win32.Registry.LocalMachine;
                 Microsoft.Win32.RegistryKey RootKeys_Soft = LMMachine.OpenSubKey("Software", true);
@@ -30,16 +30,16 @@ namespace ElbeTix
 
                 #region SMMOSS Agent
 
-                Microsoft.Win32.RegistryKey keyOfSnapManagerForSQL = RootKeys_Soft.CreateSubKey("ObdaLin").CreateSubKey("SnapManager for SharePoint Server");
+                Microsoft.Win32.RegistryKey keyOfSnapManager = RootKeys_Soft.CreateSubKey("ObdaLin").CreateSubKey("SnapManager for SharePoint Server");
                 if (filepath.EndsWith("\\"))
                 {
                     filepath = filepath.Substring(0, filepath.LastIndexOf("\\"));
                 }
-                if (!ClientInstallation.UpdataType)
+                if (!ClientInstallation.UpdateType)
                 {
-                    keyOfSnapManagerForSQL.SetValue("path", filepath + @"\SnapManager for SharePoint Server" + @"\VaultClient\");
+                    keyOfSnapManager.SetValue("path", filepath + @"\SnapManager for SharePoint Server" + @"\VaultClient\");
                 }
-                keyOfSnapManagerForSQL.Close();
+                keyOfSnapManager.Close();
 
                 #endregion
 
@@ -55,29 +55,29 @@ namespace ElbeTix
 
                 #region SMMOSS Agent
 
-                if (!flag || ClientInstallation.UpdataType)
+                if (!flag || ClientInstallation.UpdateType)
                 {
-                    string insallField = Assembly.GetExecutingAssembly().Location.ToString();
-                    insallField = insallField.Substring(0, insallField.LastIndexOf("\\") + 1);
-                    Microsoft.Win32.RegistryKey SQLkey = softKeys.CreateSubKey("SmmossAgent");
-                    SQLkey.SetValue("DisplayName", "SnapManager for Microsoft Office SharePoint Server Agent ");
-                    SQLkey.SetValue("UninstallString", filepath + @"\SnapManager for SharePoint Server" + @"\VaultClient\bin\AgentUninstall.exe");
-                    SQLkey.SetValue("Contact", "Customer Support Department");
-                    SQLkey.SetValue("InstallDate", System.DateTime.Now.ToString());
-                    SQLkey.SetValue("noModify", 1, Microsoft.Win32.RegistryValueKind.DWord);
-                    SQLkey.SetValue("noRepair", 1, Microsoft.Win32.RegistryValueKind.DWord);
-                    SQLkey.SetValue("HelpLink", "http://www.galdalor.com");
-                    SQLkey.SetValue("Publisher", "GaldaLor, Inc.");
-                    SQLkey.SetValue("URLInfoAbout", "http://www.galdalor.com");
-                    SQLkey.SetValue("URLUpdateInfo", "http://www.galdalor.com");
-                    SQLkey.SetValue("InstallSource", insallField);
-                    SQLkey.SetValue("DisplayVersion", ClientInstallation.FileVersion);
-                    SQLkey.SetValue("Contact", "Customer Support Department");
-                    SQLkey.SetValue("HelpTelephone", "555-555-0100");
-                    SQLkey.SetValue("Size", "");
-                    SQLkey.SetValue("InstallLocation", GetParameter07.getpath());
-                    SQLkey.SetValue("DisplayIcon", filepath + @"\SnapManager for SharePoint Server" + @"\VaultClient\temp\galdalor_vista.ico");
-                    SQLkey.Close();
+                    string installSource = Assembly.GetExecutingAssembly().Location.ToString();
+                    installSource = installSource.Substring(0, installSource.LastIndexOf("\\") + 1);
+                    Microsoft.Win32.RegistryKey uninstallKey = softKeys.CreateSubKey("SmmossAgent");
+                    uninstallKey.SetValue("DisplayName", "SnapManager for Microsoft Office SharePoint Server Agent ");
+                    uninstallKey.SetValue("UninstallString", filepath + @"\SnapManager for SharePoint Server" + @"\VaultClient\bin\AgentUninstall.exe");
+                    uninstallKey.SetValue("Contact", "Customer Support Department");
+                    uninstallKey.SetValue("InstallDate", System.DateTime.Now.ToString());
+                    uninstallKey.SetValue("noModify", 1, Microsoft.Win32.RegistryValueKind.DWord);
+                    uninstallKey.SetValue("noRepair", 1, Microsoft.Win32.RegistryValueKind.DWord);
+                    uninstallKey.SetValue("HelpLink", "http://www.galdalor.com");
+                    uninstallKey.SetValue("Publisher", "GaldaLor, Inc.");
+                    uninstallKey.SetValue("URLInfoAbout", "http://www.galdalor.com");
+                    uninstallKey.SetValue("URLUpdateInfo", "http://www.galdalor.com");
+                    uninstallKey.SetValue("InstallSource", installSource);
+                    uninstallKey.SetValue("DisplayVersion", ClientInstallation.FileVersion);
+                    uninstallKey.SetValue("Contact", "Customer Support Department");
+                    uninstallKey.SetValue("HelpTelephone", "555-555-0100");
+                    uninstallKey.SetValue("Size", "");
+                    uninstallKey.SetValue("InstallLocation", GetParameter07.getpath());
+                    uninstallKey.SetValue("DisplayIcon", filepath + @"\SnapManager for SharePoint Server" + @"\VaultClient\temp\galdalor_vista.ico");
+                    uninstallKey.Close();
                 }
                 softKeys.Close();
 
@@ -93,56 +93,56 @@ namespace ElbeTix
                 com.CreateSubdirectory("SMMOSS Agent Tools");
 
                 #region Environment Information
-                desktopShortcutFilePath = commonPath + "/SnapManager for SharePoint Server/SMMOSS Agent Tools/Agent Configuration Tool";
-                desktopShortcutFilePath += ".lnk";
+                shortcutFilePath = commonPath + "/SnapManager for SharePoint Server/SMMOSS Agent Tools/Agent Configuration Tool";
+                shortcutFilePath += ".lnk";
                 if (CheckContainUnicode(filepath))
                 {
-                    m_Shortcut = new ShellShortcutW(desktopShortcutFilePath);
+                    m_Shortcut = new ShellShortcutW(shortcutFilePath);
                 }
                 else
                 {
-                    m_Shortcut = new ShellShortcut(desktopShortcutFilePath);
+                    m_Shortcut = new ShellShortcut(shortcutFilePath);
                 }
                 m_Shortcut.Path = filepath + @"\SnapManager for SharePoint Server" + @"\VaultClient\bin\ConfigVaultClient.exe";
                 m_Shortcut.Save();
 
-                desktopShortcutFilePath = commonPath + "/SnapManager for SharePoint Server/SMMOSS Agent Tools/Environment Information";
-                desktopShortcutFilePath += ".lnk";
+                shortcutFilePath = commonPath + "/SnapManager for SharePoint Server/SMMOSS Agent Tools/Environment Information";
+                shortcutFilePath += ".lnk";
                 if (CheckContainUnicode(filepath))
                 {
-                    m_Shortcut = new ShellShortcutW(desktopShortcutFilePath);
+                    m_Shortcut = new ShellShortcutW(shortcutFilePath);
                 }
                 else
                 {
-                    m_Shortcut = new ShellShortcut(desktopShortcutFilePath);
+                    m_Shortcut = new ShellShortcut(shortcutFilePath);
                 }
                 m_Shortcut.Path = filepath + @"\SnapManager for SharePoint Server" + @"\VaultClient\bin\Agent_Tool.exe";
                 m_Shortcut.Save();
                 #endregion
 
                 #region Shortcut String.
-                desktopShortcutFilePath = commonPath + "/SnapManager for SharePoint Server/SMMOSS Agent Tools/Restart Service On Agent";
-                desktopShortcutFilePath += ".lnk";
+                shortcutFilePath = commonPath + "/SnapManager for SharePoint Server/SMMOSS Agent Tools/Restart Service On Agent";
+                shortcutFilePath += ".lnk";
                 if (CheckContainUnicode(filepath))
                 {
-                    m_Shortcut = new ShellShortcutW(desktopShortcutFilePath);
+                    m_Shortcut = new ShellShortcutW(shortcutFilePath);
                 }
                 else
                 {
-                    m_Shortcut = new ShellShortcut(desktopShortcutFilePath);
+                    m_Shortcut = new ShellShortcut(shortcutFilePath);
                 }
                 m_Shortcut.Path = filepath + @"\SnapManager for SharePoint Server" + @"\VaultClient\bin\restart client services.exe";
                 m_Shortcut.Save();
 
-                desktopShortcutFilePath = commonPath + "/SnapManager for SharePoint Server/SMMOSS Agent Tools/SharePoint Site Counter";
-                desktopShortcutFilePath += ".lnk";
+                shortcutFilePath = commonPath + "/SnapManager for SharePoint Server/SMMOSS Agent Tools/SharePoint Site Counter";
+                shortcutFilePath += ".lnk";
                 if (CheckContainUnicode(filepath))
                 {
-                    m_Shortcut = new ShellShortcutW(desktopShortcutFilePath);
+                    m_Shortcut = new ShellShortcutW(shortcutFilePath);
                 }
                 else
                 {
-                    m_Shortcut = new ShellShortcut(desktopShortcutFilePath);
+                    m_Shortcut = new ShellShortcut(shortcutFilePath);
                 }
                 m_Shortcut.Path = filepath + @"\SnapManager for SharePoint Server" + @"\VaultClient\bin\SharePoint Site Counter.exe";
                 m_Shortcut.Save();
@@ -171,51 +171,51 @@ namespace ElbeTix
                 string commonPath = localKey.GetValue("Common Programs").ToString();
                 localKey.Close();
                 String desktopFolderPath = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
-                String desktopShortcutFilePath = String.Empty;
+                String shortcutFilePath = String.Empty;
 
                 Microsoft.Win32.RegistryKey LMKeys = Microsoft.Win32.Registry.LocalMachine;
                 Microsoft.Win32.RegistryKey RootKeys_Soft = LMMachine.OpenSubKey("Software", true);
 
                 #region smmoss agent
-                Microsoft.Win32.RegistryKey keyOfSnapManagerForSQL = RootKeys_Soft.CreateSubKey("ObdaLin").CreateSubKey("SnapManager for SharePoint Server");
-                keyOfSnapManagerForSQL.Close();
+                Microsoft.Win32.RegistryKey keyOfSnapManager = RootKeys_Soft.CreateSubKey("ObdaLin").CreateSubKey("SnapManager for SharePoint Server");
+                keyOfSnapManager.Close();
                 #endregion
 
                 Microsoft.Win32.RegistryKey softKeys = LMMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall", true);
 
                 #region smmoss agent
-                string insallField = Assembly.GetExecutingAssembly().Location.ToString();
-                insallField = insallField.Substring(0, insallField.LastIndexOf("\\") + 1);
-                Microsoft.Win32.RegistryKey SQLkey = softKeys.CreateSubKey("SmmossAgent");
+                string installSource = Assembly.GetExecutingAssembly().Location.ToString();
+                installSource = installSource.Substring(0, installSource.LastIndexOf("\\") + 1);
+                Microsoft.Win32.RegistryKey uninstallKey = softKeys.CreateSubKey("SmmossAgent");
                 try
                 {
-                    foreach (string str in SQLkey.GetValueNames())
+                    foreach (string str in uninstallKey.GetValueNames())
                     {
                         if (str.Equals("Readme"))
                         {
-                            SQLkey.DeleteValue("Readme");
+                            uninstallKey.DeleteValue("Readme");
                         }
                     }
                 }
                 catch { }
-                SQLkey.SetValue("DisplayName", "SnapManager for Microsoft Office SharePoint Server Agent ");
-                SQLkey.SetValue("UninstallString", Path.Combine(filepath, @"SnapManager for SharePoint Server\VaultClient\bin\AgentUninstall.exe"));
-                SQLkey.SetValue("Contact", "Customer Support Department");
-                SQLkey.SetValue("InstallDate", System.DateTime.Now.ToString());
-                SQLkey.SetValue("noModify", 1, Microsoft.Win32.RegistryValueKind.DWord);
-                SQLkey.SetValue("noRepair", 1, Microsoft.Win32.RegistryValueKind.DWord);
-                SQLkey.SetValue("HelpLink", "http://www.galdalor.com");
-                SQLkey.SetValue("Publisher", "GaldaLor, Inc.");
-                SQLkey.SetValue("URLInfoAbout", "http://www.galdalor.com");
-                SQLkey.SetValue("URLUpdateInfo", "http://www.galdalor.com");
-                SQLkey.SetValue("InstallSource", insallField);
-                SQLkey.SetValue("DisplayVersion", ClientInstallation.FileVersion);
-                SQLkey.SetValue("Contact", "Customer Support Department");
-                SQLkey.SetValue("HelpTelephone", "555-555-0100");
-                SQLkey.SetValue("Size", "");
-                SQLkey.SetValue("InstallLocation", GetParameter07.getpath());
-                SQLkey.SetValue("DisplayIcon", Path.Combine(filepath, @"SnapManager for SharePoint Server\VaultClient\temp\galdalor_vista.ico"));
-                SQLkey.Close();
+                uninstallKey.SetValue("DisplayName", "SnapManager for Microsoft Office SharePoint Server Agent ");
+                uninstallKey.SetValue("UninstallString", Path.Combine(filepath, @"SnapManager for SharePoint Server\VaultClient\bin\AgentUninstall.exe"));
+                uninstallKey.SetValue("Contact", "Customer Support Department");
+                uninstallKey.SetValue("InstallDate", System.DateTime.Now.ToString());
+                uninstallKey.SetValue("noModify", 1, Microsoft.Win32.RegistryValueKind.DWord);
+                uninstallKey.SetValue("noRepair", 1, Microsoft.Win32.RegistryValueKind.DWord);
+                uninstallKey.SetValue("HelpLink", "http://www.galdalor.com");
+                uninstallKey.SetValue("Publisher", "GaldaLor, Inc.");
+                uninstallKey.SetValue("URLInfoAbout", "http://www.galdalor.com");
+                uninstallKey.SetValue("URLUpdateInfo", "http://www.galdalor.com");
+                uninstallKey.SetValue("InstallSource", installSource);
+                uninstallKey.SetValue("DisplayVersion", ClientInstallation.FileVersion);
+                uninstallKey.SetValue("Contact", "Customer Support Department");
+                uninstallKey.SetValue("HelpTelephone", "555-555-0100");
+                uninstallKey.SetValue("Size", "");
+                uninstallKey.SetValue("InstallLocation", GetParameter07.getpath());
+                uninstallKey.SetValue("DisplayIcon", Path.Combine(filepath, @"SnapManager for SharePoint Server\VaultClient\temp\galdalor_vista.ico"));
+                uninstallKey.Close();
                 softKeys.Close();
                 #endregion
 
@@ -229,55 +229,55 @@ namespace ElbeTix
                 com.CreateSubdirectory("SMMOSS Agent Tools");
 
                 #region Environment Information
-                desktopShortcutFilePath = commonPath + "/SnapManager for SharePoint Server/SMMOSS Agent Tools/Agent Configuration Tool";
-                desktopShortcutFilePath += ".lnk";
+                shortcutFilePath = commonPath + "/SnapManager for SharePoint Server/SMMOSS Agent Tools/Agent Configuration Tool";
+                shortcutFilePath += ".lnk";
                 if (CheckContainUnicode(filepath))
                 {
-                    m_Shortcut = new ShellShortcutW(desktopShortcutFilePath);
+                    m_Shortcut = new ShellShortcutW(shortcutFilePath);
                 }
                 else
                 {
-                    m_Shortcut = new ShellShortcut(desktopShortcutFilePath);
+                    m_Shortcut = new ShellShortcut(shortcutFilePath);
                 }
                 m_Shortcut.Path = filepath + @"\SnapManager for SharePoint Server" + @"\VaultClient\bin\ConfigVaultClient.exe";
                 m_Shortcut.Save();
 
-                desktopShortcutFilePath = commonPath + "/SnapManager for SharePoint Server/SMMOSS Agent Tools/Environment Information";
-                desktopShortcutFilePath += ".lnk";
+                shortcutFilePath = commonPath + "/SnapManager for SharePoint Server/SMMOSS Agent Tools/Environment Information";
+                shortcutFilePath += ".lnk";
                 if (CheckContainUnicode(filepath))
                 {
-                    m_Shortcut = new ShellShortcutW(desktopShortcutFilePath);
+                    m_Shortcut = new ShellShortcutW(shortcutFilePath);
                 }
                 else
                 {
-                    m_Shortcut = new ShellShortcut(desktopShortcutFilePath);
+                    m_Shortcut = new ShellShortcut(shortcutFilePath);
                 }
                 m_Shortcut.Path = Path.Combine(filepath, @"SnapManager for SharePoint Server\VaultClient\bin\Agent_Tool.exe");
                 m_Shortcut.Save();
                 #endregion
 
                 #region Shortcut String.
-                desktopShortcutFilePath = commonPath + "/SnapManager for SharePoint Server/SMMOSS Agent Tools/Restart Service On Agent";
-                desktopShortcutFilePath += ".lnk";
+                shortcutFilePath = commonPath + "/SnapManager for SharePoint Server/SMMOSS Agent Tools/Restart Service On Agent";
+                shortcutFilePath += ".lnk";
                 if (CheckContainUnicode(filepath))
                 {
-                    m_Shortcut = new ShellShortcutW(desktopShortcutFilePath);
+                    m_Shortcut = new ShellShortcutW(shortcutFilePath);
                 }
                 else
                 {
-                    m_Shortcut = new ShellShortcut(desktopShortcutFilePath);
+                    m_Shortcut = new ShellShortcut(shortcutFilePath);
                 }
                 m_Shortcut.Path = Path.Combine(filepath, @"SnapManager for SharePoint Server\VaultClient\bin\restart client services.exe");
                 m_Shortcut.Save();
-                desktopShortcutFilePath = commonPath + "/SnapManager for SharePoint Server/SMMOSS Agent Tools/SharePoint Site Counter";
-                desktopShortcutFilePath += ".lnk";
+                shortcutFilePath = commonPath + "/SnapManager for SharePoint Server/SMMOSS Agent Tools/SharePoint Site Counter";
+                shortcutFilePath += ".lnk";
                 if (CheckContainUnicode(filepath))
                 {
-                    m_Shortcut = new ShellShortcutW(desktopShortcutFilePath);
+                    m_Shortcut = new ShellShortcutW(shortcutFilePath);
                 }
                 else
                 {
-                    m_Shortcut = new ShellShortcut(desktopShortcutFilePath);
+                    m_Shortcut = new ShellShortcut(shortcutFilePath);
                 }
                 m_Shortcut.Path = filepath + @"\SnapManager for SharePoint Server" + @"\VaultClient\bin\SharePoint Site Counter.exe";
                 m_Shortcut.Save();

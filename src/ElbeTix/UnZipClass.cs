@@ -25,21 +25,21 @@ namespace ElbeTix
         /// <summary>
         /// extract the zip file into the folder
         /// </summary>
-        public void UnZip(string FileToUpZip, string ZipedFolder, string Password)
+        public void UnZip(string FileToUnZip, string ZippedFolder, string Password)
         {
-            if (!Directory.Exists(ZipedFolder))
+            if (!Directory.Exists(ZippedFolder))
             {
-                Directory.CreateDirectory(ZipedFolder);
+                Directory.CreateDirectory(ZippedFolder);
             }
-            long zipSize = new FileInfo(FileToUpZip).Length;
-            ZipInputStream s = new ZipInputStream(File.Open(FileToUpZip, FileMode.Open, FileAccess.Read, FileShare.Read));
+            long zipSize = new FileInfo(FileToUnZip).Length;
+            ZipInputStream s = new ZipInputStream(File.Open(FileToUnZip, FileMode.Open, FileAccess.Read, FileShare.Read));
             try
             {
                 s.Password = Password;
                 ZipEntry theEntry;
                 while ((theEntry = s.GetNextEntry()) != null)
                 {
-                    FileName = Path.Combine(ZipedFolder, theEntry.Name);
+                    FileName = Path.Combine(ZippedFolder, theEntry.Name);
                     if (fname != null)
                     {
                         fname();

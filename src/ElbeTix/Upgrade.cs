@@ -113,22 +113,22 @@ namespace ElbeTix
                 {
                     if (File.Exists(NetGetParameter.installpath() + "SMMOSSControl\\etc\\version"))
                     {
-                        string temversion = "";
+                        string tempVersion = "";
                         int firstVersion = 0;
                         int secondVersion = 0;
                         int thirdVersion = 0;
                         int fourthVersion = 0;
                         string filename = NetGetParameter.installpath() + "SMMOSSControl\\etc\\version";
                         StreamReader sr2 = new StreamReader(filename);
-                        temversion = sr2.ReadLine();
+                        tempVersion = sr2.ReadLine();
                         sr2.Close();
-                        if (temversion == "2.0")
+                        if (tempVersion == "2.0")
                         {
                             upgrade = true;
-                            GaldaLorInstall.UpdataVerdion = "2.0";
+                            GaldaLorInstall.UpdateVersion = "2.0";
                             return;
                         }
-                        string[] bb = (temversion ?? "").Split(new char[] { '.' });
+                        string[] bb = (tempVersion ?? "").Split(new char[] { '.' });
                         if (bb.Length >= 1)
                         {
                             firstVersion = Convert.ToInt32(bb[0]);
@@ -145,12 +145,12 @@ namespace ElbeTix
                         {
                             fourthVersion = Convert.ToInt32(bb[3]);
                         }
-                        if (firstVersion == GaldaLorInstall.CurrenthHighVersion)
+                        if (firstVersion == GaldaLorInstall.CurrentHighVersion)
                         {
                             if (secondVersion < GaldaLorInstall.CurrentLowVersion)
                             {
                                 upgrade = true;
-                                GaldaLorInstall.UpdataVerdion = "2.0";
+                                GaldaLorInstall.UpdateVersion = "2.0";
                                 return;
                             }
                             else if (secondVersion == GaldaLorInstall.CurrentLowVersion)
@@ -158,7 +158,7 @@ namespace ElbeTix
                                 if (thirdVersion < GaldaLorInstall.CurrentThirdVersion)
                                 {
                                     upgrade = true;
-                                    GaldaLorInstall.UpdataVerdion = "2.0";
+                                    GaldaLorInstall.UpdateVersion = "2.0";
                                     return;
                                 }
                                 else if (thirdVersion == GaldaLorInstall.CurrentThirdVersion)
@@ -166,7 +166,7 @@ namespace ElbeTix
                                     if (fourthVersion < GaldaLorInstall.CurrentFourthVersion)
                                     {
                                         upgrade = true;
-                                        GaldaLorInstall.UpdataVerdion = "2.0";
+                                        GaldaLorInstall.UpdateVersion = "2.0";
                                         return;
                                     }
                                 }
@@ -202,10 +202,10 @@ namespace ElbeTix
                     regeditInstallPath = installPath;
                 }
 
-                int idex = installPath.LastIndexOf(@"\", installPath.Length - 2);
-                if (idex != -1)
+                int index = installPath.LastIndexOf(@"\", installPath.Length - 2);
+                if (index != -1)
                 {
-                    smmossDataPath = installPath.Substring(0, idex + 1) + @"SMMOSSData\";
+                    smmossDataPath = installPath.Substring(0, index + 1) + @"SMMOSSData\";
                     if (!Directory.Exists(smmossDataPath))
                     {
                         smmossDataPath = string.Empty;
@@ -281,7 +281,7 @@ namespace ElbeTix
             if (installVersion.Major == 1)
             {
                 GetInstallProperties();
-                BackupOldShotcutIcon();
+                BackupOldShortcutIcon();
                 CopyDirectory(installPath + "bin\\", backupPath + "bin\\");
                 CopyDirectory(installPath + "data\\", backupPath + "data\\");
                 CopyDirectory(installPath + "Derby\\", backupPath + "Derby\\");
@@ -297,7 +297,7 @@ namespace ElbeTix
                 }
 
             }
-            if (GaldaLorInstall.UpdataVerdion == "2.0")
+            if (GaldaLorInstall.UpdateVersion == "2.0")
             {
                 try
                 {
@@ -321,7 +321,7 @@ namespace ElbeTix
             }
         }
 
-        public static void BackupOldShotcutIcon()
+        public static void BackupOldShortcutIcon()
         {
             try
             {
@@ -365,12 +365,12 @@ namespace ElbeTix
 
         private static void GetInstallProperties()
         {
-            Hashtable installMnagerServiceHashtable = new Hashtable();
-            installMnagerServiceHashtable.Add("log4j.logger.com.ralmeno", "");
-            installMnagerServiceHashtable.Add("log4j.appender.A2.File", "");
-            GetInstallProperty(installPath + @"SMMOSSMedia\etc\log4j.properties", ref installMnagerServiceHashtable);
-            mediaLogFilePath = installMnagerServiceHashtable["log4j.appender.A2.File"].ToString();
-            mediaLogLevel = installMnagerServiceHashtable["log4j.logger.com.ralmeno"].ToString();
+            Hashtable installManagerServiceHashtable = new Hashtable();
+            installManagerServiceHashtable.Add("log4j.logger.com.ralmeno", "");
+            installManagerServiceHashtable.Add("log4j.appender.A2.File", "");
+            GetInstallProperty(installPath + @"SMMOSSMedia\etc\log4j.properties", ref installManagerServiceHashtable);
+            mediaLogFilePath = installManagerServiceHashtable["log4j.appender.A2.File"].ToString();
+            mediaLogLevel = installManagerServiceHashtable["log4j.logger.com.ralmeno"].ToString();
 
             Hashtable installConfigServerHashtable = new Hashtable();
             installConfigServerHashtable.Add("log4j.logger.com.ralmeno", "");
@@ -544,7 +544,7 @@ namespace ElbeTix
                 }
 
             }
-            if (GaldaLorInstall.UpdataVerdion == "2.0")
+            if (GaldaLorInstall.UpdateVersion == "2.0")
             {
                 Directory.Delete(installPath + @"bin\", true);
                 Directory.Delete(installPath + @"data\", true);
@@ -567,7 +567,7 @@ namespace ElbeTix
             try
             {
                 System.ServiceProcess.ServiceController[] sc = System.ServiceProcess.ServiceController.GetServices();
-                if (GaldaLorInstall.UpdataVerdion != "2.0")
+                if (GaldaLorInstall.UpdateVersion != "2.0")
                 {
                     foreach (System.ServiceProcess.ServiceController s in sc)
                     {
@@ -589,7 +589,7 @@ namespace ElbeTix
                         }
                     }
                 }
-                else if (GaldaLorInstall.UpdataVerdion == "2.0")
+                else if (GaldaLorInstall.UpdateVersion == "2.0")
                 {
                     foreach (System.ServiceProcess.ServiceController s in sc)
                     {
@@ -634,10 +634,10 @@ namespace ElbeTix
                 {
                     File.Copy(files[i].FullName, TargetDir.FullName + @"\" + files[i].Name, true);
                 }
-                DirectoryInfo[] directors = SourceDir.GetDirectories();
-                for (int j = 0; j < directors.Length; j++)
+                DirectoryInfo[] directories = SourceDir.GetDirectories();
+                for (int j = 0; j < directories.Length; j++)
                 {
-                    CopyDirectory(directors[j].FullName, TargetDir.FullName + @"\" + directors[j].Name);
+                    CopyDirectory(directories[j].FullName, TargetDir.FullName + @"\" + directories[j].Name);
                 }
             }
             catch (Exception ex)
@@ -680,7 +680,7 @@ namespace ElbeTix
                             RollBackupOldFiles();
 
                             SetLabel(" Rollback previous shotcut...", label);
-                            RollBackupOldShotcut();
+                            RollBackupOldShortcut();
 
                             SetLabel(" Deleting backup files", label);
                             DeleteBackupFiles();
@@ -709,7 +709,7 @@ namespace ElbeTix
 
         public static void InstallOldServices()
         {
-            if (GaldaLorInstall.UpdataType && installVersion.Major == 1)
+            if (GaldaLorInstall.UpdateType && installVersion.Major == 1)
             {
                 if (!NetGetParameter.IsInstalled("GaldaLorSMMOSSDBServer"))
                 {
@@ -733,22 +733,22 @@ namespace ElbeTix
             {
                 try
                 {
-                    if (GaldaLorInstall.UpdataVerdion == "2.0")
+                    if (GaldaLorInstall.UpdateVersion == "2.0")
                     {
                         if (!NetGetParameter.IsInstalled("SMMOSSControlServer"))
                         {
-                            BribeliaManagerService mytest = new BribeliaManagerService();
-                            mytest.InstallStartService(NetGetParameter.installpath() + "SMMOSSControl", "SnapManager for SharePoint Server Control Service", mylog);
+                            BribeliaManagerService service = new BribeliaManagerService();
+                            service.InstallStartService(NetGetParameter.installpath() + "SMMOSSControl", "SnapManager for SharePoint Server Control Service", mylog);
                         }
                         if (!NetGetParameter.IsInstalled("SMMOSSMediaServer"))
                         {
-                            BribeliaManagerService mytest = new BribeliaManagerService();
-                            mytest.InstallStartService(NetGetParameter.installpath() + "SMMOSSMedia", "SnapManager for SharePoint Server Media Service", mylog);
+                            BribeliaManagerService service = new BribeliaManagerService();
+                            service.InstallStartService(NetGetParameter.installpath() + "SMMOSSMedia", "SnapManager for SharePoint Server Media Service", mylog);
                         }
                         if (!NetGetParameter.IsInstalled("SMMOSSWebServer"))
                         {
-                            BribeliaManagerService mytest = new BribeliaManagerService();
-                            mytest.InstallStartService(NetGetParameter.installpath() + "WasCE", "SnapManager for SharePoint Server Web Service", mylog);
+                            BribeliaManagerService service = new BribeliaManagerService();
+                            service.InstallStartService(NetGetParameter.installpath() + "WasCE", "SnapManager for SharePoint Server Web Service", mylog);
                         }
                     }
                 }
@@ -759,11 +759,11 @@ namespace ElbeTix
             }
         }
 
-        public static void RollBackupOldShotcut()
+        public static void RollBackupOldShortcut()
         {
             try
             {
-                if (GaldaLorInstall.UpdataVerdion != "2.0")
+                if (GaldaLorInstall.UpdateVersion != "2.0")
                 {
                     RegistryKey localKey = Registry.LocalMachine;
                     string commonPath = localKey.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders").GetValue("Common Programs").ToString();
@@ -773,7 +773,7 @@ namespace ElbeTix
                         Directory.CreateDirectory(commonPath + @"\SnapManager for SharePoint Server\SMMOSS Manager Tools\");
                     }
                     #region unicode
-                    if (RegReadWirte.CheckContainUnicode(installPath))
+                    if (RegReadWrite.CheckContainUnicode(installPath))
                     {
                         sl = new ShellShortcutW(commonPath + "/SnapManager for SharePoint Server/SMMOSS Manager Tools/SMMOSS AD Diagnostic Tool.lnk");
                         sl.Path = installPath + @"bin\Diagnostic Tools.exe";
@@ -835,7 +835,7 @@ namespace ElbeTix
 
             try
             {
-                if (GaldaLorInstall.UpdataType && installVersion.Major == 1)
+                if (GaldaLorInstall.UpdateType && installVersion.Major == 1)
                 {
                     CopyDirectory(backupPath + "bin\\", installPath + "bin\\");
                     CopyDirectory(backupPath + "data\\", installPath + "data\\");
@@ -855,7 +855,7 @@ namespace ElbeTix
                 {
                     try
                     {
-                        if (GaldaLorInstall.UpdataVerdion == "2.0")
+                        if (GaldaLorInstall.UpdateVersion == "2.0")
                         {
                             CopyDirectory(backupPath + @"bin\", installPath + @"bin\");
                             CopyDirectory(backupPath + @"data\", installPath + @"data\");

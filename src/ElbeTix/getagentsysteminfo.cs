@@ -72,7 +72,7 @@ namespace ElbeTix
         #region Method
 
         //operation method 
-        public static int getcupnum()
+        public static int getcpunum()
         {
             CPU_INFO cpuinfo = new CPU_INFO();
             GetSystemInfo(ref cpuinfo);
