@@ -21,7 +21,7 @@ namespace ElbeTix
             try
             {
 
-                string sf = filepath.TrimStart(new char[0]).ToString();
+                string sf = filepath.TrimStart(new char[0]);
                 Process p = new Process();
                 string currentDirectory = RuntimeEnvironment.GetRuntimeDirectory();
                 string runtimepath = currentDirectory.Substring(0, currentDirectory.IndexOf("Framework") + 9);

@@ -72,8 +72,7 @@ namespace ElbeTix
             if (IsNum(textbox))
             {
                 string pattern = @"^(([1-9]?[0-9]|1[0-9]{2}|2([0-4][0-9]|5[0-5]))\.){3}([1-9]?[0-9]|1[0-9]{2}|2([0-4][0-9]|5[0-5]))$";
-                bool IP = Regex.IsMatch(textbox, pattern);
-                return IP;
+                return Regex.IsMatch(textbox, pattern);
             }
             else
             {

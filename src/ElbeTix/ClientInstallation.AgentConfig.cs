@@ -98,7 +98,7 @@ namespace ElbeTix
                     return false;
                 }
 
-                if (!BrimeNex.IsNum(panelManagerConfig_TB_JobPort.Text.Trim().ToString()))
+                if (!BrimeNex.IsNum(panelManagerConfig_TB_JobPort.Text.Trim()))
                 {
                     MessageBox.Show("SMMOSS Control Service Port must be 1-65535 number.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
@@ -128,16 +128,16 @@ namespace ElbeTix
                 }
                 IntPtr userToken = new IntPtr(0);
 
-                if (panelManagerConfig_TB_UserName.Text.ToString().IndexOf('\\') < 0)
+                if (panelManagerConfig_TB_UserName.Text.IndexOf('\\') < 0)
                 {
                     MessageBox.Show("Your User Account must like Domain or Machine\\User Name.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return false;
                 }
 
-                string[] namePassDomain = panelManagerConfig_TB_UserName.Text.ToString().Split('\\');
+                string[] namePassDomain = panelManagerConfig_TB_UserName.Text.Split('\\');
                 domain = namePassDomain[0];
                 username = namePassDomain[1];
-                password = panelManagerConfig_TB_Password.Text.ToString();
+                password = panelManagerConfig_TB_Password.Text;
 
                 if (domain.ToLower().Equals("localhost") || domain.ToLower().Equals(".") || domain.Equals(Dns.GetHostName(), StringComparison.OrdinalIgnoreCase))
                 {
@@ -164,8 +164,8 @@ namespace ElbeTix
                     return false;
                 }
 
-                PassWord = crypt.Encrypt(panelManagerConfig_TB_Password.Text.ToString());
-                AccountName = crypt.Encrypt(panelManagerConfig_TB_UserName.Text.ToString());
+                PassWord = crypt.Encrypt(panelManagerConfig_TB_Password.Text);
+                AccountName = crypt.Encrypt(panelManagerConfig_TB_UserName.Text);
                 this.mdomain = domain;
                 this.musername = username;
                 this.mpassword = crypt.Encrypt(password);
@@ -446,7 +446,7 @@ namespace ElbeTix
                         agentType = agentType - 8;
                     if (GetParameter03.getregistryvalue())
                     {
-                        TBServerName03.Text = Dns.GetHostName().ToString();
+                        TBServerName03.Text = Dns.GetHostName();
                     }
                     else
                     {
@@ -462,7 +462,7 @@ namespace ElbeTix
                 {
                     XmlNode node = GetParameter03.ReadVCEnv(mylog);
                     int agentType;
-                    agentType = int.Parse(node.Attributes["agentType"].Value.ToString());
+                    agentType = int.Parse(node.Attributes["agentType"].Value);
                     if (agentType >= 4194304)
                         agentType = agentType - 4194304;
                     if (agentType > 16383)
@@ -484,7 +484,7 @@ namespace ElbeTix
                     }
                     if (GetParameter03.getregistryvalue())
                     {
-                        TBServerName03.Text = Dns.GetHostName().ToString();
+                        TBServerName03.Text = Dns.GetHostName();
                     }
                     else
                     {
@@ -616,7 +616,7 @@ namespace ElbeTix
                 }
                 else
                 {
-                    panelManagerConfig_TB_AgentHostFN.Text = Dns.GetHostName().ToString();
+                    panelManagerConfig_TB_AgentHostFN.Text = Dns.GetHostName();
                 }
                 panelManagerConfig_TB_AgentPort.Text = node_new.Attributes["port"].Value;
 
@@ -687,15 +687,15 @@ namespace ElbeTix
                 if (TBAccountName03.Enabled)
                 {
                     IntPtr userToken = new IntPtr(0);
-                    if (TBAccountName03.Text.ToString().IndexOf('\\') < 0)
+                    if (TBAccountName03.Text.IndexOf('\\') < 0)
                     {
                         TBAccountName03.Focus();
                         return false;
                     }
-                    string[] namePassDomain = TBAccountName03.Text.ToString().Split('\\');
+                    string[] namePassDomain = TBAccountName03.Text.Split('\\');
                     domain = namePassDomain[0];
                     username = namePassDomain[1];
-                    string password = TBAccountPassword03.Text.ToString();
+                    string password = TBAccountPassword03.Text;
 
                     if (domain.ToLower().Equals("localhost") || domain.ToLower().Equals(".") || domain.Equals(Dns.GetHostName(), StringComparison.OrdinalIgnoreCase))
                     {

@@ -231,7 +231,7 @@ namespace ElbeTix
                         catch (System.Exception ex)
                         {
                             MessageBox.Show("The SelfExtract Process is not killed.");
-                            mylog.WriteEntry("Kill the SelfExtract Process error:" + ex.Message.ToString(), EventLogEntryType.Error);
+                            mylog.WriteEntry("Kill the SelfExtract Process error:" + ex.Message, EventLogEntryType.Error);
 
                         }
                     }
@@ -333,7 +333,7 @@ namespace ElbeTix
                     {
                         try
                         {
-                            System.Diagnostics.Process p95 = System.Diagnostics.Process.Start(GetParameter07.getpath() + "bin\\AgentUninstall.exe", "\"" + cabPath + "\"");
+                            System.Diagnostics.Process.Start(GetParameter07.getpath() + "bin\\AgentUninstall.exe", "\"" + cabPath + "\"");
                             base.Dispose();
                         }
                         catch (System.Exception ex)

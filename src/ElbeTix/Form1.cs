@@ -252,7 +252,7 @@ namespace ElbeTix
                         catch (Exception)
                         {
                         }
-                        ProductName = ElbeTix.Properties.Resources.package.ToString();
+                        ProductName = ElbeTix.Properties.Resources.package;
                         System.Windows.Forms.Application.Run(new ElbeTix.GaldaLorInstall(path));
                     }
                 }

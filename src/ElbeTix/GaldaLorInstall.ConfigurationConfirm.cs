@@ -39,11 +39,11 @@ namespace ElbeTix
                 PortList.Add(panelWebDBNetMedia_TB_ApacheTomcat.Text);
             }
 
-            panelWebDBNetMedia_TB_HostName.Text = Dns.GetHostName().ToString();
+            panelWebDBNetMedia_TB_HostName.Text = Dns.GetHostName();
             UpdateHostName = panelWebDBNetMedia_TB_HostName.Text;
             if (panelWebDBNetMedia_TB_TomcatHostName.Enabled)
             {
-                if (panelWebDBNetMedia_TB_TomcatHostName.Text.ToString() == "")
+                if (panelWebDBNetMedia_TB_TomcatHostName.Text == "")
                 {
                     MessageBox.Show("Web Service Address is empty.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     panelWebDBNetMedia_TB_TomcatHostName.Focus();
@@ -52,7 +52,7 @@ namespace ElbeTix
             }
             if (panelWebDBNetMedia_TB_DocBribeliaNetHostName.Enabled)
             {
-                if (panelWebDBNetMedia_TB_DocBribeliaNetHostName.Text.ToString() == "")
+                if (panelWebDBNetMedia_TB_DocBribeliaNetHostName.Text == "")
                 {
                     MessageBox.Show("Control Service Address is empty.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     panelWebDBNetMedia_TB_DocBribeliaNetHostName.Focus();
@@ -61,7 +61,7 @@ namespace ElbeTix
             }
             if (panelWebDBNetMedia_TB_DocBribeliaMediaHostName.Enabled)
             {
-                if (panelWebDBNetMedia_TB_DocBribeliaMediaHostName.Text.ToString() == "")
+                if (panelWebDBNetMedia_TB_DocBribeliaMediaHostName.Text == "")
                 {
                     MessageBox.Show("Media Service Address is empty.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     panelWebDBNetMedia_TB_DocBribeliaMediaHostName.Focus();
@@ -70,7 +70,7 @@ namespace ElbeTix
             }
             if (panelWebDBNetMedia_TB_DocBribeliaNet.Enabled)
             {
-                if (panelWebDBNetMedia_TB_DocBribeliaNet.Text.ToString() == "")
+                if (panelWebDBNetMedia_TB_DocBribeliaNet.Text == "")
                 {
                     MessageBox.Show("SMMOSS Control Service Port is empty.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     panelWebDBNetMedia_TB_DocBribeliaNet.Focus();
@@ -78,7 +78,7 @@ namespace ElbeTix
                 }
                 else
                 {
-                    if (!NetGetParameter.IsNum(panelWebDBNetMedia_TB_DocBribeliaNet.Text.Trim().ToString()))
+                    if (!NetGetParameter.IsNum(panelWebDBNetMedia_TB_DocBribeliaNet.Text.Trim()))
                     {
                         MessageBox.Show("SMMOSS Control Service Port must be 1-65535 number.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         panelWebDBNetMedia_TB_DocBribeliaNet.Focus();
@@ -102,7 +102,7 @@ namespace ElbeTix
             }
             if (panelWebDBNetMedia_TB_DocBribeliaMedia.Enabled)
             {
-                if (panelWebDBNetMedia_TB_DocBribeliaMedia.Text.ToString() == "")
+                if (panelWebDBNetMedia_TB_DocBribeliaMedia.Text == "")
                 {
                     MessageBox.Show("SMMOSS Media Service Control Port is empty.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     panelWebDBNetMedia_TB_DocBribeliaMedia.Focus();
@@ -110,7 +110,7 @@ namespace ElbeTix
                 }
                 else
                 {
-                    if (!NetGetParameter.IsNum(panelWebDBNetMedia_TB_DocBribeliaMedia.Text.Trim().ToString()))
+                    if (!NetGetParameter.IsNum(panelWebDBNetMedia_TB_DocBribeliaMedia.Text.Trim()))
                     {
                         MessageBox.Show("SMMOSS Media Service Control Port must be 1-65535 number.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         panelWebDBNetMedia_TB_DocBribeliaMedia.Focus();
@@ -134,7 +134,7 @@ namespace ElbeTix
             }
             if (panelWebDBNetMedia_TB_ApacheTomcat.Enabled)
             {
-                if (panelWebDBNetMedia_TB_ApacheTomcat.Text.ToString() == "")
+                if (panelWebDBNetMedia_TB_ApacheTomcat.Text == "")
                 {
                     MessageBox.Show("SMMOSS Web Service Port is empty.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     panelWebDBNetMedia_TB_ApacheTomcat.Focus();
@@ -142,7 +142,7 @@ namespace ElbeTix
                 }
                 else
                 {
-                    if (!NetGetParameter.IsNum(panelWebDBNetMedia_TB_ApacheTomcat.Text.Trim().ToString()))
+                    if (!NetGetParameter.IsNum(panelWebDBNetMedia_TB_ApacheTomcat.Text.Trim()))
                     {
                         MessageBox.Show("SMMOSS Web Service Port must be 1-65535 number.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         panelWebDBNetMedia_TB_ApacheTomcat.Focus();
@@ -165,7 +165,7 @@ namespace ElbeTix
             }
             if (panelWebDBNetMedia_TB_DocBribeliaMedia.Enabled && panelWebDBNetMedia_TB_DocBribeliaNet.Enabled)
             {
-                if (Convert.ToInt32(panelWebDBNetMedia_TB_DocBribeliaMedia.Text.Trim().ToString()) == Convert.ToInt32(panelWebDBNetMedia_TB_DocBribeliaNet.Text.Trim().ToString()))
+                if (Convert.ToInt32(panelWebDBNetMedia_TB_DocBribeliaMedia.Text.Trim()) == Convert.ToInt32(panelWebDBNetMedia_TB_DocBribeliaNet.Text.Trim()))
                 {
                     MessageBox.Show("SMMOSS Media Service Control Port,SMMOSS Control Service Port can't be same.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     panelWebDBNetMedia_TB_DocBribeliaMedia.Focus();
@@ -174,7 +174,7 @@ namespace ElbeTix
             }
             if (panelWebDBNetMedia_TB_DocBribeliaMedia.Enabled && panelWebDBNetMedia_TB_ApacheTomcat.Enabled)
             {
-                if (Convert.ToInt32(panelWebDBNetMedia_TB_DocBribeliaMedia.Text.Trim().ToString()) == Convert.ToInt32(panelWebDBNetMedia_TB_ApacheTomcat.Text.Trim().ToString()))
+                if (Convert.ToInt32(panelWebDBNetMedia_TB_DocBribeliaMedia.Text.Trim()) == Convert.ToInt32(panelWebDBNetMedia_TB_ApacheTomcat.Text.Trim()))
                 {
                     MessageBox.Show("SMMOSS Media Service Control Port,SMMOSS Web Service Port can't be same", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     panelWebDBNetMedia_TB_DocBribeliaMedia.Focus();
@@ -184,7 +184,7 @@ namespace ElbeTix
 
             if (panelWebDBNetMedia_TB_DocBribeliaNet.Enabled && panelWebDBNetMedia_TB_ApacheTomcat.Enabled)
             {
-                if (Convert.ToInt32(panelWebDBNetMedia_TB_DocBribeliaNet.Text.Trim().ToString()) == Convert.ToInt32(panelWebDBNetMedia_TB_ApacheTomcat.Text.Trim().ToString()))
+                if (Convert.ToInt32(panelWebDBNetMedia_TB_DocBribeliaNet.Text.Trim()) == Convert.ToInt32(panelWebDBNetMedia_TB_ApacheTomcat.Text.Trim()))
                 {
                     MessageBox.Show("SMMOSS Control Service Port,SMMOSS Web Service Port can't be same", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     panelWebDBNetMedia_TB_DocBribeliaNet.Focus();
@@ -208,18 +208,18 @@ namespace ElbeTix
                     else
                     {
                         IntPtr tokenHandle = new IntPtr(0);
-                        if (panelWebDBNetMedia_TB_AccountName.Text.ToString().IndexOf('\\') < 0)
+                        if (panelWebDBNetMedia_TB_AccountName.Text.IndexOf('\\') < 0)
                         {
                             MessageBox.Show("Your Account Name must like Domain or Machine\\User Name.", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             panelWebDBNetMedia_TB_AccountName.Focus();
                             return false;
                         }
 
-                        string[] infoArray = panelWebDBNetMedia_TB_AccountName.Text.ToString().Split('\\');
+                        string[] infoArray = panelWebDBNetMedia_TB_AccountName.Text.Split('\\');
                         domain = infoArray[0];
                         String userName = infoArray[1];
-                        String password = panelWebDBNetMedia_TB_AccountPassword.Text.ToString();
-                        if (domain.ToLower().Equals("localhost") || domain.ToLower().Equals(".") || domain.Equals(Dns.GetHostName().ToString()))
+                        String password = panelWebDBNetMedia_TB_AccountPassword.Text;
+                        if (domain.ToLower().Equals("localhost") || domain.ToLower().Equals(".") || domain.Equals(Dns.GetHostName()))
                         {
                             domain = ".";
                         }
@@ -296,15 +296,15 @@ namespace ElbeTix
                                 {
                                     if (strArray[0] == "Smmoss.JobName")
                                     {
-                                        strArray[1] = panelWebDBNetMedia_TB_DocBribeliaNetHostName.Text.ToString();
+                                        strArray[1] = panelWebDBNetMedia_TB_DocBribeliaNetHostName.Text;
                                     }
                                     if (strArray[0] == "Smmoss.JobHost")
                                     {
-                                        strArray[1] = panelWebDBNetMedia_TB_DocBribeliaNetHostName.Text.ToString();
+                                        strArray[1] = panelWebDBNetMedia_TB_DocBribeliaNetHostName.Text;
                                     }
                                     if (strArray[0] == "Smmoss.JobPort")
                                     {
-                                        strArray[1] = panelWebDBNetMedia_TB_DocBribeliaNet.Text.ToString();
+                                        strArray[1] = panelWebDBNetMedia_TB_DocBribeliaNet.Text;
                                     }
                                     stemp = strArray[0];
                                     for (int i = 1; i < strArray.Length; i++)
@@ -544,27 +544,27 @@ namespace ElbeTix
                                 {
                                     if (strArray[0] == "Smmoss.WebName")
                                     {
-                                        strArray[1] = panelWebDBNetMedia_TB_TomcatHostName.Text.ToString();
+                                        strArray[1] = panelWebDBNetMedia_TB_TomcatHostName.Text;
                                     }
                                     if (strArray[0] == "Smmoss.WebHost")
                                     {
-                                        strArray[1] = panelWebDBNetMedia_TB_TomcatHostName.Text.ToString();
+                                        strArray[1] = panelWebDBNetMedia_TB_TomcatHostName.Text;
                                     }
                                     if (strArray[0] == "Smmoss.WebPort")
                                     {
-                                        strArray[1] = panelWebDBNetMedia_TB_ApacheTomcat.Text.ToString();
+                                        strArray[1] = panelWebDBNetMedia_TB_ApacheTomcat.Text;
                                     }
                                     if (strArray[0] == "Smmoss.JobHost")
                                     {
-                                        strArray[1] = panelWebDBNetMedia_TB_DocBribeliaNetHostName.Text.ToString();
+                                        strArray[1] = panelWebDBNetMedia_TB_DocBribeliaNetHostName.Text;
                                     }
                                     if (strArray[0] == "Smmoss.JobPort")
                                     {
-                                        strArray[1] = panelWebDBNetMedia_TB_DocBribeliaNet.Text.ToString();
+                                        strArray[1] = panelWebDBNetMedia_TB_DocBribeliaNet.Text;
                                     }
                                     if (strArray[0] == "Smmoss.WebNetworkPort")
                                     {
-                                        strArray[1] = panelWebDBNetMedia_TB_WebPort.Text.ToString();
+                                        strArray[1] = panelWebDBNetMedia_TB_WebPort.Text;
                                     }
                                     stemp = strArray[0];
                                     switch (stemp)
@@ -633,7 +633,7 @@ namespace ElbeTix
                                 {
                                     if (strArray[0] == "log4j.appender.SOCKET.RemoteHost")
                                     {
-                                        strArray[1] = panelWebDBNetMedia_TB_TomcatHostName.Text.ToString();
+                                        strArray[1] = panelWebDBNetMedia_TB_TomcatHostName.Text;
                                     }
                                     stemp = strArray[0];
                                     for (int i = 1; i < strArray.Length; i++)
@@ -691,23 +691,23 @@ namespace ElbeTix
                                 {
                                     if (strArray[0] == "Smmoss.MediaPort")
                                     {
-                                        strArray[1] = panelWebDBNetMedia_TB_DocBribeliaMedia.Text.ToString();
+                                        strArray[1] = panelWebDBNetMedia_TB_DocBribeliaMedia.Text;
                                     }
                                     if (strArray[0] == "Smmoss.MediaHost")
                                     {
-                                        strArray[1] = panelWebDBNetMedia_TB_DocBribeliaMediaHostName.Text.ToString();
+                                        strArray[1] = panelWebDBNetMedia_TB_DocBribeliaMediaHostName.Text;
                                     }
                                     if (strArray[0] == "Smmoss.MediaName")
                                     {
-                                        strArray[1] = panelWebDBNetMedia_TB_DocBribeliaMediaHostName.Text.ToString();
+                                        strArray[1] = panelWebDBNetMedia_TB_DocBribeliaMediaHostName.Text;
                                     }
                                     if (strArray[0] == "Smmoss.JobHost")
                                     {
-                                        strArray[1] = panelWebDBNetMedia_TB_DocBribeliaNetHostName.Text.ToString();
+                                        strArray[1] = panelWebDBNetMedia_TB_DocBribeliaNetHostName.Text;
                                     }
                                     if (strArray[0] == "Smmoss.JobPort")
                                     {
-                                        strArray[1] = panelWebDBNetMedia_TB_DocBribeliaNet.Text.ToString();
+                                        strArray[1] = panelWebDBNetMedia_TB_DocBribeliaNet.Text;
                                     }
 
                                     if (strArray[0] == "DocBribeliaMedia.StorageType" && strArray[1] == "")
@@ -769,11 +769,11 @@ namespace ElbeTix
                             {
                                 if (stemp.IndexOf("${Smmoss.WebHost}") > 0)
                                 {
-                                    stemp = stemp.Replace("${Smmoss.WebHost}", panelWebDBNetMedia_TB_TomcatHostName.Text.ToString());
+                                    stemp = stemp.Replace("${Smmoss.WebHost}", panelWebDBNetMedia_TB_TomcatHostName.Text);
                                 }
                                 if (stemp.IndexOf("${Smmoss.WebPort}") > 0)
                                 {
-                                    stemp = stemp.Replace("${Smmoss.WebPort}", panelWebDBNetMedia_TB_ApacheTomcat.Text.ToString());
+                                    stemp = stemp.Replace("${Smmoss.WebPort}", panelWebDBNetMedia_TB_ApacheTomcat.Text);
                                 }
                                 readfile.Add(stemp);
                             }

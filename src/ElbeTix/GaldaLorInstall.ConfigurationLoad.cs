@@ -171,7 +171,7 @@ namespace ElbeTix
                 this.panelIBMConfig_RB_TCPIP.Checked = true;
                 try
                 {
-                    this.panelIBMConfig_TB_NodeName.Text = Dns.GetHostName().ToString();
+                    this.panelIBMConfig_TB_NodeName.Text = Dns.GetHostName();
                 }
                 catch (Exception exc)
                 {
@@ -303,9 +303,9 @@ namespace ElbeTix
                 #region 初始化smmoss.cfg
                 try
                 {
-                    XmlElement root = (XmlElement)(object)NetGetParameter.Readdocave();
+                    XmlElement root = (XmlElement)NetGetParameter.Readdocave();
                     XmlElement Eles = root.GetElementsByTagName("Parameter")[0] as XmlElement;
-                    panelWebDBNetMedia_TB_HostName.Text = Dns.GetHostName().ToString();
+                    panelWebDBNetMedia_TB_HostName.Text = Dns.GetHostName();
                     root.Attributes["javaBin"].Value = paths + @"\JRE\bin";
                     Eles.Attributes["SMMOSSJobService"].Value = JobService;
                     Eles.Attributes["SMMOSSMediaService"].Value = MediaService;
@@ -318,9 +318,9 @@ namespace ElbeTix
                     try
                     {
                         Thread.Sleep(6000);
-                        XmlElement root = (XmlElement)(object)NetGetParameter.Readdocave();
+                        XmlElement root = (XmlElement)NetGetParameter.Readdocave();
                         XmlElement Eles = root.GetElementsByTagName("Parameter")[0] as XmlElement;
-                        panelWebDBNetMedia_TB_HostName.Text = Dns.GetHostName().ToString();
+                        panelWebDBNetMedia_TB_HostName.Text = Dns.GetHostName();
                         root.Attributes["javaBin"].Value = paths + @"\JRE\bin";
                         Eles.Attributes["SMMOSSJobService"].Value = JobService;
                         Eles.Attributes["SMMOSSMediaService"].Value = MediaService;
@@ -357,7 +357,7 @@ namespace ElbeTix
                     {
                         this.panelWebDBNetMedia_TB_DocBribeliaNet.Text = "12000";
                     }
-                    this.panelWebDBNetMedia_TB_DocBribeliaNetHostName.Text = Dns.GetHostName().ToString();
+                    this.panelWebDBNetMedia_TB_DocBribeliaNetHostName.Text = Dns.GetHostName();
                 }
                 else
                 {
@@ -365,7 +365,7 @@ namespace ElbeTix
                     if (panelDBServMedia_CB_JobServer.Enabled == false)
                     {
                         this.panelWebDBNetMedia_TB_DocBribeliaNet.Text = new BribeliaConfigurationFiles().LoadConfigurationFile("Smmoss.JobPort", "\\SMMOSSControl\\etc\\smmoss-job.properties");
-                        this.panelWebDBNetMedia_TB_DocBribeliaNetHostName.Text = Dns.GetHostName().ToString();
+                        this.panelWebDBNetMedia_TB_DocBribeliaNetHostName.Text = Dns.GetHostName();
                         this.panelWebDBNetMedia_TB_DocBribeliaNet.Enabled = false;
                         this.panelWebDBNetMedia_TB_DocBribeliaNetHostName.Enabled = false;
                     }
@@ -387,7 +387,7 @@ namespace ElbeTix
                         {
                             this.panelWebDBNetMedia_TB_DocBribeliaMedia.Text = "12001";
                         }
-                        this.panelWebDBNetMedia_TB_DocBribeliaMediaHostName.Text = Dns.GetHostName().ToString();
+                        this.panelWebDBNetMedia_TB_DocBribeliaMediaHostName.Text = Dns.GetHostName();
                         this.panelWebDBNetMedia_TB_DocBribeliaMedia.Enabled = false;
                         this.panelWebDBNetMedia_TB_DocBribeliaMediaHostName.Enabled = false;
                     }
@@ -403,7 +403,7 @@ namespace ElbeTix
                     {
                         this.panelWebDBNetMedia_TB_DocBribeliaMedia.Text = "12001";
                     }
-                    this.panelWebDBNetMedia_TB_DocBribeliaMediaHostName.Text = Dns.GetHostName().ToString();
+                    this.panelWebDBNetMedia_TB_DocBribeliaMediaHostName.Text = Dns.GetHostName();
                 }
                 #endregion
 
@@ -418,9 +418,9 @@ namespace ElbeTix
                         {
                             this.panelWebDBNetMedia_CB_EnableHttp.Checked = false;
                             this.panelWebDBNetMedia_TB_ApacheTomcat.Text = "8080";
-                            this.panelWebDBNetMedia_TB_TomcatHostName.Text = Dns.GetHostName().ToString();
+                            this.panelWebDBNetMedia_TB_TomcatHostName.Text = Dns.GetHostName();
                         }
-                        this.panelWebDBNetMedia_TB_TomcatHostName.Text = Dns.GetHostName().ToString();
+                        this.panelWebDBNetMedia_TB_TomcatHostName.Text = Dns.GetHostName();
                         this.panelWebDBNetMedia_CB_EnableHttp.Enabled = false;
                         this.panelWebDBNetMedia_TB_ApacheTomcat.Enabled = false;
                         this.panelWebDBNetMedia_TB_TomcatHostName.Enabled = false;
@@ -452,7 +452,7 @@ namespace ElbeTix
                             {
                                 this.panelWebDBNetMedia_CB_EnableHttp.Checked = false;
                                 this.panelWebDBNetMedia_TB_ApacheTomcat.Text = "8080";
-                                this.panelWebDBNetMedia_TB_TomcatHostName.Text = Dns.GetHostName().ToString();
+                                this.panelWebDBNetMedia_TB_TomcatHostName.Text = Dns.GetHostName();
                             }
                         }
                     }
@@ -465,7 +465,7 @@ namespace ElbeTix
                         {
                             this.panelWebDBNetMedia_CB_EnableHttp.Checked = false;
                             this.panelWebDBNetMedia_TB_ApacheTomcat.Text = "8080";
-                            this.panelWebDBNetMedia_TB_TomcatHostName.Text = Dns.GetHostName().ToString();
+                            this.panelWebDBNetMedia_TB_TomcatHostName.Text = Dns.GetHostName();
                         }
                     }
                     this.panelWebDBNetMedia_TB_WebPort.Text = new BribeliaConfigurationFiles().LoadConfigurationFile("Smmoss.WebNetworkPort", @"WasCE\repository\smmoss\smmoss\2.0\smmoss-2.0.war\WEB-INF\smmoss-web.properties");
@@ -473,7 +473,7 @@ namespace ElbeTix
                     {
                         this.panelWebDBNetMedia_TB_WebPort.Text = "12002";
                     }
-                    this.panelWebDBNetMedia_TB_TomcatHostName.Text = Dns.GetHostName().ToString();
+                    this.panelWebDBNetMedia_TB_TomcatHostName.Text = Dns.GetHostName();
                 }
                 #endregion
             }

@@ -24,7 +24,7 @@ namespace ElbeTix
 					return false;
 				}
 				
-				if(!NetGetParameter.IsNum(panelIBMConfig_TB_TCPPort.Text.Trim().ToString()))
+				if(!NetGetParameter.IsNum(panelIBMConfig_TB_TCPPort.Text.Trim()))
 				{
 					MessageBox.Show("Tcpport must be 1-65535 number", "Error Information", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					panelIBMConfig_TB_TCPPort.Focus();
@@ -89,13 +89,13 @@ namespace ElbeTix
 					dsmtmpcontent.Add(filecontent);
 					filecontent="commmethod "+ComboBox;
 					dsmtmpcontent.Add(filecontent);
-					filecontent="tcpport "+panelIBMConfig_TB_TCPPort.Text.ToString();
+					filecontent="tcpport "+panelIBMConfig_TB_TCPPort.Text;
 					dsmtmpcontent.Add(filecontent);
-					filecontent="tcpserveraddress "+panelIBMConfig_TB_TCPSevAdd.Text.ToString();
+					filecontent="tcpserveraddress "+panelIBMConfig_TB_TCPSevAdd.Text;
 					dsmtmpcontent.Add(filecontent);
 					filecontent="";
 					dsmtmpcontent.Add(filecontent);
-					filecontent="nodename "+panelIBMConfig_TB_NodeName.Text.ToString();
+					filecontent="nodename "+panelIBMConfig_TB_NodeName.Text;
 					dsmtmpcontent.Add(filecontent);
 					filecontent="tcpbuffsize 65";
 					dsmtmpcontent.Add(filecontent);
@@ -145,13 +145,13 @@ namespace ElbeTix
 					dsmtmpcontent.Add(filecontent);
 					filecontent="commmethod "+ComboBox;
 					dsmtmpcontent.Add(filecontent);
-					filecontent="tcpport "+panelIBMConfig_TB_TCPPort.Text.ToString();
+					filecontent="tcpport "+panelIBMConfig_TB_TCPPort.Text;
 					dsmtmpcontent.Add(filecontent);
-					filecontent="tcpserveraddress "+panelIBMConfig_TB_TCPSevAdd.Text.ToString();
+					filecontent="tcpserveraddress "+panelIBMConfig_TB_TCPSevAdd.Text;
 					dsmtmpcontent.Add(filecontent);
 					filecontent="";
 					dsmtmpcontent.Add(filecontent);
-					filecontent="nodename "+panelIBMConfig_TB_NodeName.Text.ToString();
+					filecontent="nodename "+panelIBMConfig_TB_NodeName.Text;
 					dsmtmpcontent.Add(filecontent);
 					filecontent="tcpbuffsize 65";
 					dsmtmpcontent.Add(filecontent);
@@ -644,7 +644,7 @@ namespace ElbeTix
 							if(strlist[0]=="Jdbc.DatabaseType")
 							{
 								changelang=true;
-								strlist[1]=panelSQLConfig_TB_DBType.Text.ToString();
+								strlist[1]=panelSQLConfig_TB_DBType.Text;
 							}
 							if(strlist[0]=="Jdbc.Host")
 							{
@@ -654,11 +654,11 @@ namespace ElbeTix
 								}
 								else
 								{
-									strlist[1]=panelSQLConfig_TB_DBHostName.Text.ToString();
+									strlist[1]=panelSQLConfig_TB_DBHostName.Text;
 								}
 							}
 							if(strlist[0]=="Jdbc.UserName")
-								strlist[1]=panelSQLConfig_TB_DBUserName.Text.ToString();
+								strlist[1]=panelSQLConfig_TB_DBUserName.Text;
 							if(strlist[0]=="Hibernate.Dialect")
 								strlist[1]="org.hibernate.dialect.SQLServerDialect";
 							if(strlist[0]=="Jdbc.Driver")
@@ -670,13 +670,13 @@ namespace ElbeTix
 								{
 									if(strlist.Length>2)
 									{
-										strlist[1]="jdbc:jtds:sqlserver://" + panelSQLConfig_TB_DBHostName.Text.Substring(0,panelSQLConfig_TB_DBHostName.Text.IndexOf(@"\")) + "/" + panelSQLConfig_TB_DBName.Text.ToString() + ";instance";
+										strlist[1]="jdbc:jtds:sqlserver://" + panelSQLConfig_TB_DBHostName.Text.Substring(0,panelSQLConfig_TB_DBHostName.Text.IndexOf(@"\")) + "/" + panelSQLConfig_TB_DBName.Text + ";instance";
 										strlist[2]=panelSQLConfig_TB_DBHostName.Text.Substring(panelSQLConfig_TB_DBHostName.Text.IndexOf(@"\")+1);
 									}
 								}
 								else
 								{
-									strlist[1]="jdbc:jtds:sqlserver://"+panelSQLConfig_TB_DBHostName.Text.Trim()+"/"+panelSQLConfig_TB_DBName.Text.ToString() + ";instance";
+									strlist[1]="jdbc:jtds:sqlserver://"+panelSQLConfig_TB_DBHostName.Text.Trim()+"/"+panelSQLConfig_TB_DBName.Text + ";instance";
 									strlist[2]="";
 								}
 							}
@@ -687,13 +687,13 @@ namespace ElbeTix
 								{
 									if(strlist.Length>2)
 									{
-										strlist[1]="jdbc:jtds:sqlserver://" + panelSQLConfig_TB_DBHostName.Text.Substring(0,panelSQLConfig_TB_DBHostName.Text.IndexOf(@"\")) + "/" + panelSQLConfig_TB_AuditorDBName.Text.ToString() + ";instance";
+										strlist[1]="jdbc:jtds:sqlserver://" + panelSQLConfig_TB_DBHostName.Text.Substring(0,panelSQLConfig_TB_DBHostName.Text.IndexOf(@"\")) + "/" + panelSQLConfig_TB_AuditorDBName.Text + ";instance";
 										strlist[2]=panelSQLConfig_TB_DBHostName.Text.Substring(panelSQLConfig_TB_DBHostName.Text.IndexOf(@"\")+1);
 									}
 								}
 								else
 								{
-									strlist[1]="jdbc:jtds:sqlserver://"+panelSQLConfig_TB_DBHostName.Text.Trim()+"/"+panelSQLConfig_TB_AuditorDBName.Text.ToString() + ";instance";
+									strlist[1]="jdbc:jtds:sqlserver://"+panelSQLConfig_TB_DBHostName.Text.Trim()+"/"+panelSQLConfig_TB_AuditorDBName.Text + ";instance";
 									strlist[2]="";
 								}
 							}
@@ -727,7 +727,7 @@ namespace ElbeTix
 					try
 					{
 						if(!changelang)
-							NetSPProperties.WriteLine("Jdbc.DatabaseType="+panelSQLConfig_TB_DBType.Text.ToString());
+							NetSPProperties.WriteLine("Jdbc.DatabaseType="+panelSQLConfig_TB_DBType.Text);
 						for(int sp=0;sp<NetSPPropertiescontent.Count;sp++)
 						{
 							NetSPProperties.WriteLine(NetSPPropertiescontent[sp].ToString());

@@ -11,26 +11,6 @@ using System.Text;
 using System.Collections.Generic;
 using System.Net.Sockets;
 using System.Xml;
-using Action = System.Action;
-using Application = System.Windows.Forms.Application;
-using Button = System.Windows.Forms.Button;
-using CheckBox = System.Windows.Forms.CheckBox;
-using Clipboard = System.Windows.Forms.Clipboard;
-using ColumnHeader = System.Windows.Forms.ColumnHeader;
-using ComboBox = System.Windows.Forms.ComboBox;
-using FormWindowState = System.Windows.Forms.FormWindowState;
-using GroupBox = System.Windows.Forms.GroupBox;
-using HScrollBar = System.Windows.Forms.HScrollBar;
-using ImageList = System.Windows.Forms.ImageList;
-using Label = System.Windows.Forms.Label;
-using ListView = System.Windows.Forms.ListView;
-using MessageBoxButtons = System.Windows.Forms.MessageBoxButtons;
-using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
-using ProgressBar = System.Windows.Forms.ProgressBar;
-using TabControl = System.Windows.Forms.TabControl;
-using TextBox = System.Windows.Forms.TextBox;
-using TreeNode = System.Windows.Forms.TreeNode;
-using TreeView = System.Windows.Forms.TreeView;
 
 namespace ElbeTix
 {
@@ -263,7 +243,7 @@ namespace ElbeTix
                             instServiceNumber = 2;
                             timer_InstService.Start();
 
-                            bool installControlState = new BribeliaManagerService().InstallStartService((string)NetGetParameter.installpath() + @"SMMOSSControl", "SnapManager for SharePoint Server Control Service", mylog);
+                            bool installControlState = new BribeliaManagerService().InstallStartService(NetGetParameter.installpath() + @"SMMOSSControl", "SnapManager for SharePoint Server Control Service", mylog);
 
                             if (installControlState == true)
                             {
@@ -291,7 +271,7 @@ namespace ElbeTix
                             instServiceNumber = 4;
                             timer_InstService.Start();
 
-                            bool installMediaState = new BribeliaManagerService().InstallStartService((string)NetGetParameter.installpath() + @"SMMOSSMedia", "SnapManager for SharePoint Server Media Service", mylog);
+                            bool installMediaState = new BribeliaManagerService().InstallStartService(NetGetParameter.installpath() + @"SMMOSSMedia", "SnapManager for SharePoint Server Media Service", mylog);
 
                             if (installMediaState == true)
                             {
@@ -317,7 +297,7 @@ namespace ElbeTix
                             instServiceNumber = 1;
                             timer_InstService.Start();
 
-                            bool installWasCEState = new BribeliaManagerService().InstallStartService((string)NetGetParameter.installpath() + @"WasCE", "SnapManager for SharePoint Server Web Service", mylog);
+                            bool installWasCEState = new BribeliaManagerService().InstallStartService(NetGetParameter.installpath() + @"WasCE", "SnapManager for SharePoint Server Web Service", mylog);
 
                             if (installWasCEState == true)
                             {
@@ -417,10 +397,10 @@ namespace ElbeTix
                                                 recv1 += n;
                                             }
                                             int bytesread = 0;
-                                            bytesread += (int)receivedBytes[4] << 24;
-                                            bytesread += (int)receivedBytes[5] << 16;
-                                            bytesread += (int)receivedBytes[6] << 8;
-                                            bytesread += (int)receivedBytes[7];
+                                            bytesread += receivedBytes[4] << 24;
+                                            bytesread += receivedBytes[5] << 16;
+                                            bytesread += receivedBytes[6] << 8;
+                                            bytesread += receivedBytes[7];
                                             Array.Resize(ref receivedBytes, Math.Max(receivedBytes.Length, 16 + bytesread));
                                             recv1 = 0;
                                             while (recv1 < bytesread && n > 0)
@@ -926,9 +906,9 @@ namespace ElbeTix
                 page = "panelWebDBNetMedia";
                 root = (XmlElement)NetGetParameter.Readdocave();
                 Parameter =(XmlElement)root.GetElementsByTagName("Parameter")[0];
-                JobService=Parameter.Attributes["SMMOSSJobService"].Value.ToString();
-                MediaService=Parameter.Attributes["SMMOSSMediaService"].Value.ToString();
-                WFEService=Parameter.Attributes["SMMOSSWFEService"].Value.ToString();
+                JobService=Parameter.Attributes["SMMOSSJobService"].Value;
+                MediaService=Parameter.Attributes["SMMOSSMediaService"].Value;
+                WFEService=Parameter.Attributes["SMMOSSWFEService"].Value;
                 this.Invoke(new MethodInvoker(() => SwitchFunction(panelNextConfig, panelCollection)));
 
                 SetPanelInstEnable(false);

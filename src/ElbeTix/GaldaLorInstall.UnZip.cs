@@ -222,7 +222,7 @@ namespace ElbeTix
         /// <param name="e"></param>
         private void buttonTest_Click(object sender, EventArgs e)
         {
-            if (panelWebDBNetMedia_TB_DocBribeliaNetHostName.Enabled && panelWebDBNetMedia_TB_DocBribeliaNetHostName.Text.ToString() == "")
+            if (panelWebDBNetMedia_TB_DocBribeliaNetHostName.Enabled && panelWebDBNetMedia_TB_DocBribeliaNetHostName.Text == "")
             {
                 MessageBox.Show("Control Service Host Name is empty.", "SnapManager for Microsoft Office SharePoint Server Manager");
                 panelWebDBNetMedia_TB_DocBribeliaNetHostName.Focus();
@@ -230,13 +230,13 @@ namespace ElbeTix
             }
             if (panelWebDBNetMedia_TB_DocBribeliaNet.Enabled)
             {
-                if (panelWebDBNetMedia_TB_DocBribeliaNet.Text.ToString() == "")
+                if (panelWebDBNetMedia_TB_DocBribeliaNet.Text == "")
                 {
                     MessageBox.Show("Control Service Port is empty.", "SnapManager for Microsoft Office SharePoint Server Manager");
                     panelWebDBNetMedia_TB_DocBribeliaNet.Focus();
                     return;
                 }
-                else if (!NetGetParameter.IsNum(panelWebDBNetMedia_TB_DocBribeliaNet.Text.Trim().ToString()))
+                else if (!NetGetParameter.IsNum(panelWebDBNetMedia_TB_DocBribeliaNet.Text.Trim()))
                 {
                     MessageBox.Show("Control Service Port must be 1-65535 number.", "SnapManager for Microsoft Office SharePoint Server Manager");
                     panelWebDBNetMedia_TB_DocBribeliaNet.Focus();

@@ -227,7 +227,7 @@ namespace ElbeTix
             try
             {
                 
-                location = System.Reflection.Assembly.GetExecutingAssembly().Location.ToString();
+                location = System.Reflection.Assembly.GetExecutingAssembly().Location;
                 location = location.Substring(0, location.LastIndexOf("\\") + 1);
                 
                 

@@ -103,9 +103,7 @@ namespace ElbeTix
                 mylog.WriteEntry("Error in ReadVCEnv information :"+e.Message, EventLogEntryType.Error);
             }
 
-            XmlNode Root = doc.DocumentElement;
-
-            return Root;
+            return doc.DocumentElement;
         }
         /// <summary>
         /// save the port number in VCEnv.cfg
@@ -201,7 +199,7 @@ namespace ElbeTix
                     byte[] sendMessageBytes = Encoding.UTF8.GetBytes(data);
                     byte[] sendMessageHeaderBytes = new byte[8 + 8];
                     sendMessageHeaderBytes[0] = (byte)'P';
-                    sendMessageHeaderBytes[1] = (byte)0;
+                    sendMessageHeaderBytes[1] = 0;
                     int sendMessageLength = sendMessageBytes.Length;
                     sendMessageHeaderBytes[4] = (byte)((sendMessageLength >> 24) & 0xff);
                     sendMessageHeaderBytes[5] = (byte)((sendMessageLength >> 16) & 0xff);
@@ -356,7 +354,7 @@ namespace ElbeTix
                 {
                     if (root.HasAttribute("browserPort"))
                     {
-                        port = root.Attributes["browserPort"].Value.ToString();
+                        port = root.Attributes["browserPort"].Value;
                     }
                     else
                     {

@@ -28,9 +28,9 @@ namespace ElbeTix
                 
                 XmlElement root = (XmlElement)NetGetParameter.Readdocave();
                 XmlElement Parameter = (XmlElement)root.GetElementsByTagName("Parameter")[0];
-                QuareLinServiceFunctions.DocBribeliaJob = Parameter.Attributes["SMMOSSJobService"].Value.ToString();
-                QuareLinServiceFunctions.DocBribeliaMedia = Parameter.Attributes["SMMOSSMediaService"].Value.ToString();
-                QuareLinServiceFunctions.DocBribeliaWFE = Parameter.Attributes["SMMOSSWFEService"].Value.ToString();
+                QuareLinServiceFunctions.DocBribeliaJob = Parameter.Attributes["SMMOSSJobService"].Value;
+                QuareLinServiceFunctions.DocBribeliaMedia = Parameter.Attributes["SMMOSSMediaService"].Value;
+                QuareLinServiceFunctions.DocBribeliaWFE = Parameter.Attributes["SMMOSSWFEService"].Value;
                 if (NetGetParameter.IsInstalled("RalmeNo DocBribelia Web Service"))
                 {
                     try
@@ -292,9 +292,9 @@ namespace ElbeTix
         public static string path = NetGetParameter.installpath();  //SMMOSS path
         public static XmlElement root = (XmlElement)NetGetParameter.Readdocave();
         public static XmlElement Parameter = (XmlElement)root.GetElementsByTagName("Parameter")[0];
-        public static string DocBribeliaJob = Parameter.Attributes["SMMOSSJobService"].Value.ToString();
-        public static string DocBribeliaMedia = Parameter.Attributes["SMMOSSMediaService"].Value.ToString();
-        public static string DocBribeliaWFE = Parameter.Attributes["SMMOSSWFEService"].Value.ToString();
+        public static string DocBribeliaJob = Parameter.Attributes["SMMOSSJobService"].Value;
+        public static string DocBribeliaMedia = Parameter.Attributes["SMMOSSMediaService"].Value;
+        public static string DocBribeliaWFE = Parameter.Attributes["SMMOSSWFEService"].Value;
 
         #region startservice
         /// <summary>
@@ -371,7 +371,7 @@ namespace ElbeTix
             }
             catch (Exception ex)
             {
-                GaldaLorInstall.mylog.WriteEntry("Error write browsing information: " + ex.Message.ToString(), EventLogEntryType.Error); return;
+                GaldaLorInstall.mylog.WriteEntry("Error write browsing information: " + ex.Message, EventLogEntryType.Error); return;
             }
             GaldaLorInstall.mylog.WriteEntry("servers started");
         }
@@ -397,7 +397,7 @@ namespace ElbeTix
             }
             catch (Exception ex)
             {
-                GaldaLorInstall.mylog.WriteEntry("Error write browsing information: " + ex.Message.ToString(), EventLogEntryType.Error); return;
+                GaldaLorInstall.mylog.WriteEntry("Error write browsing information: " + ex.Message, EventLogEntryType.Error); return;
             }
             GaldaLorInstall.mylog.WriteEntry("servers stopped");
         }

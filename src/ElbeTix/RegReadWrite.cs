@@ -57,7 +57,7 @@ namespace ElbeTix
 
                 if (!flag || ClientInstallation.UpdateType)
                 {
-                    string installSource = Assembly.GetExecutingAssembly().Location.ToString();
+                    string installSource = Assembly.GetExecutingAssembly().Location;
                     installSource = installSource.Substring(0, installSource.LastIndexOf("\\") + 1);
                     Microsoft.Win32.RegistryKey uninstallKey = softKeys.CreateSubKey("SmmossAgent");
                     uninstallKey.SetValue("DisplayName", "SnapManager for Microsoft Office SharePoint Server Agent ");
@@ -184,7 +184,7 @@ namespace ElbeTix
                 Microsoft.Win32.RegistryKey softKeys = LMMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall", true);
 
                 #region smmoss agent
-                string installSource = Assembly.GetExecutingAssembly().Location.ToString();
+                string installSource = Assembly.GetExecutingAssembly().Location;
                 installSource = installSource.Substring(0, installSource.LastIndexOf("\\") + 1);
                 Microsoft.Win32.RegistryKey uninstallKey = softKeys.CreateSubKey("SmmossAgent");
                 try
@@ -309,7 +309,7 @@ namespace ElbeTix
             {
                 foreach (char c in str)
                 {
-                    if (((int)c) > 127)
+                    if (c > 127)
                     {
                         result = true;
                         break;

@@ -122,7 +122,7 @@ namespace ElbeTix
                 rImage = SkinDraw.VAlignWithin(sImage, rImage, ImageAlign);
                 if (!Enabled)
                 {
-                    ControlPaint.DrawImageDisabled(g, img, (int)rImage.Left, (int)rImage.Top, BackColor);
+                    ControlPaint.DrawImageDisabled(g, img, rImage.Left, rImage.Top, BackColor);
                 }
                 else
                 {

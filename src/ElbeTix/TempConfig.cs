@@ -78,9 +78,9 @@ namespace ElbeTix
                         entries = temp.Children;
                         foreach (DirectoryEntry entry in entries)
                         {
-                            if (entry.Name.ToString().Equals(iis.Properties["AppPoolId"].Value.ToString()) && !poolnames.Contains(entry.Name.ToString()))
+                            if (entry.Name.Equals(iis.Properties["AppPoolId"].Value.ToString()) && !poolnames.Contains(entry.Name))
                             {
-                                poolnames.Add(entry.Name.ToString());
+                                poolnames.Add(entry.Name);
                                 entry.Invoke("Stop");
                                 entry.Invoke("Start");
                             }

@@ -658,8 +658,7 @@ namespace ElbeTix
         {
             for (int i = 6; i != -1; i--)
             {
-                bool flag = ((Upgrade.Operations >> i) & 1) == 1;
-                if (flag) 
+                if (((Upgrade.Operations >> i) & 1) == 1)
                 {
                     switch (i)
                     {
@@ -917,7 +916,7 @@ namespace ElbeTix
                 }
                 else if (productType == ProductType.IBM)
                 {
-                    software = software = localKey.OpenSubKey("SOFTWARE", true).CreateSubKey("IBM").CreateSubKey("SnapManager for SharePoint Server");
+                    software = localKey.OpenSubKey("SOFTWARE", true).CreateSubKey("IBM").CreateSubKey("SnapManager for SharePoint Server");
                 }
                 software.SetValue("installpath", installPath);
                 if (software.GetValue("ManagerCABpath") != null)

@@ -85,8 +85,7 @@ namespace ElbeTix
             key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("HARDWARE\\DESCRIPTION\\System\\CentralProcessor\\0");
             object v = key.GetValue("~MHz");
             key.Close();
-            int cpuSpeed = (int)v;
-            return cpuSpeed;
+            return (int)v;
         }
 
         #endregion
