@@ -251,14 +251,14 @@ namespace ElbeTix
                 mylog.WriteEntry("Start install SMMOSSAgent.", EventLogEntryType.Information);
 
                 RegistryKey localMachine = Registry.LocalMachine; //定义根 
-                RegistryKey key0 = localMachine.OpenSubKey("SOFTWARE\\IBM\\SnapManager for SharePoint Server");
-                if (key0 != null)
+                RegistryKey ibmKey = localMachine.OpenSubKey("SOFTWARE\\IBM\\SnapManager for SharePoint Server");
+                if (ibmKey != null)
                 {
                     //system had installed server ver
                     try
                     {
                         MessageBox.Show("IBM SnapManager for SharePoint Server Agent is currently installed on this system", "ErrorInformation", MessageBoxButtons.OK, MessageBoxIcon.Stop);
-                        key0.Close();
+                        ibmKey.Close();
                         this.Dispose(true);
                         return;
                     }
